@@ -1,0 +1,369 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using Norsalia;
+using Norsalia.ManageOne;
+using Norsalia.ManageOne.CRM;
+using Norsalia.ManageOne.Office;
+using Norsalia.Utils;
+using StringTable = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF;
+
+namespace Norsalia.ManageOne.CRM
+{
+    /// <summary>
+    /// 客户资料窗口
+    /// </summary>
+    public partial class CustomerInfoForm : XtraForm
+    {
+        #region 字段
+        private bool flag1;
+        private bool flag2;
+        private bool flag3;
+        private bool flag4;
+        private ButtonEdit buttonEdit1;
+        private ButtonEdit buttonEdit2;
+        private DateEdit dateEdit1;
+        private GridColumn gridColumn1;
+        private GridColumn gridColumn2;
+        private GridColumn gridColumn3;
+        private GridColumn gridColumn4;
+        private GridColumn gridColumn5;
+        private GridColumn gridColumn6;
+        private GridColumn gridColumn7;
+        private GridColumn gridColumn8;
+        private GridColumn gridColumn9;
+        private GridColumn gridColumn10;
+        private GridColumn gridColumn11;
+        private GridColumn gridColumn12;
+        private GridColumn gridColumn13;
+        private GridColumn gridColumn14;
+        private GridColumn gridColumn15;
+        private GridColumn gridColumn16;
+        private GridColumn gridColumn17;
+        private GridColumn gridColumn18;
+        private GridColumn gridColumn19;
+        private GridColumn gridColumn20;
+        private GridControl gridControl1;
+        private GridControl gridControl2;
+        private GridControl gridControl3;
+        private GridView gridView1;
+        private GridView gridView2;
+        private GridView gridView3;
+        private GroupControl groupControl1;
+        private IContainer components;
+        private ImageComboBoxEdit imageComboBoxEdit1;
+        private ImageComboBoxEdit imageComboBoxEdit2;
+        private ImageComboBoxEdit imageComboBoxEdit3;
+        private ImageComboBoxEdit imageComboBoxEdit4;
+        private ImageComboBoxEdit imageComboBoxEdit5;
+        private ImageComboBoxEdit imageComboBoxEdit6;
+        private ImageComboBoxEdit imageComboBoxEdit7;
+        private ImageComboBoxEdit imageComboBoxEdit8;
+        private ImageComboBoxEdit imageComboBoxEdit9;
+        private ImageComboBoxEdit imageComboBoxEdit10;
+        private ImageComboBoxEdit imageComboBoxEdit11;
+        private ImageComboBoxEdit imageComboBoxEdit12;
+        private ImageComboBoxEdit imageComboBoxEdit13;
+        private ImageComboBoxEdit imageComboBoxEdit14;
+        private ImageComboBoxEdit imageComboBoxEdit15;
+        private ImageComboBoxEdit imageComboBoxEdit16;
+        internal int CustomerId;
+        private LabelControl labelControl1;
+        private LabelControl labelControl2;
+        private LabelControl labelControl3;
+        private LabelControl labelControl4;
+        private LabelControl labelControl5;
+        private LabelControl labelControl6;
+        private LabelControl labelControl7;
+        private LabelControl labelControl8;
+        private LabelControl labelControl9;
+        private LabelControl labelControl10;
+        private LabelControl labelControl11;
+        private LabelControl labelControl12;
+        private LabelControl labelControl13;
+        private LabelControl labelControl14;
+        private LabelControl labelControl15;
+        private LabelControl labelControl16;
+        private LabelControl labelControl17;
+        private LabelControl labelControl18;
+        private LabelControl labelControl19;
+        private LabelControl labelControl20;
+        private LabelControl labelControl21;
+        private LabelControl labelControl22;
+        private LabelControl labelControl23;
+        private LabelControl labelControl24;
+        private LabelControl labelControl25;
+        private LabelControl labelControl26;
+        private LabelControl labelControl27;
+        private LabelControl labelControl28;
+        private LabelControl labelControl29;
+        private LabelControl labelControl30;
+        private LabelControl labelControl31;
+        private LabelControl labelControl32;
+        private LabelControl labelControl33;
+        private LabelControl labelControl34;
+        private LabelControl labelControl35;
+        private LabelControl labelControl36;
+        private LabelControl labelControl37;
+        private LabelControl labelControl38;
+        private LabelControl labelControl39;
+        private LabelControl labelControl40;
+        private LabelControl labelControl41;
+        private LabelControl labelControl42;
+        private LabelControl labelControl43;
+        private LabelControl labelControl44;
+        private LabelControl labelControl45;
+        private LabelControl labelControl46;
+        private LabelControl labelControl47;
+        private LabelControl labelControl48;
+        private LabelControl labelControl49;
+        private LabelControl labelControl50;
+        private LabelControl labelControl51;
+        private LabelControl labelControl52;
+        private MemoEdit memoEdit1;
+        private SimpleButton simpleButton1;
+        private SimpleButton simpleButton2;
+        private TextEdit textEdit1;
+        private TextEdit textEdit2;
+        private TextEdit textEdit3;
+        private TextEdit textEdit4;
+        private TextEdit textEdit5;
+        private TextEdit textEdit6;
+        private TextEdit textEdit7;
+        private TextEdit textEdit8;
+        private TextEdit textEdit9;
+        private TextEdit textEdit10;
+        private TextEdit textEdit11;
+        private TextEdit textEdit12;
+        private TextEdit textEdit13;
+        private TextEdit textEdit14;
+        private TextEdit textEdit15;
+        private TextEdit textEdit16;
+        private TextEdit textEdit17;
+        private TextEdit textEdit18;
+        private TextEdit textEdit19;
+        private TextEdit textEdit20;
+        private TextEdit textEdit21;
+        private TrackBarControl trackBarControl1;
+        private XtraTabControl xtraTabControl1;
+        private XtraTabPage xtraTabPage1;
+        private XtraTabPage xtraTabPage2;
+        private XtraTabPage xtraTabPage3;
+        private XtraTabPage xtraTabPage4;
+        private XtraTabPage xtraTabPage5;
+        private XtraTabPage xtraTabPage6;
+        #endregion
+
+        #region 初始化与销毁
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public CustomerInfoForm()
+        {
+            InitializeComponent();
+
+            // Each list is filled here in the constructor, right after InitializeComponent, so the
+            // items exist before any value is bound or shown.
+            Tools.FillImageComboBoxList(imageComboBoxEdit2,
+                StringTable.jiDmRUbnRW(53668),
+                StringTable.jiDmRUbnRW(53710)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit1,
+                StringTable.jiDmRUbnRW(53868),
+                StringTable.jiDmRUbnRW(53908)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit4,
+                StringTable.jiDmRUbnRW(53624),
+                StringTable.jiDmRUbnRW(53662)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit9,
+                StringTable.jiDmRUbnRW(53526),
+                StringTable.jiDmRUbnRW(53574)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit8,
+                StringTable.jiDmRUbnRW(53914),
+                StringTable.jiDmRUbnRW(53954)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit16,
+                StringTable.jiDmRUbnRW(53580),
+                StringTable.jiDmRUbnRW(53618)
+            );
+
+            // These two items are added directly with values 0 and 1 and image index -1, meaning
+            // no image, instead of going through FillImageComboBoxList.
+            imageComboBoxEdit5.Properties.Items.Add(new ImageComboBoxItem(
+                StringTable.jiDmRUbnRW(54100),
+                0,
+                -1
+            ));
+            imageComboBoxEdit5.Properties.Items.Add(new ImageComboBoxItem(
+                StringTable.jiDmRUbnRW(54112),
+                1,
+                -1
+            ));
+
+            // The order of the strings passed here sets the order of the items in the list.
+            Tools.FillImageComboBoxList(imageComboBoxEdit7,
+                StringTable.jiDmRUbnRW(54026),
+                StringTable.jiDmRUbnRW(54048),
+                StringTable.jiDmRUbnRW(54060),
+                StringTable.jiDmRUbnRW(54068),
+                StringTable.jiDmRUbnRW(54086),
+                StringTable.jiDmRUbnRW(54092)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit6,
+                StringTable.jiDmRUbnRW(53774),
+                StringTable.jiDmRUbnRW(53814)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit14,
+                StringTable.jiDmRUbnRW(53960),
+                StringTable.jiDmRUbnRW(53982),
+                StringTable.jiDmRUbnRW(53994),
+                StringTable.jiDmRUbnRW(54002),
+                StringTable.jiDmRUbnRW(54020)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit15,
+                StringTable.jiDmRUbnRW(53820),
+                StringTable.jiDmRUbnRW(53862)
+            );
+
+            Tools.FillImageComboBoxList(imageComboBoxEdit3,
+                StringTable.jiDmRUbnRW(53716),
+                StringTable.jiDmRUbnRW(53768)
+            );
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // Only designer-held components are released here, and only when disposing is true;
+            // the base class then disposes the controls.
+            if (disposing && components != null) components.Dispose();
+            base.Dispose(disposing);
+        }
+        #endregion
+
+        #region 控件动作
+        private void buttonEdit1_ButtonPressed(Object e, ButtonPressedEventArgs m)
+        {
+            var url = (String)buttonEdit1.EditValue;
+            // An empty address does nothing. The cast assumes EditValue is a string or null; a
+            // null value passes this check and is handed to ShellExecute.
+            if (url == "") return;
+
+            // The last argument 1 is the show-window command passed to the shell for the launched
+            // program.
+            Api.ShellExecute(Handle, StringTable.jiDmRUbnRW(54124), url, null, null, 1);
+        }
+
+        private void buttonEdit2_ButtonPressed(Object e, ButtonPressedEventArgs m)
+        {
+            var ks = (String)buttonEdit2.EditValue;
+            // An empty value stops here so that a prefix with no address after it is never
+            // launched.
+            if (ks == "") return;
+
+            // The value is joined after a fixed prefix before it reaches the shell, so the shell
+            // opens it through the handler registered for that link type.
+            Api.ShellExecute(Handle, StringTable.jiDmRUbnRW(54136), String.Concat(StringTable.jiDmRUbnRW(54148), ks), null, null, 1);
+        }
+
+        private void OnEditChanged(Object e, EventArgs m)
+        {
+            // Every editor change goes through RefreshState so the dependent controls are updated
+            // again.
+            RefreshState();
+        }
+        #endregion
+
+        #region 链接表动作
+        private void OpenLinkman(Object e, MouseEventArgs m)
+        {
+            bool r;
+
+            // Only the left mouse button opens the editor, leaving right clicks free for other
+            // handling.
+            if (m.Button != MouseButtons.Left) return;
+
+            // An Id of 0 means no usable row is focused, so the click is ignored and no editor
+            // opens.
+            Int32 Id = GetFocusedId(gridView1);
+            r = (Id == 0);
+            if (r) return;
+
+            var f = new LinkmanInfoForm();
+            f.Id = Id;
+
+            // The row is refreshed only when the editor returns OK; any other result leaves the
+            // grid row as it was. The form is disposed in both cases because ShowDialog does not
+            // dispose a modal form on close.
+            r = (f.ShowDialog() != DialogResult.OK);
+            if (!r)
+            {
+                var t = (DataTable)gridControl1.DataSource;
+                // The lookup is by the focused Id, so ds[0] assumes the row is still present in
+                // the bound DataTable; if Select returns no rows, indexing throws
+                // IndexOutOfRangeException.
+                var ds = t.Select(String.Format(StringTable.jiDmRUbnRW(54166), Id));
+                var r0 = (DataRow)ds[0];
+                var r2 = new SqlRecord(StringTable.jiDmRUbnRW(54176), Id);
+                // FetchRow writes the freshly queried values into the existing DataRow in place
+                // rather than rebinding the table, so focus and other rows stay untouched;
+                // RefreshData then repaints the view.
+                r2.FetchRow(r0, PrepareLinkmanQuery(String.Format(StringTable.jiDmRUbnRW(54204), Id)));
+                gridView1.RefreshData();
+            }
+
+            f.Dispose();
+        }
+
+        private void OpenContact(Object e, MouseEventArgs m)
+        {
+            bool r;
+
+            if (m.Button != MouseButtons.Left) return;
+
+            // An Id of 0 is treated as no contact selected, and nothing opens.
+            Int32 Id = GetFocusedId(gridView2);
+            r = (Id == 0);
+            if (r) return;
+
+            var f = new CustomerContactInfoForm();
+            f.ContactId = Id;
+
+            // Same flow as OpenLinkman: a non-OK result skips the reload, and the form is disposed
+            // either way.
+            r = (f.ShowDialog() != DialogResult.OK);
+            if (!r)
+            {
+                var t = (DataTable)gridControl2.DataSource;
+                // ds[0] assumes the edited contact is still in the grid's DataTable; an empty
+                // result throws IndexOutOfRangeException.
+                var ds = t.Select(String.Format(StringTable.jiDmRUbnRW(54240), Id));
+                var r0 = (DataRow)ds[0];
+                var r2 = new SqlRecord(StringTable.jiDmRUbnRW(54250), Id);
+                // The contact row is reloaded in place from its own query so the grid keeps its
+                // order and focus before RefreshData repaints it.
+                r2.FetchRow(r0, PrepareContactQuery(String.Format(StringTable.jiDmRUbnRW(54296), Id)));
+                gridView2.RefreshData();
+            }
+
+            f.Dispose();
+        }
+        #endregion
+    }
+}

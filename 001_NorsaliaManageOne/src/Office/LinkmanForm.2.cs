@@ -1,0 +1,110 @@
+using System;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using DevExpress.XtraBars;
+using DevExpress.XtraLayout;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace Norsalia.ManageOne.Office
+{
+    public partial class LinkmanForm : XtraForm
+    {
+        private void xExCUAWUB5(object e, DevExpress.XtraBars.ItemClickEventArgs m)
+        {
+            if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1004))
+            {
+                return;
+            }
+
+            LinkmanFindForm findForm = new LinkmanFindForm();
+            if (findForm.ShowDialog() == DialogResult.OK)
+            {
+                if (findForm.RowNumber == -1)
+                {
+                    jP4C0yoJFy((string)d3TOipMS9cEiyt8n6CPd(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102710), findForm.FullText, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102746)));
+                }
+                else
+                {
+                    uWhdTiMSRIFspyRlyx4p(layoutView1);
+                    dHkTOYMS2bjaRBXp9xNy(layoutView1);
+                    layoutView1.FocusedRowHandle = findForm.RowNumber;
+                    yeImaqMS3tBGSKCROJkI(layoutView1);
+                }
+            }
+
+            findForm.Dispose();
+        }
+
+        private void LVHC3d1iGB(object e, DevExpress.XtraBars.ItemClickEventArgs m)
+        {
+            i4yG7DyiVB.Enabled = true;
+            layoutView1.FocusedRowHandle = -1;
+            var isNotSet = !PKTXR8MS1flXXYTOgn4a(layoutView1);
+            if (isNotSet) return;
+            CE6GSG18M0.Enabled = false;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && smWGxs85Wg != null)
+            {
+                try
+                {
+                    smWGxs85Wg.Dispose();
+                }
+
+                catch
+                {
+                }
+            }
+
+            base.Dispose(disposing);
+        }
+
+        private void OvMCv1EYjg(object e, DevExpress.XtraGrid.Views.Base.RowAllowEventArgs m)
+        {
+            eaAGDB4F4h.PerformClick();
+            m.Allow = false;
+        }
+
+        private void WFYCKgjUaq(object e, System.Windows.Forms.FormClosedEventArgs m)
+        {
+            SystemSettings.ContactViewMode = layoutView1.OptionsView.ViewMode.ToString();
+            JgBlWlMSfO2wDhoO7eLV(this);
+        }
+
+        private void oypCiCJ2CL(object e, System.EventArgs m)
+        {
+            if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1008))
+            {
+                return;
+            }
+
+            OleDbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102754));
+            BarButtonItem item;
+            while (reader.Read())
+            {
+                var groupItem = new BarButtonItem();
+                groupItem.Caption = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102810)].ToString();
+                groupItem.Tag = IZJrsfMSeSH0ZXxMeyjD(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102822), reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102836)]);
+                item = groupItem;
+                item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
+                SGoGFwORqw.AddItem(item);
+            }
+
+            reader.Close();
+            var allItem = new BarButtonItem();
+            allItem.Caption = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102844);
+            allItem.Tag = "";
+            item = allItem;
+            item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
+            SGoGFwORqw.AddItem(item);
+            SGoGFwORqw.ItemLinks[2].BeginGroup = true;
+            jP4C0yoJFy("");
+            layoutView1.OptionsView.ViewMode = (DevExpress.XtraGrid.Views.Layout.LayoutViewMode)Enum.Parse(typeof(DevExpress.XtraGrid.Views.Layout.LayoutViewMode), SystemSettings.ContactViewMode);
+        }
+    }
+}

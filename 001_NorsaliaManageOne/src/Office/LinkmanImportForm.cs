@@ -1,0 +1,231 @@
+namespace Norsalia.ManageOne.Office
+{
+    using System;
+    using System.Collections;
+    using System.Data;
+    using System.Data.OleDb;
+    using System.IO;
+    using Aspose.Cells;
+    using DevExpress.XtraEditors;
+    using NorsaLia.Controls;
+    using NorsaLia.Utils;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+
+    public partial class LinkmanImportForm : XtraForm
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetStatus()
+        {
+            Cursor current = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
+            if (this.LoadSheetNames(this.GSMYW1Z8SO.Text))
+            {
+                // Selecting index 0 is valid here because a true result guarantees at least one
+                // sheet.
+                this.zAtYDTxe6b.SelectedIndex = 0;
+                this.fSuY4lxgok.Enabled = true;
+                this.GxVYb7UFLX.Enabled = true;
+                this.KfSYoFeoHi.Enabled = false;
+                this.HaiYGWa4G2.Enabled = true;
+            }
+            else
+            {
+                this.fSuY4lxgok.Enabled = false;
+                this.GxVYb7UFLX.Enabled = false;
+                this.KfSYoFeoHi.Enabled = false;
+                this.HaiYGWa4G2.Enabled = false;
+            }
+            // The previous cursor is restored on both paths, but an exception from loading would
+            // leave the wait cursor showing.
+            Cursor.Current = current;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool LoadSheetNames(string fileName)
+        {
+            this.zAtYDTxe6b.Properties.Items.Clear();
+            if (Path.GetExtension(fileName) == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137468))
+            {
+                Workbook book = new Workbook();
+                book.Open(fileName, FileFormatType.Excel2000);
+                for (int index = 0; index < book.Worksheets.Count; index++)
+                {
+                    this.zAtYDTxe6b.Properties.Items.Add(book.Worksheets[index].Name);
+                }
+            }
+            else if (Path.GetExtension(fileName) == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137480))
+            {
+                OleDbConnection connection = new OleDbConnection();
+                connection.ConnectionString = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137492) + fileName;
+                using (connection)
+                {
+                    connection.Open();
+                    object[] restrictions = new object[4];
+                    // Index 3 of the restriction array filters the schema by table type; the sheet
+                    // name comes from column 2 of each row.
+                    restrictions[3] = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137586);
+                    DataTable schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrictions);
+                    for (int index = 0; index < schema.Rows.Count; index++)
+                    {
+                        this.zAtYDTxe6b.Properties.Items.Add(schema.Rows[index].ItemArray[2].ToString());
+                    }
+                    schema.Dispose();
+                }
+            }
+            // Success means at least one sheet was found; an extension matching neither branch
+            // leaves the list empty and returns false.
+            return this.zAtYDTxe6b.Properties.Items.Count > 0;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string[] GetColumnName()
+        {
+            return NJR6HGvWYc().Split(new char[] { ',' });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string[] GetFilelinkman(string fileName, string sheetName)
+        {
+            // Header names are read once and cached; later calls return the cached array even if a
+            // different file or sheet is passed, so the field must be reset to null when the
+            // source changes.
+            if (this.Y3QY6Bi5pZ != null)
+            {
+                return this.Y3QY6Bi5pZ;
+            }
+            if (Path.GetExtension(fileName) == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137600))
+            {
+                Workbook book = new Workbook();
+                book.Open(fileName, FileFormatType.Excel2000);
+                Worksheet worksheet = book.Worksheets[sheetName];
+                ArrayList list = new ArrayList();
+                // MaxColumn is a zero-based index of the last used column, so this bound stops
+                // before that column and its header is not collected.
+                for (int index = 0; index < worksheet.Cells.MaxColumn; index++)
+                {
+                    string name = worksheet.Cells[0, index].StringValue.Trim();
+                    // Blank header cells are skipped, so the returned array can be shorter than
+                    // the sheet's column count and indexes do not map to column positions.
+                    if (name != "")
+                    {
+                        list.Add(name);
+                    }
+                }
+                this.Y3QY6Bi5pZ = (string[]) list.ToArray(typeof(string));
+                return this.Y3QY6Bi5pZ;
+            }
+            if (Path.GetExtension(fileName) != NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137612))
+            {
+                return null;
+            }
+            OleDbConnection connection = new OleDbConnection();
+            connection.ConnectionString = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137624) + fileName;
+            using (connection)
+            {
+                connection.Open();
+                object[] restrictions = new object[4];
+                // Index 2 of the restriction array limits the schema query to the named sheet; the
+                // other restrictions are left null to match anything.
+                restrictions[2] = sheetName;
+                DataTable schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
+                // The OLE DB path keeps every column the schema reports, unlike the workbook path,
+                // which drops blank headers.
+                this.Y3QY6Bi5pZ = new string[schema.Rows.Count];
+                for (int index = 0; index < schema.Rows.Count; index++)
+                {
+                    // Column 3 of the Columns schema row holds the column name; column 2 holds the
+                    // table (sheet) name.
+                    this.Y3QY6Bi5pZ[index] = schema.Rows[index].ItemArray[3].ToString();
+                }
+                schema.Dispose();
+                return this.Y3QY6Bi5pZ;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowImportResult(string message)
+        {
+            if (string.Equals(message, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137718)))
+            {
+                this.B5iYsB5Yox.Enabled = true;
+                this.KfSYoFeoHi.Enabled = false;
+                this.KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137726);
+                Tools.ShowInfo(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137746));
+            }
+            else if (message.StartsWith(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137762)))
+            {
+                this.B5iYsB5Yox.Enabled = true;
+                this.KfSYoFeoHi.Enabled = false;
+                this.KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137778);
+                // The first six characters are a status prefix; only the remainder is shown to the
+                // user.
+                Tools.ShowError(message.Substring(6));
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetProgress(int maximum, int position)
+        {
+            // The maximum is only reassigned when it changes, so repeated progress updates do not
+            // reset the bar's view settings.
+            if (this.Yr7YjP8c8J.Properties.Maximum != maximum)
+            {
+                this.Yr7YjP8c8J.Properties.Maximum = maximum;
+                this.Yr7YjP8c8J.Properties.PercentView = false;
+            }
+            this.Yr7YjP8c8J.Text = position.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void sbtnView_Click(object sender, EventArgs e)
+        {
+            LinkmanImportViewForm form = new LinkmanImportViewForm();
+            try
+            {
+                // The sheet's data is loaded once and reused, so later previews only reapply the
+                // filter.
+                if (this.IR4YtaaOAM == null)
+                {
+                    // EditValue is null when no sheet is selected; the resulting exception is
+                    // caught below and its message shown.
+                    this.IR4YtaaOAM = Tools.GetDataTable(this.GSMYW1Z8SO.Text, this.zAtYDTxe6b.EditValue.ToString(), "");
+                }
+                if (this.IR4YtaaOAM != null)
+                {
+                    // Setting the row filter on the shared default view also affects anything else
+                    // bound to that view; ToTable copies just the matching rows for the preview.
+                    this.IR4YtaaOAM.DefaultView.RowFilter = this.NR1Ye3yBu9;
+                    DataTable table = this.IR4YtaaOAM.DefaultView.ToTable();
+                    form.TableSource = table;
+                    form.ShowDialog();
+                    form.Dispose();
+                    table.Dispose();
+                }
+                else
+                {
+                    Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137798));
+                }
+            }
+            catch (Exception exception)
+            {
+                Tools.ShowError(exception.Message);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void sbtnFilter_Click(object sender, EventArgs e)
+        {
+            LinkmanImportFilterForm form = new LinkmanImportFilterForm();
+            form.Filter = this.NR1Ye3yBu9;
+            form.TableSchema = this.rMXY7Rx8ob;
+            if (form.ShowDialog() == DialogResult.OK)
+            {
+                // The filter is kept only when the dialog is confirmed, so cancelling leaves the
+                // previous filter in place.
+                this.NR1Ye3yBu9 = form.Filter;
+            }
+            form.Dispose();
+        }
+    }
+}

@@ -1,0 +1,331 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraCharts;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraTab;
+
+namespace Norsalia.ManageOne.Utils
+{
+	public partial class ChartWizardForm : XtraForm
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ChartWizardForm()
+		{
+			this.chartTypeNames = new string[]
+			{
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28718),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28730),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28742),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28754),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28768),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28780),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28792),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28804),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28818),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28834),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28846),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28858),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28870),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28882)
+			};
+			this.paletteNames = new string[]
+			{
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28896),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28908),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28924),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28958),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28980),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28994),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29016),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29032),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29044),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29062),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29084),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29104),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29120),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29134),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29148),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29164),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29194),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29228),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29244),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29262),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29276),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29292),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29306),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29330),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29350),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29368),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29400),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29422),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29434),
+				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29448)
+			};
+			// An empty title, palette default and empty data file are the starting values unless
+			// the caller sets them before the form loads.
+			this.ChartTitleText = "";
+			this.ChartPaletteName = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29462);
+			this.ChartDataFile = "";
+			// Slots are filled out of order, but each index of chartViewTypes matches the same
+			// index of chartTypeNames and the list box image, so the three lists must stay the
+			// same length (14) and in the same order.
+			ViewType[] array = new ViewType[14];
+			array[5] = ViewType.Doughnut;
+			array[8] = ViewType.Bar3D;
+			array[12] = ViewType.FullStackedArea3D;
+			array[6] = ViewType.StepArea;
+			array[3] = ViewType.Spline;
+			array[9] = ViewType.FullStackedBar3D;
+			array[4] = ViewType.Pie;
+			array[11] = ViewType.Doughnut3D;
+			array[0] = ViewType.Bar;
+			array[10] = ViewType.Funnel3D;
+			array[7] = ViewType.RadarLine;
+			array[1] = ViewType.Bubble;
+			array[2] = ViewType.Funnel;
+			array[13] = ViewType.StackedArea3D;
+			this.chartViewTypes = array;
+			// The title is shown by default; the legend, labels and percentage options start off.
+			this.ShowTitle = true;
+			// The name, palette and view type arrays are set before InitializeComponent, so
+			// anything the designer wiring runs during setup already finds them filled.
+			this.InitializeComponent();
+			// Items placed by the designer are dropped so the list positions line up with the
+			// arrays built above.
+			this.chartTypeListBox.Items.Clear();
+			this.paletteListBox.Items.Clear();
+			int num = 0;
+			// The loop runs to the image count, not the name count, so chartTypeImages may hold no
+			// more than 14 images or indexing chartTypeNames throws.
+			while (num < this.chartTypeImages.Images.Count)
+			{
+				this.chartTypeListBox.Items.Add(this.chartTypeNames[num], num);
+				num++;
+			}
+			int num2 = 0;
+			while (num2 < this.paletteImages.Images.Count)
+			{
+				// Palette entries carry no text and are shown only by their image; the image index
+				// is the list position.
+				this.paletteListBox.Items.Add("", num2);
+				num2++;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void dataFileEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
+		{
+			using (OpenFileDialog openFileDialog = new OpenFileDialog())
+			{
+				openFileDialog.Filter = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29474);
+				openFileDialog.InitialDirectory = Path.Combine(Norsalia.Utils.FileHelper.CurrentProcessDirectory, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29580));
+				if (openFileDialog.ShowDialog() != DialogResult.OK)
+				{
+					return;
+				}
+				this.dataFileEdit.Text = openFileDialog.FileName;
+				// A chosen path that no longer exists still shows in the edit box but loads
+				// nothing.
+				if (!File.Exists(this.dataFileEdit.Text))
+				{
+					return;
+				}
+				// Lets the dialog close and the form repaint before the data load, which may take
+				// a while.
+				Application.DoEvents();
+				// The column selection is reset before loading so a column index from the previous
+				// file is not carried over.
+				this.columnComboBox.SelectedIndex = -1;
+				this.LoadChartData();
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ChartWizardForm_Load(object sender, EventArgs e)
+		{
+			// With no preset data file the chart starts empty; a preset path that does not exist
+			// is shown but not loaded.
+			bool flag = string.IsNullOrEmpty(this.ChartDataFile);
+			if (!flag)
+			{
+				this.dataFileEdit.Text = this.ChartDataFile;
+				if (File.Exists(this.dataFileEdit.Text))
+				{
+					this.columnComboBox.SelectedIndex = -1;
+					this.LoadChartData();
+				}
+			}
+			// View type and palette are applied after any data load, so they act on the series
+			// that LoadChartData built.
+			this.SetViewType(this.ChartViewType);
+			this.SetPalette(this.ChartPaletteName);
+			// The wizard always opens on its first tab, whatever tab was open when the form was
+			// last shown.
+			this.tabControl.SelectedTabPageIndex = 0;
+			// The check boxes are set last, so their CheckedChanged handlers run against series
+			// and titles that already exist.
+			this.showLegendCheck.Checked = this.ShowLegend;
+			this.showLabelCheck.Checked = this.ShowLabel;
+			this.showTitleCheck.Checked = this.ShowTitle;
+			this.asPercentCheck.Checked = this.AsPercent;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void showLabelCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			// Applies to every series; series added later do not pick up this setting by
+			// themselves.
+			for (int i = 0; i < this.chartControl.Series.Count; i++)
+			{
+				this.chartControl.Series[i].Label.Visible = this.showLabelCheck.Checked;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void showLegendCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			for (int i = 0; i < this.chartControl.Series.Count; i++)
+			{
+				this.chartControl.Series[i].ShowInLegend = this.showLegendCheck.Checked;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void showTitleCheck_CheckedChanged(object sender, EventArgs e)
+		{
+			// Shows or hides every title together; there is no per-title choice.
+			for (int i = 0; i < this.chartControl.Titles.Count; i++)
+			{
+				this.chartControl.Titles[i].Visible = this.showTitleCheck.Checked;
+			}
+		}
+
+		/// <summary>
+		/// Public fields carry the caller's settings into the form and are read by
+		/// ChartWizardForm_Load to preset the controls.
+		/// </summary>
+		public bool AsPercent;
+
+		private DevExpress.XtraEditors.ButtonEdit dataFileEdit;
+
+		private ChartControl chartControl;
+
+		public DataTable ChartData;
+
+		public string ChartDataFile;
+
+		public string ChartPaletteName;
+
+		public string ChartTitleText;
+
+		public ViewType ChartViewType;
+
+		private CheckEdit showLabelCheck;
+
+		private CheckEdit showLegendCheck;
+
+		private CheckEdit showTitleCheck;
+
+		private CheckEdit asPercentCheck;
+
+		private ComboBoxEdit columnComboBox;
+
+		private GroupControl groupControl1;
+
+		private IContainer components;
+
+		private ImageCollection chartTypeImages;
+
+		private ImageCollection paletteImages;
+
+		private ImageListBoxControl chartTypeListBox;
+
+		private ImageListBoxControl paletteListBox;
+
+		private LabelControl labelControl1;
+
+		private LabelControl labelControl2;
+
+		private LabelControl labelControl3;
+
+		private LabelControl labelControl4;
+
+		private LabelControl labelControl5;
+
+		private LabelControl labelControl6;
+
+		private LabelControl labelControl7;
+
+		private LabelControl labelControl8;
+
+		private LabelControl labelControl9;
+
+		private LabelControl labelControl10;
+
+		private LabelControl labelControl11;
+
+		private LabelControl labelControl12;
+
+		private PanelControl panelControl1;
+
+		private PictureBox pictureBox1;
+
+		private PictureBox pictureBox2;
+
+		private PictureBox pictureBox3;
+
+		private PictureBox pictureBox4;
+
+		public bool ShowLabel;
+
+		public bool ShowLegend;
+
+		public bool ShowTitle;
+
+		private SimpleButton simpleButton1;
+
+		private SimpleButton simpleButton2;
+
+		private SimpleButton simpleButton3;
+
+		private SimpleButton simpleButton4;
+
+		private SimpleButton simpleButton5;
+
+		private SimpleButton simpleButton6;
+
+		private SimpleButton simpleButton7;
+
+		private SimpleButton simpleButton8;
+
+		private SimpleButton simpleButton9;
+
+		private SimpleButton simpleButton10;
+
+		private string[] chartTypeNames;
+
+		private string[] paletteNames;
+
+		private TextEdit titleTextEdit;
+
+		private ViewType[] chartViewTypes;
+
+		private XtraTabControl tabControl;
+
+		private XtraTabPage tabPage1;
+
+		private XtraTabPage tabPage2;
+
+		private XtraTabPage tabPage3;
+
+		private IContainer components2;
+
+		private XtraTabPage tabPage4;
+	}
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+
+		class SnCache
+		{ 
+            /// <summary>
+            /// Both dictionaries start null and must be assigned before any lookup.
+            /// </summary>
+            internal static Dictionary<string, int> ExistingSns;
+            internal static Dictionary<string, int> BillEntries;
+		};
+
+//Norsalia.ManageOne/MyAppointmentFormController.cs
+namespace Norsalia.ManageOne
+{
+    public class MyAppointmentFormController : DevExpress.XtraScheduler.UI.AppointmentFormController
+    {
+        /// <summary>
+        /// Left empty, so custom field values are not written back to the appointment.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void ApplyCustomFieldsValues()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override bool IsAppointmentChanged()
+        {
+            // Adds nothing to the base change check.
+            return base.IsAppointmentChanged();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeRuntime()
+        {
+            lsj5N54AgXtBFjJG5Z.fhH30APpZnkgFRPdiV.vGFN9ojzAsZH1();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool AlwaysTrue() { return true; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool AlwaysFalse() { return false; }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool IsAppointmentChangedOf(object e)
+        {
+            // Throws InvalidCastException if e is not a controller and NullReferenceException if e
+            // is null.
+            return ((DevExpress.XtraScheduler.UI.AppointmentFormControllerBase)e).IsAppointmentChanged();
+        }
+    }
+}
