@@ -190,7 +190,7 @@ namespace Norsalia.XmlObjects
 
 		public object GetValueEx(MemberInfo mi)
 		{
-			object value = GetValue(mi.Name);
+			object value = GetValue(GetMappingName(mi.Name));
 			if (value == null) return value;
 			Type dataType = value.GetType();
 			if (dataType.IsArray) 
