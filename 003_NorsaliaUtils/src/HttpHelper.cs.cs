@@ -227,10 +227,9 @@ namespace Norsalia.Utils
 		public static string EstimateEncoding(string sHtml)
 		{
 			string sCharset=string.Empty;
-			string pattern="charset\\s*=\\s*(?<charset>.+)";
+			string pattern="charset\\s*=\\s*[\"']?(?<charset>[\\w-]+)";
 			string pattern1="charset\\s*=\\s*(?<charset>.+)[\"']";
-			// Multiline only affects ^ and $. The '.' still stops at a newline, so the capture
-			// ends at the line end.
+			// The capture is the charset name alone, without the quote or '>' that may follow it.
 			Match match = Regex.Match(sHtml,pattern,RegexOptions.Multiline | RegexOptions.IgnoreCase);
 			if(match.Success)
 			{

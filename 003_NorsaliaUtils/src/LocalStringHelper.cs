@@ -98,16 +98,14 @@ ConversionType.Narrow)) != 0) throw new Exception("无效的转换参数");
   // normal style.
   if(Mode < 0) Mode = 0;
   Mode %= 2;
-  // The cast truncates toward zero, and the remainder becomes the fractional part.
-  long int1 = (long)Value;
+  // The value is rounded to whole fen first, and a negative value keeps its fraction.
+  long fen = (long)System.Math.Round(System.Math.Abs(Value) * 100);
+  long int1 = fen / 100;
   
-  string FormatString = FormatNumber(int1, Mode) + ((Mode == 0) ? "圆" : "元");
-  double dcil = Value - int1;
-  if(dcil <= 0) return FormatString;
-  // The fraction is rounded to two places and scaled, e.g. 0.35 gives "35", written as 叁角伍分 in
-  // financial style.
-  string intdc = ((int)(System.Math.Round(dcil,  2) * 100)).ToString();
-  if(intdc.Length > 2) intdc = intdc.Substring(0, 2);
+  string FormatString = ((Value < 0) ? "负" : "") + FormatNumber(int1, Mode) + ((Mode == 0) ? "圆" : "元");
+  if(fen % 100 == 0) return FormatString;
+  // The fraction in fen, e.g. 0.35 gives "35", written as 叁角伍分 in financial style.
+  string intdc = (fen % 100).ToString();
   string inttemp = "";
   if(intdc.Length == 1 && intdc != "0") inttemp = sNumber[Mode][Int32.Parse(intdc)] + "分";
   else if(intdc.Length == 2 && intdc != "00"){
@@ -131,7 +129,7 @@ ConversionType.Narrow)) != 0) throw new Exception("无效的转换参数");
    Value = -Value;
    Less = true;
   } 
-  string NumString = LongToChinese(Value, Mode);
+  string NumString = (Value == 0) ? sNumber[Mode][0] : LongToChinese(Value, Mode);
   if(Less) NumString = "负" + NumString;
   return NumString;
  }
@@ -208,9 +206,9 @@ ConversionType.Narrow)) != 0) throw new Exception("无效的转换参数");
   long thePart = n / levNumbers[Level];
   long theRest = n % levNumbers[Level];
   ChineseString += LongToChinese(thePart, Mode) + Quantifier[Mode][Level];
-  // Adds 零 when the remainder skips a unit. For 1005, the level of 1000 is 2 and the level of 5 is
-  // 5, so the result is 一千零五 in mode 1.
-  if(theRest > 0 && GetLevel(theRest) - Level > 1) ChineseString += sNumber[Mode][0];
+  // Adds 零 when the remainder skips the digit below this unit. For 1005 the rest 5 is below 100, so the
+  // result is 一千零五 in mode 1; for 100010000 the rest is below 10000000, so 一亿零一万.
+  if(theRest > 0 && theRest < levNumbers[Level] / 10) ChineseString += sNumber[Mode][0];
   return ChineseString + LongToChinese(theRest, Mode);
  }
  
@@ -229,9 +227,10 @@ ConversionType.Narrow)) != 0) throw new Exception("无效的转换参数");
   char[] ss = s.ToCharArray();
   for(int i = 0; i < ss.Length; i++){
    byte[] strb = Encoding.Unicode.GetBytes(ss, i, 1);
-   // Full-width forms have 0xFF as the high byte in UTF-16LE. Adding 32 to the low byte maps
-   // U+FF01 to 0x21 '!'.
-   if(strb.Length == 2 && strb[1] == 0xff){
+   // Full-width forms U+FF01..U+FF5E have 0xFF as the high byte in UTF-16LE. Adding 32 to the low
+   // byte maps U+FF01 to 0x21 '!'. The ideographic space becomes a space.
+   if(ss[i] == '\u3000') ss[i] = ' ';
+   else if(ss[i] >= '\uff01' && ss[i] <= '\uff5e'){
     strb[0] = (byte)(strb[0] + (byte)32);
     strb[1] = (byte)0;
     ss[i] = Encoding.Unicode.GetChars(strb)[0];
@@ -246,9 +245,10 @@ ConversionType.Narrow)) != 0) throw new Exception("无效的转换参数");
   char[] ss = s.ToCharArray();
   for(int i = 0; i < ss.Length; i++){
    byte[] strb = Encoding.Unicode.GetBytes(ss, i, 1);
-   if(strb.Length == 2 && strb[1] == 0){
-    // Subtracting 32 from the low byte maps 'A' (0x41) to U+FF21 'Ａ'. Every character below U+0100
-    // is shifted this way.
+   if(ss[i] == ' ') ss[i] = '\u3000';
+   else if(ss[i] > ' ' && ss[i] < 0x7f){
+    // Subtracting 32 from the low byte maps 'A' (0x41) to U+FF21 'Ａ'. Only '!'..'~' are shifted this
+    // way.
     strb[0] = (byte)(strb[0] - (byte)32);
     strb[1] = (byte)0xff;
     ss[i] = Encoding.Unicode.GetChars(strb)[0];

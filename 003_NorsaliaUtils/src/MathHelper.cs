@@ -216,7 +216,7 @@ namespace Norsalia.Utils
                         return (x * y);
 
                     case 3:
-                        if (y <= double.Epsilon)
+                        if (Math.Abs(y) <= double.Epsilon)
                         {
                             return double.NaN;
                         }

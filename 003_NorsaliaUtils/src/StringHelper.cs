@@ -766,7 +766,9 @@ namespace Norsalia.Utils
             // "<" and ">" gives "abc".
             if (StartWith != "" && EndWith != "")
             {		//如果要删除的字符串为空,则返回s
-                for (int start = s.IndexOf(StartWith); start >= 0; start = s.IndexOf(StartWith, start + 1))
+                // After a cut the next block may begin where the cut one began, so the search goes on
+                // from start.
+                for (int start = s.IndexOf(StartWith); start >= 0; start = s.IndexOf(StartWith, start))
                 {
                     int end = s.IndexOf(EndWith, start + 1);
                     // The search starts at start+1, so end is never 0 here. -1 means there is no
@@ -790,7 +792,7 @@ namespace Norsalia.Utils
         /// <returns></returns>
         public static string Remove(string s, string StartWith, string EndWith, bool ReservedLine)
         {
-            for (int start = s.IndexOf(StartWith); start >= 0; start = s.IndexOf(StartWith, start + 1))
+            for (int start = s.IndexOf(StartWith); start >= 0; start = s.IndexOf(StartWith, start))
             {
                 int end = s.IndexOf(EndWith, start + 1);
                 if (end <= 0)
@@ -810,6 +812,8 @@ namespace Norsalia.Utils
                 // string.Replace removes every copy of this block at once, not only the one at
                 // start.
                 s = s.Replace(theString, replacement);
+                // The search goes on after the kept line breaks.
+                start += replacement.Length;
             }
             return s;
         }

@@ -368,7 +368,7 @@ namespace Norsalia.XmlObjects
 					if (pi.PropertyType.IsEnum && Value is string)
 					    Value = Enum.Parse(pi.PropertyType, Value.ToString()); 
 
-					pi.SetValue(o, Convert.ChangeType(Value, pi.PropertyType), null);
+					pi.SetValue(o, pi.PropertyType.IsInstanceOfType(Value) ? Value : Convert.ChangeType(Value, pi.PropertyType), null);
 
 					return true;
 				}
@@ -380,7 +380,7 @@ namespace Norsalia.XmlObjects
 						if (fi.FieldType.IsEnum && Value is string)
 							Value = Enum.Parse(fi.FieldType, Value.ToString()); 
 						
-						fi.SetValue(o, Convert.ChangeType(Value, fi.FieldType));
+						fi.SetValue(o, fi.FieldType.IsInstanceOfType(Value) ? Value : Convert.ChangeType(Value, fi.FieldType));
 
 						return true;
 					}

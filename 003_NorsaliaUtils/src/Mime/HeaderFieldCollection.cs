@@ -92,7 +92,7 @@ namespace Norsalia.Utils.Mime
 		public bool Contains(string fieldName)
 		{
 			foreach(HeaderField headerField in this.m_pHeaderFields){
-				if(headerField.Name.ToLower() == fieldName.ToLower()){
+				if(headerField.Name.ToLower() == fieldName.ToLower().TrimEnd(':') + ":"){
 					return true;
 				}
 			}
@@ -113,7 +113,7 @@ namespace Norsalia.Utils.Mime
 		{
 			ArrayList retVal = new ArrayList();
 			foreach(HeaderField headerField in this.m_pHeaderFields){
-				if(headerField.Name.ToLower() == fieldName.ToLower()){
+				if(headerField.Name.ToLower() == fieldName.ToLower().TrimEnd(':') + ":"){
 					retVal.Add(headerField);
 				}
 			}
@@ -156,7 +156,7 @@ namespace Norsalia.Utils.Mime
 		public HeaderField GetFirst(string fieldName)
 		{
 			foreach(HeaderField headerField in this.m_pHeaderFields){
-				if(headerField.Name.ToLower() == fieldName.ToLower()){
+				if(headerField.Name.ToLower() == fieldName.ToLower().TrimEnd(':') + ":"){
 					return headerField;
 				}
 			}
@@ -285,7 +285,7 @@ namespace Norsalia.Utils.Mime
 		{
 			for(int i=0;i<this.m_pHeaderFields.Count;i++){
 				HeaderField field = (HeaderField)this.m_pHeaderFields[i];
-				if(field.Name.ToLower() == fieldName.ToLower()){
+				if(field.Name.ToLower() == fieldName.ToLower().TrimEnd(':') + ":"){
 					// Remove takes out the first equal item, and i-- rechecks the slot the
 					// following fields shift into, so adjacent matches are all removed.
 					this.m_pHeaderFields.Remove(field);
