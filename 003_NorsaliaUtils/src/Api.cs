@@ -30,6 +30,18 @@ namespace Norsalia.Utils {
 		[DllImport("gdi32")]
 		public static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
 
+		[DllImport("shell32")]
+		public static extern IntPtr ShellExecute(IntPtr hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
+
+		[DllImport("user32")]
+		public static extern int SetClipboardViewer(int hWndNewViewer);
+
+		[DllImport("user32")]
+		public static extern bool ChangeClipboardChain(IntPtr hWndRemove, IntPtr hWndNewNext);
+
+		[DllImport("user32")]
+		public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
+
 		[DllImport("kernel32")]
 		public static extern int LCMapStringA(int Locale, int dwMapFlags, byte[] lpSrcStr, int cchSrc, byte[] lpDestStr, int cchDest);
 

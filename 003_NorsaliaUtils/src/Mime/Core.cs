@@ -37,6 +37,21 @@ namespace Norsalia.Utils.Mime
 		}
 
 		/// <summary>
+		/// Encodes bytes as quoted-printable text: every byte that is not a printable ASCII character, and '=', as =XX.
+		/// </summary>
+		/// <param name="data">Bytes to encode.</param>
+		/// <returns>Returns encoded text.</returns>
+		public static string QEncode(byte[] data)
+		{
+			StringBuilder retVal = new StringBuilder();
+			foreach(byte b in data){
+				retVal.Append(b > 32 && b < 127 && b != '=' ? ((char)b).ToString() : "=" + b.ToString("X2"));
+			}
+
+			return retVal.ToString();
+		}
+
+		/// <summary>
 		/// Decodes quoted-printable text (=XX hex escapes, '=' at a line end is a soft break) to bytes.
 		/// </summary>
 		/// <param name="text">Quoted-printable text.</param>
