@@ -1,5 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Text.RegularExpressions;
 
 namespace Norsalia.BarCode {
 /***************************************************************************
@@ -130,6 +136,9 @@ public static CharDef s_CalcCharDef(CharDef[][] aaABC, byte[] aCharsetSel,
 	// the first digit and bit 0 the sixth. Example: check digit 3 gives selector 49 (110001), so
 	// digits 1, 2 and 6 use B.
 	iABC = (((bSel & (1 << (6-ind))) != 0) ? 1 : 0);
+	// Number system 1 uses the opposite parities.
+	if(text[0] == '1')
+		iABC = 1 - iABC;
 
 	return aaABC[iABC][text[ind]-'0'+5];
 }
@@ -612,6 +621,10 @@ public class BarEnumerator : IEnumerator {
 		if(_bEnumStart) {
 			_bEnumStart = false;
 			_more = _bcenum.NextBars(_bars, _charDefBuffer);
+			if(!_more) {
+				_currentValid = false;
+				return false;
+			}
 			// Stripes are walked from the highest index down to 0, so _iBarInd starts at the last
 			// stripe of the newly fetched character.
 			i = _bars.GetCharDef().BCGETNUMSTRIPE();
@@ -760,4 +773,477 @@ public class BarCodeTypeEnumerator : IEnumerator {
 		}
 	}
 }	// public class BarCodeTypeEnumerator : IEnumerator
+
+/// <summary>A barcode: its type, data, add-on, captions and drawing properties; draws itself and makes images.</summary>
+public class BarCode {
+	// The spec classes there are, in the order of their types.
+	internal static readonly BarCodeTypeInfo[] _barcodeTypeObjects = MakeTypeTable(
+		typeof(UPCA), typeof(Code39Check), typeof(Code39), typeof(C2of5), typeof(UPCE), typeof(EAN13_2),
+		typeof(EAN13_5), typeof(UPCA_2), typeof(EAN128A), typeof(EAN128B), typeof(EAN128C), typeof(Postnet),
+		typeof(MsiCheck11), typeof(MsiCheck1110), typeof(MSI));
+
+	internal BarCodeSymbol _symbol;
+	internal BarCodeType _type;
+	internal char[] _acMsg;
+	internal char[] _acAddOnMsg;
+	internal char[] _acOrigData;
+	internal char[] _acOrigAddOnData;
+	internal float _lowerTopTextBy;
+	internal float _raiseBottomTextBy;
+
+	public readonly ClearAreaCollection ClearAreas;
+	public readonly StripeTypeWidthCollection BarTypeWidths;
+	public readonly StripeTypeWidthCollection SpaceTypeWidths;
+
+	/// <summary>Raised when the barcode changes</summary>
+	public event EventHandler BarCodeChanged;
+
+	private bool _dataInvalid;
+	private bool _addOnDataInvalid;
+	private RectangleF _actualRectangle;
+	private RectangleF _actualMainRectangle;
+	private RectangleF _actualAddOnRectangle;
+	private BarCodeTextPosition _addOnTextPosition;
+	private Color _backColor;
+	private Color _foreColor;
+	private Font _font;
+	private BarCodeHorizontalAlignment _horizontalAlignment;
+	private BarCodeVerticalAlignment _verticalAlignment;
+	private InvalidDataAction _invalidDataAction;
+	private BarCodeOrientation _orientation;
+	private bool _pixelAligned;
+	private bool _retainAspectRatio;
+	private bool _showCode39StartStop;
+	private bool _stretchText;
+	private BarCodeTextPosition _textPosition;
+	private bool _uniBarHeight;
+	private bool _upcSmallFont;
+
+	public BarCode() {
+		ClearAreas = new ClearAreaCollection(this);
+		BarTypeWidths = new StripeTypeWidthCollection(this, true);
+		SpaceTypeWidths = new StripeTypeWidthCollection(this, false);
+		ResetProperties();
+	}
+
+	#region Types
+
+	private static BarCodeTypeInfo[] MakeTypeTable(params Type[] specClasses) {
+		List<BarCodeTypeInfo> table = new List<BarCodeTypeInfo>();
+		foreach(Type specClass in specClasses) {
+			BarCodeSpec spec = (BarCodeSpec)Activator.CreateInstance(specClass);
+			table.Add(new BarCodeTypeInfo(spec.bdType, spec.bdTypeName, specClass));
+		}
+		table.Sort(delegate(BarCodeTypeInfo a, BarCodeTypeInfo b) { return a.BarCodeType.CompareTo(b.BarCodeType); });
+		return table.ToArray();
+	}
+
+	private static BarCodeSpec CreateSpec(BarCodeType type) {
+		foreach(BarCodeTypeInfo info in _barcodeTypeObjects)
+			if(info.BarCodeType == type)
+				return (BarCodeSpec)Activator.CreateInstance(info.GetSpecClass());
+		throw new ArgumentException("No spec for barcode type " + type);
+	}
+
+	public static BarCodeTypeEnumerator EnumerateBarCodeTypes() {
+		return new BarCodeTypeEnumerator();
+	}
+
+	public static BarCodeCharacteristics GetBarCodeCharacteristics(BarCodeType barcodeType) {
+		return CreateSpec(barcodeType).bdTextLen2 > 0 ? BarCodeCharacteristics.HasAddOn : 0;
+	}
+
+	// The flags that mean something for the type.
+	public static BarCodeDrawFlags GetBarCodeDrawFlagsMask(BarCodeType barcodeType) {
+		BarCodeSpec spec = CreateSpec(barcodeType);
+		BarCodeDrawFlags mask = (BarCodeDrawFlags)(2L * (long)BarCodeDrawFlags.NoRestoreGraphicsState - 1);
+		if(spec.bdTextLen2 == 0)
+			mask &= ~(BarCodeDrawFlags.HideAddOnText | BarCodeDrawFlags.AddOnTextAtTop | BarCodeDrawFlags.AddOnTextAtBottom);
+		if(!(spec is UPCA || spec is UPCA_2 || spec is UPCE))
+			mask &= ~BarCodeDrawFlags.NoUpcSmallFont;
+		if(!(spec is Code39))
+			mask &= ~BarCodeDrawFlags.ShowCode39StartStop;
+		if((spec.bdStyle & BarCodeSpec.BCS_2BARHEIGHTS) == 0)
+			mask &= ~BarCodeDrawFlags.UniBarHeight;
+		return mask;
+	}
+
+	// The flags of the default properties.
+	public static BarCodeDrawFlags GetBarCodeDefaultDrawFlags(BarCodeType barcodeType) {
+		return (BarCodeDrawFlags.Center | BarCodeDrawFlags.Middle | BarCodeDrawFlags.MainTextAtBottom |
+			BarCodeDrawFlags.HideAddOnText | BarCodeDrawFlags.ShowCode39StartStop) & GetBarCodeDrawFlagsMask(barcodeType);
+	}
+
+	public static string ImageFormatToMimeType(ImageFormat format) {
+		foreach(ImageCodecInfo codec in ImageCodecInfo.GetImageEncoders())
+			if(codec.FormatID == format.Guid)
+				return codec.MimeType;
+		return null;
+	}
+
+	// Turns each "\nnn" (a decimal codeword index below 128) into the character that selects that entry
+	// of the character set directly, and "\\" into "\".
+	public static string SpecialProcess(string special) {
+		return Regex.Replace(special, @"\\(\\|\d{1,3})", delegate(Match m) {
+			int index;
+			if(!int.TryParse(m.Groups[1].Value, out index))
+				return "\\";
+			return index < 128 ? ((char)(0x80 | index)).ToString() : m.Value;
+		});
+	}
+
+	#endregion
+
+	#region Data
+
+	private char[] DefaultData() {
+		BarCodeSpec spec = _symbol._spec;
+		int len = 8;
+		if((spec.bdStyle & BarCodeSpec.BCS_FIXEDLENGTH) != 0)
+			len = spec.bdTextLen - (((spec.bdStyle & BarCodeSpec.BCS_CHECKCHAR) != 0) ? 1 : 0);
+		return "1234567890123456".Substring(0, len).ToCharArray();
+	}
+
+	private char[] DefaultAddOnData() {
+		return "12345".Substring(0, _symbol._spec.bdTextLen2).ToCharArray();
+	}
+
+	// Validates the data and add-on; invalid data is replaced by the default data when InvalidDataAction asks for it.
+	private void Update() {
+		_dataInvalid = !_symbol.SetText(_acOrigData);
+		if(_dataInvalid && _invalidDataAction == InvalidDataAction.DisplayDefaultBarCode)
+			_symbol.SetText(DefaultData());
+		_addOnDataInvalid = _symbol._spec.bdTextLen2 > 0 && !_symbol.SetAddOnText(_acOrigAddOnData);
+		if(_addOnDataInvalid && _invalidDataAction == InvalidDataAction.DisplayDefaultBarCode)
+			_symbol.SetAddOnText(DefaultAddOnData());
+		OnBarCodeChanged(EventArgs.Empty);
+	}
+
+	public void SetData(char[] data) {
+		_acOrigData = data;
+		Update();
+	}
+
+	public void SetAddOnData(char[] data) {
+		_acOrigAddOnData = data;
+		Update();
+	}
+
+	public void UseDefaultData() {
+		SetData(DefaultData());
+	}
+
+	public void UseDefaultAddOnData() {
+		SetAddOnData(DefaultAddOnData());
+	}
+
+	public char[] GetData() {
+		return _acOrigData;
+	}
+
+	public char[] GetAddOnData() {
+		return _acOrigAddOnData;
+	}
+
+	public char[] GetActualData() {
+		return _symbol.GetText(false);
+	}
+
+	public char[] GetActualAddOnData() {
+		return _symbol.GetAddOnText(false);
+	}
+
+	public char[] GetFullData() {
+		return _symbol.GetText(true);
+	}
+
+	public char[] GetCheckChars() {
+		return _symbol.GetCheckChars();
+	}
+
+	public void SetCaption(char[] caption) {
+		_acMsg = (caption == null || caption.Length == 0) ? null : caption;
+		OnBarCodeChanged(EventArgs.Empty);
+	}
+
+	public void SetAddOnCaption(char[] caption) {
+		_acAddOnMsg = (caption == null || caption.Length == 0) ? null : caption;
+		OnBarCodeChanged(EventArgs.Empty);
+	}
+
+	public char[] GetCaption() {
+		return _acMsg != null ? _acMsg : GetDefaultCaption();
+	}
+
+	public char[] GetAddOnCaption() {
+		return _acAddOnMsg != null ? _acAddOnMsg : _symbol.GetAddOnText(false);
+	}
+
+	public char[] GetDefaultCaption() {
+		return GetDefaultCaption(DrawFlagsFromProperties);
+	}
+
+	// The text under the bars: the data, with its check characters unless the type hides them, and
+	// Code 39's start and stop asterisks when the flags show them.
+	internal char[] GetDefaultCaption(BarCodeDrawFlags flags) {
+		uint style = _symbol.GetStyle();
+		char[] text = _symbol.GetText((style & BarCodeSpec.BCS_HIDECHECKCHAR) == 0);
+		if(text == null || (style & BarCodeSpec.BCS_NOCAPTION) != 0)
+			return new char[0];
+		if(_symbol._spec is Code39 && (flags & BarCodeDrawFlags.ShowCode39StartStop) != 0)
+			return ("*" + new string(text) + "*").ToCharArray();
+		return text;
+	}
+
+	private static string ToText(char[] chars) {
+		return chars == null ? "" : new string(chars);
+	}
+
+	#endregion
+
+	#region Drawing
+
+	public BarEnumerator EnumerateBars(int moduleWidth) {
+		return new BarEnumerator(this, moduleWidth);
+	}
+
+	public void Draw(Graphics g, RectangleF rect, BarCodeDrawFlags extraFlags, string textOnlyString) {
+		Draw(g, rect, g.PageUnit, g.PageScale, extraFlags, textOnlyString);
+	}
+
+	public void Draw(Graphics g, RectangleF rect, GraphicsUnit unit, float scale, BarCodeDrawFlags extraFlags, string textOnlyString) {
+		Draw(g, rect, unit, scale, _orientation, _font, _foreColor, _backColor, DrawFlagsFromProperties | extraFlags, textOnlyString);
+	}
+
+	// The rectangle is in unit times scale; a turned orientation rotates the drawing about the rectangle.
+	public void Draw(Graphics g, RectangleF rect, GraphicsUnit unit, float scale, BarCodeOrientation orientation,
+			Font font, Color clrFore, Color clrBack, BarCodeDrawFlags flags, string textOnlyString) {
+		if(_symbol.GetText(true) == null) {
+			if(_invalidDataAction == InvalidDataAction.DisplayNone)
+				flags |= BarCodeDrawFlags.DrawBackgroundOnly;
+			else {
+				flags |= BarCodeDrawFlags.DrawTextOnly;
+				if(_invalidDataAction == InvalidDataAction.DisplayInvalid && textOnlyString == null)
+					textOnlyString = "Invalid data";
+			}
+		}
+		GraphicsState state = g.Save();
+		g.PageUnit = unit;
+		g.PageScale = scale;
+		RectangleF r = rect;
+		switch(orientation) {
+		case BarCodeOrientation.RightFacing:
+			g.TranslateTransform(rect.Left, rect.Bottom);
+			g.RotateTransform(270);
+			r = new RectangleF(0, 0, rect.Height, rect.Width);
+			break;
+		case BarCodeOrientation.TopFacing:
+			g.TranslateTransform(rect.Right, rect.Bottom);
+			g.RotateTransform(180);
+			r = new RectangleF(0, 0, rect.Width, rect.Height);
+			break;
+		case BarCodeOrientation.LeftFacing:
+			g.TranslateTransform(rect.Right, rect.Top);
+			g.RotateTransform(90);
+			r = new RectangleF(0, 0, rect.Height, rect.Width);
+			break;
+		}
+		Font old = _font;
+		_font = font;
+		try {
+			new BarCodePainter(this, g, r, flags, font, clrFore, clrBack).Draw(textOnlyString);
+		}
+		finally {
+			_font = old;
+			if((flags & BarCodeDrawFlags.NoRestoreGraphicsState) == 0)
+				g.Restore(state);
+		}
+	}
+
+	// barcodeWidth is the whole image's length along the bars, or with isBarWidth the pixels of one module.
+	public void MakeImage(ImageFormat imageType, int barcodeWidth, int barcodeHeight, bool isBarWidth,
+			bool transparent, string textOnly, Stream os) {
+		int length = isBarWidth ? barcodeWidth * ModuleCount : barcodeWidth;
+		bool turned = _orientation == BarCodeOrientation.RightFacing || _orientation == BarCodeOrientation.LeftFacing;
+		using(Bitmap bitmap = new Bitmap(turned ? barcodeHeight : length, turned ? length : barcodeHeight)) {
+			using(Graphics g = Graphics.FromImage(bitmap)) {
+				BarCodeDrawFlags flags = DrawFlagsFromProperties | BarCodeDrawFlags.PaintWholeRect;
+				if(textOnly != null)
+					flags |= BarCodeDrawFlags.DrawTextOnly;
+				Draw(g, new RectangleF(0, 0, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel, 1f, _orientation, _font,
+					_foreColor, transparent ? Color.Empty : _backColor, flags, textOnly);
+			}
+			bitmap.Save(os, imageType);
+		}
+	}
+
+	public void SaveImage(ImageFormat imageType, int barcodeWidth, int barcodeHeight, bool isBarWidth,
+			bool transparent, string textOnly, string pathFile) {
+		using(FileStream os = new FileStream(pathFile, FileMode.Create))
+			MakeImage(imageType, barcodeWidth, barcodeHeight, isBarWidth, transparent, textOnly, os);
+	}
+
+	internal void SetActualRectangle(float x, float y, float width, float height) {
+		_actualRectangle = new RectangleF(x, y, width, height);
+	}
+
+	internal void SetActualMainRectangle(float x, float y, float width, float height) {
+		_actualMainRectangle = new RectangleF(x, y, width, height);
+	}
+
+	internal void SetActualAddOnRectangle(float x, float y, float width, float height) {
+		_actualAddOnRectangle = new RectangleF(x, y, width, height);
+	}
+
+	#endregion
+
+	#region Properties
+
+	internal void OnBarCodeChanged(EventArgs e) {
+		if(BarCodeChanged != null)
+			BarCodeChanged(this, e);
+	}
+
+	private void Set<T>(ref T field, T value) {
+		field = value;
+		OnBarCodeChanged(EventArgs.Empty);
+	}
+
+	public void ResetProperties() {
+		_addOnTextPosition = BarCodeTextPosition.NotShown;
+		_backColor = Color.White;
+		_foreColor = Color.Black;
+		_font = new Font("Arial", 9f);
+		_horizontalAlignment = BarCodeHorizontalAlignment.Center;
+		_verticalAlignment = BarCodeVerticalAlignment.Middle;
+		_invalidDataAction = InvalidDataAction.DisplayDefaultBarCode;
+		_orientation = BarCodeOrientation.BottomFacing;
+		_pixelAligned = true;
+		_retainAspectRatio = false;
+		_showCode39StartStop = true;
+		_stretchText = true;
+		_textPosition = BarCodeTextPosition.Below;
+		_uniBarHeight = false;
+		_upcSmallFont = true;
+		_lowerTopTextBy = 0;
+		_raiseBottomTextBy = 0;
+		_acMsg = null;
+		_acAddOnMsg = null;
+		BarCodeType = BarCodeType.EAN128B;
+	}
+
+	public BarCodeDrawFlags DrawFlagsFromProperties {
+		get {
+			BarCodeDrawFlags f = _horizontalAlignment == BarCodeHorizontalAlignment.Left ? BarCodeDrawFlags.Left :
+				(_horizontalAlignment == BarCodeHorizontalAlignment.Right ? BarCodeDrawFlags.Right : BarCodeDrawFlags.Center);
+			f |= _verticalAlignment == BarCodeVerticalAlignment.Top ? BarCodeDrawFlags.Top :
+				(_verticalAlignment == BarCodeVerticalAlignment.Bottom ? BarCodeDrawFlags.Bottom : BarCodeDrawFlags.Middle);
+			f |= _textPosition == BarCodeTextPosition.Above ? BarCodeDrawFlags.MainTextAtTop :
+				(_textPosition == BarCodeTextPosition.Below ? BarCodeDrawFlags.MainTextAtBottom : BarCodeDrawFlags.HideMainText);
+			f |= _addOnTextPosition == BarCodeTextPosition.Above ? BarCodeDrawFlags.AddOnTextAtTop :
+				(_addOnTextPosition == BarCodeTextPosition.Below ? BarCodeDrawFlags.AddOnTextAtBottom : BarCodeDrawFlags.HideAddOnText);
+			if(_uniBarHeight) f |= BarCodeDrawFlags.UniBarHeight;
+			if(!_upcSmallFont) f |= BarCodeDrawFlags.NoUpcSmallFont;
+			if(_retainAspectRatio) f |= BarCodeDrawFlags.RetainAspectRatio;
+			if(!_pixelAligned) f |= BarCodeDrawFlags.NotPixelAligned;
+			if(!_stretchText) f |= BarCodeDrawFlags.NoStretchText;
+			if(_showCode39StartStop) f |= BarCodeDrawFlags.ShowCode39StartStop;
+			return f;
+		}
+	}
+
+	public void SetPropertiesFromDrawFlags(BarCodeDrawFlags flags) {
+		_horizontalAlignment = (flags & BarCodeDrawFlags.Left) != 0 ? BarCodeHorizontalAlignment.Left :
+			((flags & BarCodeDrawFlags.Right) != 0 ? BarCodeHorizontalAlignment.Right : BarCodeHorizontalAlignment.Center);
+		_verticalAlignment = (flags & BarCodeDrawFlags.Top) != 0 ? BarCodeVerticalAlignment.Top :
+			((flags & BarCodeDrawFlags.Bottom) != 0 ? BarCodeVerticalAlignment.Bottom : BarCodeVerticalAlignment.Middle);
+		_textPosition = (flags & BarCodeDrawFlags.HideMainText) != 0 ? BarCodeTextPosition.NotShown :
+			((flags & BarCodeDrawFlags.MainTextAtTop) != 0 ? BarCodeTextPosition.Above : BarCodeTextPosition.Below);
+		_addOnTextPosition = (flags & BarCodeDrawFlags.HideAddOnText) != 0 ? BarCodeTextPosition.NotShown :
+			((flags & BarCodeDrawFlags.AddOnTextAtBottom) != 0 ? BarCodeTextPosition.Below : BarCodeTextPosition.Above);
+		_uniBarHeight = (flags & BarCodeDrawFlags.UniBarHeight) != 0;
+		_upcSmallFont = (flags & BarCodeDrawFlags.NoUpcSmallFont) == 0;
+		_retainAspectRatio = (flags & BarCodeDrawFlags.RetainAspectRatio) != 0;
+		_pixelAligned = (flags & BarCodeDrawFlags.NotPixelAligned) == 0;
+		_stretchText = (flags & BarCodeDrawFlags.NoStretchText) == 0;
+		_showCode39StartStop = (flags & BarCodeDrawFlags.ShowCode39StartStop) != 0;
+		OnBarCodeChanged(EventArgs.Empty);
+	}
+
+	public BarCodeType BarCodeType {
+		get { return _type; }
+		set {
+			_symbol = new BarCodeSymbol(CreateSpec(value));
+			_type = value;
+			Update();
+		}
+	}
+
+	public string Data {
+		get { return ToText(_acOrigData); }
+		set { SetData(value == null ? null : value.ToCharArray()); }
+	}
+
+	public string AddOnData {
+		get { return ToText(_acOrigAddOnData); }
+		set { SetAddOnData(value == null ? null : value.ToCharArray()); }
+	}
+
+	public string ActualData { get { return ToText(GetActualData()); } }
+	public string ActualAddOnData { get { return ToText(GetActualAddOnData()); } }
+	public string FullData { get { return ToText(GetFullData()); } }
+	public string CheckChars { get { return ToText(GetCheckChars()); } }
+	public string DefaultCaption { get { return ToText(GetDefaultCaption()); } }
+	public bool DataInvalid { get { return _dataInvalid; } }
+	public bool AddOnDataInvalid { get { return _addOnDataInvalid; } }
+	public BarCodeCharacteristics Characteristics { get { return GetBarCodeCharacteristics(_type); } }
+	public BarCodeDrawFlags DefaultDrawFlags { get { return GetBarCodeDefaultDrawFlags(_type); } }
+	public BarCodeDrawFlags DrawFlagsMask { get { return GetBarCodeDrawFlagsMask(_type); } }
+	public RectangleF ActualRectangle { get { return _actualRectangle; } }
+	public RectangleF ActualMainRectangle { get { return _actualMainRectangle; } }
+	public RectangleF ActualAddOnRectangle { get { return _actualAddOnRectangle; } }
+
+	// At least one module, so that a symbol without bars or clear areas can still be laid out.
+	public int ModuleCount { get { return Math.Max(1, _symbol.GetModuleCount()); } }
+
+	public string Caption {
+		get { return ToText(GetCaption()); }
+		set { SetCaption(value == null ? null : value.ToCharArray()); }
+	}
+
+	public string AddOnCaption {
+		get { return ToText(GetAddOnCaption()); }
+		set { SetAddOnCaption(value == null ? null : value.ToCharArray()); }
+	}
+
+	public int InterCharSpace {
+		get { return _symbol.InterCharExt; }
+		set { _symbol.InterCharExt = value; OnBarCodeChanged(EventArgs.Empty); }
+	}
+
+	public InvalidDataAction InvalidDataAction {
+		get { return _invalidDataAction; }
+		set { _invalidDataAction = value; Update(); }
+	}
+
+	public float LowerTopTextBy { get { return _lowerTopTextBy; } set { Set(ref _lowerTopTextBy, value); } }
+	public float RaiseBottomTextBy { get { return _raiseBottomTextBy; } set { Set(ref _raiseBottomTextBy, value); } }
+	public BarCodeTextPosition AddOnTextPosition { get { return _addOnTextPosition; } set { Set(ref _addOnTextPosition, value); } }
+	public BarCodeTextPosition TextPosition { get { return _textPosition; } set { Set(ref _textPosition, value); } }
+	public Color BackColor { get { return _backColor; } set { Set(ref _backColor, value); } }
+	public Color ForeColor { get { return _foreColor; } set { Set(ref _foreColor, value); } }
+	public Font Font { get { return _font; } set { Set(ref _font, value); } }
+	public BarCodeHorizontalAlignment HorizontalAlignment { get { return _horizontalAlignment; } set { Set(ref _horizontalAlignment, value); } }
+	public BarCodeVerticalAlignment VerticalAlignment { get { return _verticalAlignment; } set { Set(ref _verticalAlignment, value); } }
+	public BarCodeOrientation Orientation { get { return _orientation; } set { Set(ref _orientation, value); } }
+	public bool PixelAligned { get { return _pixelAligned; } set { Set(ref _pixelAligned, value); } }
+	public bool RetainAspectRatio { get { return _retainAspectRatio; } set { Set(ref _retainAspectRatio, value); } }
+	public bool ShowCode39StartStop { get { return _showCode39StartStop; } set { Set(ref _showCode39StartStop, value); } }
+	public bool StretchText { get { return _stretchText; } set { Set(ref _stretchText, value); } }
+	public bool UniBarHeight { get { return _uniBarHeight; } set { Set(ref _uniBarHeight, value); } }
+	public bool UpcSmallFont { get { return _upcSmallFont; } set { Set(ref _upcSmallFont, value); } }
+
+	#endregion
+}	// public class BarCode
+
 }	// namespace Norsalia.BarCode

@@ -603,7 +603,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the position of the add-on barcode caption.</summary>
 		[Category("Appearance")]
-		[DefaultValue(BarCodeTextPosition.None)]
+		[DefaultValue(BarCodeTextPosition.NotShown)]
 		[Description("Specifies the position of the add-on barcode caption.")]
 		public BarCodeTextPosition AddOnTextPosition
 		{
@@ -666,7 +666,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the barcode type/symbology.</summary>
 		[Category("BarCode"),
-		DefaultValue(BarCodeType.Code128),
+		DefaultValue(BarCodeType.EAN128B),
 		Description("Specifies the barcode type/symbology."),
 		RefreshProperties(RefreshProperties.All)]
 		public BarCodeType BarCodeType
@@ -908,7 +908,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the horizontal alignment of the barcode image within the target rectangle.</summary>
 		[Category("Appearance"),
-		DefaultValue(BarCodeHorizontalAlignment.Centre),
+		DefaultValue(BarCodeHorizontalAlignment.Center),
 		Description("Specifies the horizontal alignment of the barcode image within the target rectangle.")]
 		public BarCodeHorizontalAlignment HorizontalAlignment
 		{
@@ -950,7 +950,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the action to take when the barcode data is invalid.</summary>
 		[Category("Action"),
-		DefaultValue(InvalidDataAction.UseDefaultData),
+		DefaultValue(InvalidDataAction.DisplayDefaultBarCode),
 		Description("Specifies the action to take when the barcode data is invalid.")]
 		public InvalidDataAction InvalidDataAction
 		{
@@ -1009,7 +1009,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the orientation of the barcode image.</summary>
 		[Category("Appearance"),
-		DefaultValue(BarCodeOrientation.TopDown0),
+		DefaultValue(BarCodeOrientation.BottomFacing),
 		Description("Specifies the orientation of the barcode image.")]
 		public BarCodeOrientation Orientation
 		{
@@ -1142,7 +1142,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the position of the barcode caption.</summary>
 		[Category("Appearance"),
-		DefaultValue(BarCodeTextPosition.Bottom),
+		DefaultValue(BarCodeTextPosition.Below),
 		Description("Specifies the position of the barcode caption.")]
 		public BarCodeTextPosition TextPosition
 		{
@@ -1206,7 +1206,7 @@ namespace Norsalia.BarCode
 
 		/// <summary>Specifies the vertical alignment of the barcode image within the target rectangle.</summary>
 		[Category("Appearance"),
-		DefaultValue(BarCodeVerticalAlignment.Centre),
+		DefaultValue(BarCodeVerticalAlignment.Middle),
 		Description("Specifies the vertical alignment of the barcode image within the target rectangle.")]
 		public BarCodeVerticalAlignment VerticalAlignment
 		{

@@ -234,7 +234,7 @@ namespace Norsalia.BarCode
 			// Symbols with mixed bar heights, unless the caller asked for one bar height, get
 			// short bars that stop part way into the text band so digits can sit between the long
 			// guard bars.
-			if(((s2 & (uint)(BarCodeBarStyles.UniBarHeight)) != 0) && ((_flags & BarCodeDrawFlags.UniBarHeight) == 0))
+			if(((s2 & BarCodeSpec.BCS_2BARHEIGHTS) != 0) && ((_flags & BarCodeDrawFlags.UniBarHeight) == 0))
 			{
 				if((_flags & BarCodeDrawFlags.HideMainText) != 0)
 				{
@@ -657,7 +657,7 @@ namespace Norsalia.BarCode
 				barRect.Y = _vrcActualRect2.Y + (_vyd > 0 ? (TopGap) : (-(TopGap)));
 				barRect.Height = _vrcActualRect2.Y + _vrcActualRect2.Height - (_vyd > 0 ? (BottomGap) : (-(BottomGap))) - barRect.Y;
 				
-				if((style & (uint)(BarCodeBarStyles.DrawFromBottom)) != 0)
+				if((style & BarCodeSpec.BCS_1WIDTHxHEIGHTS) != 0)
 				{
 					if(_barcode._type == BarCodeType.POSTNET)
 					{
@@ -770,7 +770,7 @@ namespace Norsalia.BarCode
 
 				// Bars are skipped when only size, only text or only background is asked for, and
 				// when the gaps together reach the width test.
-				if(((_flags & BarCodeDrawFlags.CalculateSizeOnly) == 0) && ((_flags & BarCodeDrawFlags.DrawTextOnly) == 0) && ((_flags & BarCodeDrawFlags.DrawBackgroundOnly) == 0) && ((TopGap + BottomGap) < _vrcActualRect2.Width))
+				if(((_flags & BarCodeDrawFlags.CalculateSizeOnly) == 0) && ((_flags & BarCodeDrawFlags.DrawTextOnly) == 0) && ((_flags & BarCodeDrawFlags.DrawBackgroundOnly) == 0) && ((TopGap + BottomGap) < _vrcActualRect2.Height))
 				{
 					_g.FillRectangle(_brushText, barRect);
 				}
@@ -918,7 +918,7 @@ namespace Norsalia.BarCode
 			{
 				// Retail layout: digit groups go between the guard bars, under the short-bar runs,
 				// with the leading and trailing digits in small type outside the bars.
-				if(((style & (uint)BarCodeBarStyles.UniBarHeight) != 0) && ((_flags & BarCodeDrawFlags.UniBarHeight) == 0) && ((_flags & BarCodeDrawFlags.MainTextAtTop) == 0) && (_barcode._acMsg == null))
+				if(((style & BarCodeSpec.BCS_2BARHEIGHTS) != 0) && ((_flags & BarCodeDrawFlags.UniBarHeight) == 0) && ((_flags & BarCodeDrawFlags.MainTextAtTop) == 0) && (_barcode._acMsg == null))
 				{
 					int offset = 0; // Offset where start
 					int leftTextLen = 0;

@@ -23,6 +23,7 @@ namespace Norsalia.BarCode
         #endregion
 
         #region bits of bdStyle/bdStyle2
+        public const uint BCS_NULL = 0;
         public const uint BCS_INTERLEAVED = 1;
         public const uint BCS_CONTINUOUS = 2;
         public const uint BCS_FIXEDLENGTH = 4;

@@ -21,7 +21,7 @@ namespace Norsalia.BarCode
 			{
 				// This rejects values cast into the enum from outside its range, before they reach
 				// the symbol's margin storage.
-				if (clearArea < BarCodeClearArea.Left || clearArea > BarCodeClearArea.Caption)
+				if (clearArea < BarCodeClearArea.Left || clearArea > BarCodeClearArea.Middle)
 					throw new IndexOutOfRangeException();
 
 				int ret = _barcode._symbol.GetMargin(clearArea);
@@ -30,7 +30,7 @@ namespace Norsalia.BarCode
 			}
 			set
 			{
-				if (clearArea < BarCodeClearArea.Left || clearArea > BarCodeClearArea.Caption)
+				if (clearArea < BarCodeClearArea.Left || clearArea > BarCodeClearArea.Middle)
 					throw new IndexOutOfRangeException();
 
 				_barcode._symbol.SetMargin(clearArea, value);

@@ -79,7 +79,7 @@ namespace Norsalia.BarCode
                 Char ti = (Char)(sum % 43);
                 // Adding 5 skips the control entries, so a result of 0 maps to '0' and 42 to the
                 // entry at index 47.
-                Char code = (Char)_chardef_3of9[ti + 5]._BCGETCHARCODE();
+                Char code = Char.ToUpper(_chardef_3of9[ti + 5]._BCGETCHARCODE());
                 return code;
             } // CalcCheckChar
         } // Code39Check

@@ -34,7 +34,7 @@ namespace Norsalia.BarCode
 			bdCharset2 = new CharDef[3][] { EANUPC._chardef_add2a, EANUPC._chardef_add2b, null };
 			bdCharsetSel2 = EANUPC._add5_sel;
 		}
-		public override BarCodeSpec.CharDef CalcCharDef(BarCodeSpec.CharDef[][] aaABC, byte[] aCharsetSel, char[] text, int ind)
+		public override CharDef CalcCharDef(CharDef[][] aaABC, byte[] aCharsetSel, char[] text, int ind)
 		{
 			CharDef	c;
 
@@ -42,7 +42,7 @@ namespace Norsalia.BarCode
 
 			return c;
 		}
-		public override BarCodeSpec.CharDef CalcCharDef2(BarCodeSpec.CharDef[][] aaABC, byte[] aCharsetSel, char[] text, int ind)
+		public override CharDef CalcCharDef2(CharDef[][] aaABC, byte[] aCharsetSel, char[] text, int ind)
 		{
 			CharDef	c;
 
