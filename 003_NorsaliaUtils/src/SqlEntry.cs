@@ -69,6 +69,9 @@ namespace Norsalia.Utils
             {
                 if (cn == null)
                     return false;
+                // A connection already open is live, and stays open.
+                if (cn.State == ConnectionState.Open)
+                    return true;
                 try
                 {
                     cn.Open();
@@ -1167,7 +1170,7 @@ namespace Norsalia.Utils
             else
                 rtn = false;
 
-            rd = null;
+            rd.Close();
   
             return rtn;
         }
@@ -1258,7 +1261,6 @@ namespace Norsalia.Utils
                 
             }
 
-            System.Web.HttpContext.Current.Response.Write(num.ToString());
             Reader.Close();
             Stream.Close();
         }
