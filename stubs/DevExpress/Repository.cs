@@ -117,16 +117,25 @@ namespace DevExpress.XtraEditors.Repository
         public bool Sorted { get; set; }
     }
 
+    // Image combo box items; a value of another kind is listed by its text.
+    public class ImageComboBoxItemCollection : NotifyingCollection<ImageComboBoxItem>
+    {
+        public void Add(object value)
+        {
+            Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(Convert.ToString(value), Count, -1));
+        }
+    }
+
     public class RepositoryItemImageComboBox : RepositoryItemButtonEdit
     {
-        private readonly NotifyingCollection<ImageComboBoxItem> _items = new NotifyingCollection<ImageComboBoxItem>();
+        private readonly ImageComboBoxItemCollection _items = new ImageComboBoxItemCollection();
 
         public RepositoryItemImageComboBox()
         {
             _items.Changed += delegate { OnChanged(); };
         }
 
-        public NotifyingCollection<ImageComboBoxItem> Items { get { return _items; } }
+        public ImageComboBoxItemCollection Items { get { return _items; } }
         public ImageCollection SmallImages { get; set; }
 
         public override string GetDisplayText(object value)

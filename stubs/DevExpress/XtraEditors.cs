@@ -93,6 +93,24 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItem Properties { get { return _properties; } }
 
+        // The editor of a repository item's kind, working on that item.
+        internal static BaseEdit Create(RepositoryItem item)
+        {
+            if (item is RepositoryItemImageComboBox)
+                return new ImageComboBoxEdit((RepositoryItemImageComboBox)item);
+            if (item is RepositoryItemComboBox)
+                return new ComboBoxEdit(item);
+            if (item is RepositoryItemButtonEdit)
+                return new ButtonEdit((RepositoryItemButtonEdit)item);
+            if (item is RepositoryItemTextEdit)
+                return new TextEdit((RepositoryItemTextEdit)item);
+            if (item is RepositoryItemProgressBar)
+                return new ProgressBarControl((RepositoryItemProgressBar)item);
+            if (item is RepositoryItemPictureEdit)
+                return new PictureEdit((RepositoryItemPictureEdit)item);
+            return new TextEdit();
+        }
+
         // The settings, whatever type a derived editor shows them as.
         internal RepositoryItem Item { get { return _properties; } }
 
@@ -144,7 +162,7 @@ namespace DevExpress.XtraEditors
 
         public TextEdit() : this(new RepositoryItemTextEdit()) { }
 
-        protected TextEdit(RepositoryItemTextEdit properties) : base(properties)
+        protected internal TextEdit(RepositoryItemTextEdit properties) : base(properties)
         {
             Host(Box);
             Box.TextChanged += delegate { TakeValue(Box.Text); OnTextChanged(EventArgs.Empty); };
@@ -193,7 +211,7 @@ namespace DevExpress.XtraEditors
 
         public ButtonEdit() : this(new RepositoryItemButtonEdit()) { }
 
-        protected ButtonEdit(RepositoryItemButtonEdit properties) : base(properties)
+        protected internal ButtonEdit(RepositoryItemButtonEdit properties) : base(properties)
         {
             _buttons.Dock = DockStyle.Right;
             _buttons.AutoSize = true;
@@ -320,7 +338,7 @@ namespace DevExpress.XtraEditors
 
         public ComboBoxEdit() : this(new RepositoryItemComboBox()) { }
 
-        protected ComboBoxEdit(RepositoryItem properties) : base(properties)
+        protected internal ComboBoxEdit(RepositoryItem properties) : base(properties)
         {
             Host(List);
             List.SelectedIndexChanged += delegate
@@ -373,7 +391,9 @@ namespace DevExpress.XtraEditors
     // A drop-down list of ImageComboBoxItems; the value is the selected item's Value.
     public class ImageComboBoxEdit : ComboBoxEdit
     {
-        public ImageComboBoxEdit() : base(new RepositoryItemImageComboBox())
+        public ImageComboBoxEdit() : this(new RepositoryItemImageComboBox()) { }
+
+        internal ImageComboBoxEdit(RepositoryItemImageComboBox properties) : base(properties)
         {
             List.DrawMode = DrawMode.OwnerDrawFixed;
             List.DrawItem += DrawItem;
@@ -512,7 +532,9 @@ namespace DevExpress.XtraEditors
     {
         private readonly PictureBox _box = new PictureBox();
 
-        public PictureEdit() : base(new RepositoryItemPictureEdit())
+        public PictureEdit() : this(new RepositoryItemPictureEdit()) { }
+
+        internal PictureEdit(RepositoryItemPictureEdit properties) : base(properties)
         {
             Host(_box);
         }
@@ -550,7 +572,9 @@ namespace DevExpress.XtraEditors
     {
         private readonly ProgressBar _bar = new ProgressBar();
 
-        public ProgressBarControl() : base(new RepositoryItemProgressBar())
+        public ProgressBarControl() : this(new RepositoryItemProgressBar()) { }
+
+        internal ProgressBarControl(RepositoryItemProgressBar properties) : base(properties)
         {
             Host(_bar);
             base.EditValue = 0;
