@@ -133,12 +133,12 @@ namespace Norsalia.ManageOne
         /// <returns>字符串</returns>
         public static string GetInsertSqlString(string SourceTable, string DestTable, string SourceColumns, string DestColumns, int Top, string Filter)
         {
-            string SqlString = "insert into {0}{1} select {2} {3} from {4}{5}";
+            string SqlString = "insert into {0}{1} select {3}{2} from {4}{5}";
 
             if (DestColumns != "*")
                 DestColumns = "(" + DestColumns + ")";
 
-            SqlString = string.Format(SqlString, DestTable, DestColumns, SourceColumns, Top >= 0 ? "top " + Top : "",
+            SqlString = string.Format(SqlString, DestTable, DestColumns, SourceColumns, Top >= 0 ? "top " + Top + " " : "",
                     SourceTable, Filter != "" ? (" where " + Filter) : "");
 
             return SqlString;
@@ -262,6 +262,8 @@ namespace Norsalia.ManageOne
                 else
                     aStr = SqlStr(aStr);
             }
+            else
+                aStr = GetSqlValue(Value);
 
             SqlString = string.Format("update {0} set {1} = {2}", TableName, Field, aStr);
             if (Filter != "")
@@ -292,6 +294,8 @@ namespace Norsalia.ManageOne
                 else
                     aStr = SqlStr(aStr);
             }
+            else
+                aStr = GetSqlValue(Value);
 
             SqlString = string.Format(
                 "update {0} set {1} = {2} where {4} in (select top({3}) {4} from {0} order by {4} {5})",

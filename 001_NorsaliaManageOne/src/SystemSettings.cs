@@ -123,9 +123,17 @@ namespace Norsalia.ManageOne
             ht[Key] = NewValue;
 
             // The row is matched on the SysKey column, and the key is passed through SqlStr before
-            // it goes into the condition. Bools are stored as "True" or "False", which bool.Parse
-            // reads back in the getters.
-            AppObjects.AccessDB.Update(GetReadTableName(), StringTypeConst.Value, NewValue, StringTypeConst.SysKey + "=" + Norsalia.Utils.StringHelper.SqlStr(Key));
+            // it goes into the condition; a key with no row yet gets one. Bools are stored as "True"
+            // or "False", which bool.Parse reads back in the getters.
+            if (AppObjects.AccessDB.Update(GetReadTableName(), StringTypeConst.Value, NewValue, StringTypeConst.SysKey + "=" + Norsalia.Utils.StringHelper.SqlStr(Key)) == 0)
+            {
+                using (IDbCommand cmd = AppObjects.AccessDB.CreateCommand("INSERT INTO " + GetReadTableName() + " VALUES (@key, @value)"))
+                {
+                    cmd.Parameters.Add(new Mono.Data.Sqlite.SqliteParameter("@key", Key));
+                    cmd.Parameters.Add(new Mono.Data.Sqlite.SqliteParameter("@value", NewValue));
+                    cmd.ExecuteNonQuery();
+                }
+            }
         }
         #endregion
 

@@ -120,7 +120,7 @@ namespace DevExpress.XtraEditors.Controls
     public class ImageComboBoxItem
     {
         public ImageComboBoxItem() : this("", 0, -1) { }
-        public ImageComboBoxItem(string description, int value, int imageIndex)
+        public ImageComboBoxItem(string description, object value, int imageIndex)
         {
             Description = description;
             Value = value;
@@ -128,7 +128,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public string Description { get; set; }
-        public int Value { get; set; }
+        public object Value { get; set; }
         public int ImageIndex { get; set; }
         public override string ToString() { return Description; }
     }

@@ -122,7 +122,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public void Add(object value)
         {
-            Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(Convert.ToString(value), Count, -1));
+            Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(Convert.ToString(value), value, -1));
         }
     }
 
@@ -141,7 +141,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string GetDisplayText(object value)
         {
             foreach (ImageComboBoxItem item in _items)
-                if (Equals(item.Value, value) || (value != null && item.Value.ToString() == value.ToString()))
+                if (Equals(item.Value, value) || (value != null && Convert.ToString(item.Value) == value.ToString()))
                     return item.Description;
             return base.GetDisplayText(value);
         }

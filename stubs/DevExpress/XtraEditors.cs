@@ -403,7 +403,7 @@ namespace DevExpress.XtraEditors
 
         protected override object ItemValue(object item)
         {
-            return item is ImageComboBoxItem ? (object)((ImageComboBoxItem)item).Value : null;
+            return item is ImageComboBoxItem ? ((ImageComboBoxItem)item).Value : null;
         }
 
         protected override System.Collections.IEnumerable Items { get { return Properties.Items; } }

@@ -1,0 +1,140 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using JetStandIn;
+using Mono.Data.Sqlite;
+
+namespace Norsalia.ManageOne
+{
+    /// <summary>
+    /// 程序数据库：原为 Access 数据库，这里是同名成员的 SQLite 实现。给定的 Jet SQL 在执行前由 JetSql 改写。
+    /// </summary>
+    public class AccessDB : IDisposable
+    {
+        private SqliteConnection cn;
+
+        /// <summary>
+        /// 打开数据库；文件不存在时按 ManageOne.sql 新建。
+        /// </summary>
+        public AccessDB(string fileName)
+        {
+            bool fresh = !File.Exists(fileName);
+            cn = new SqliteConnection("Data Source=" + fileName);
+            cn.Open();
+            if (fresh)
+            {
+                using (StreamReader reader = new StreamReader(typeof(AccessDB).Assembly.GetManifestResourceStream("Norsalia.ManageOne.ManageOne.sql")))
+                using (SqliteCommand cmd = new SqliteCommand(reader.ReadToEnd(), cn))
+                    cmd.ExecuteNonQuery();
+            }
+        }
+
+        public void Dispose()
+        {
+            if (cn != null)
+            {
+                cn.Dispose();
+                cn = null;
+            }
+        }
+
+        private SqliteCommand Command(string sql)
+        {
+            return new SqliteCommand(JetSql.ToSqlite(sql), cn);
+        }
+
+        // Jet gives whole numbers that fit as Integer (Int32), as COUNT(*) does.
+        private static object JetValue(object value)
+        {
+            if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue)
+                return (int)(long)value;
+            return value;
+        }
+
+        public DbDataReader GetDataReader(string sql)
+        {
+            return Command(sql).ExecuteReader();
+        }
+
+        /// <summary>
+        /// 取数据表：第一个参数为查询语句时第二个参数为表名，否则为表名和条件（或 order by 子句）。
+        /// </summary>
+        public DataTable GetDataTable(string sqlOrTable, string tableNameOrFilter)
+        {
+            string sql = sqlOrTable;
+            string tableName = tableNameOrFilter;
+            if (!sqlOrTable.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase))
+            {
+                sql = "SELECT * FROM " + sqlOrTable;
+                if (tableNameOrFilter.TrimStart().StartsWith("order by", StringComparison.OrdinalIgnoreCase))
+                    sql += " " + tableNameOrFilter;
+                else if (tableNameOrFilter.Trim() != "")
+                    sql += " WHERE " + tableNameOrFilter;
+                tableName = sqlOrTable;
+            }
+            DataTable dt = new DataTable(tableName);
+            using (DbDataReader reader = GetDataReader(sql))
+                dt.Load(reader);
+            return dt;
+        }
+
+        public object GetValue(string sql)
+        {
+            return GetValue(sql, null);
+        }
+
+        /// <summary>
+        /// 取第一行第一列的值，没有记录时返回 DefaultValue。
+        /// </summary>
+        public object GetValue(string sql, object DefaultValue)
+        {
+            using (SqliteCommand cmd = Command(sql))
+            {
+                object value = cmd.ExecuteScalar();
+                return value == null ? DefaultValue : JetValue(value);
+            }
+        }
+
+        public object GetMaxValue(string tableName, string field)
+        {
+            return GetValue(string.Format("SELECT MAX({0}) FROM {1}", field, tableName));
+        }
+
+        public int ExecuteNoQuery(string sql)
+        {
+            using (SqliteCommand cmd = Command(sql))
+                return cmd.ExecuteNonQuery();
+        }
+
+        /// <summary>
+        /// 修改字段值，条件为空时修改全部记录。
+        /// </summary>
+        public int Update(string tableName, string field, object value, string filter)
+        {
+            return UpdateField(tableName, field, value, filter);
+        }
+
+        public int UpdateBinaryFieldValue(string tableName, string field, byte[] data, string filter)
+        {
+            return UpdateField(tableName, field, data, filter);
+        }
+
+        private int UpdateField(string tableName, string field, object value, string filter)
+        {
+            string sql = string.Format("UPDATE {0} SET {1} = @value", tableName, field);
+            if (filter != "")
+                sql += " WHERE " + filter;
+            using (SqliteCommand cmd = Command(sql))
+            {
+                cmd.Parameters.AddWithValue("@value", value ?? DBNull.Value);
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
+        internal SqliteCommand CreateCommand(string sql)
+        {
+            return Command(sql);
+        }
+    }
+}

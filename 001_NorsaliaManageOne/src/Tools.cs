@@ -1,0 +1,156 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using Mono.Data.Sqlite;
+
+namespace Norsalia.ManageOne
+{
+    /// <summary>
+    /// 程序共用的工具方法。
+    /// </summary>
+    public static class Tools
+    {
+        private static readonly string[] LunarMonths = { "正", "二", "三", "四", "五", "六", "七", "八", "九", "十", "冬", "腊" };
+        private static readonly string[] LunarDigits = { "", "一", "二", "三", "四", "五", "六", "七", "八", "九", "十" };
+
+        public static void ShowError(string message)
+        {
+            XtraMessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public static void ShowInfo(string message)
+        {
+            XtraMessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public static bool ShowConfirm(string message)
+        {
+            return XtraMessageBox.Show(message, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// 填充图像下拉框，最后一项为选中的值。两项时第一项为代码表 MO_LIST 的名称；
+        /// 更多项时依次为表名、值字段、显示字段，其后为条件和排序（可省略）。
+        /// </summary>
+        public static void FillImageComboBoxList(ImageComboBoxEdit combo, params string[] items)
+        {
+            string selected = items[items.Length - 1];
+            SqliteCommand cmd;
+            if (items.Length == 2)
+            {
+                cmd = AppObjects.AccessDB.CreateCommand("SELECT ItemValue, ItemText, ImageIndex FROM MO_LIST WHERE ListName = @name ORDER BY Id");
+                cmd.Parameters.AddWithValue("@name", items[0]);
+            }
+            else
+            {
+                string sql = string.Format("SELECT {0}, {1} FROM {2}", items[1], items[2], items[0]);
+                if (items.Length > 4 && items[3] != "")
+                    sql += " WHERE " + items[3];
+                if (items.Length > 5 && items[4] != "")
+                    sql += " ORDER BY " + items[4];
+                cmd = AppObjects.AccessDB.CreateCommand(sql);
+            }
+            combo.Properties.Items.Clear();
+            using (cmd)
+            using (DbDataReader reader = cmd.ExecuteReader())
+                while (reader.Read())
+                    combo.Properties.Items.Add(new ImageComboBoxItem(reader[1].ToString(), reader[0],
+                        reader.FieldCount > 2 && !(reader[2] is DBNull) ? Convert.ToInt32(reader[2]) : -1));
+            SelectValue(combo, selected);
+        }
+
+        /// <summary>
+        /// 选中值或显示文字为 value 的项。
+        /// </summary>
+        public static void SelectValue(ImageComboBoxEdit combo, string value)
+        {
+            foreach (ImageComboBoxItem item in combo.Properties.Items)
+                if (Convert.ToString(item.Value) == value || item.Description == value)
+                {
+                    combo.EditValue = item.Value;
+                    return;
+                }
+        }
+
+        /// <summary>
+        /// 取 Excel 文件的一个工作表（第一行为列名），或数据库文件的一个表，按条件筛选。
+        /// </summary>
+        public static DataTable GetDataTable(string fileName, string sheetOrTable, string filter)
+        {
+            string extension = Path.GetExtension(fileName).ToLower();
+            DataTable dt;
+            if (extension == ".xls" || extension == ".xlsx")
+            {
+                Aspose.Cells.Workbook book = new Aspose.Cells.Workbook();
+                book.Open(fileName, Aspose.Cells.FileFormatType.Excel2000);
+                Aspose.Cells.Cells cells = book.Worksheets[sheetOrTable].Cells;
+                dt = new DataTable(sheetOrTable);
+                for (int c = 0; c <= cells.MaxColumn; c++)
+                    dt.Columns.Add(cells[0, c].StringValue);
+                for (int r = 1; r <= cells.MaxRow; r++)
+                {
+                    DataRow row = dt.NewRow();
+                    for (int c = 0; c <= cells.MaxColumn; c++)
+                        row[c] = cells[r, c].StringValue;
+                    dt.Rows.Add(row);
+                }
+            }
+            else
+            {
+                using (AccessDB db = new AccessDB(fileName))
+                    dt = db.GetDataTable(sheetOrTable, "");
+            }
+            if (!string.IsNullOrEmpty(filter))
+            {
+                DataTable filtered = dt.Clone();
+                foreach (DataRow row in dt.Select(filter))
+                    filtered.ImportRow(row);
+                dt = filtered;
+            }
+            return dt;
+        }
+
+        /// <summary>
+        /// 农历日期，如“腊月初八”“闰四月廿一”。
+        /// </summary>
+        public static string GetChineseDay(DateTime date)
+        {
+            ChineseLunisolarCalendar calendar = new ChineseLunisolarCalendar();
+            int year = calendar.GetYear(date);
+            int month = calendar.GetMonth(date);
+            int day = calendar.GetDayOfMonth(date);
+            int leapMonth = calendar.GetLeapMonth(year);
+            string monthText = "";
+            if (leapMonth > 0 && month == leapMonth)
+                monthText = "闰";
+            if (leapMonth > 0 && month >= leapMonth)
+                month--;
+            monthText += LunarMonths[month - 1] + "月";
+            string dayText;
+            if (day <= 10)
+                dayText = "初" + LunarDigits[day];
+            else if (day < 20)
+                dayText = "十" + LunarDigits[day - 10];
+            else if (day == 20)
+                dayText = "二十";
+            else if (day < 30)
+                dayText = "廿" + LunarDigits[day - 20];
+            else
+                dayText = "三十";
+            return monthText + dayText;
+        }
+
+        /// <summary>
+        /// 数据库中的字段名。
+        /// </summary>
+        public static string dbRealName(string name)
+        {
+            return name;
+        }
+    }
+}
