@@ -2,10 +2,12 @@
 -- Column types follow Access (INT, BIT, DATETIME, TEXT, IMAGE) so that values come back as the program expects.
 
 CREATE TABLE MO_SYSTEM_SET (SysKey TEXT PRIMARY KEY, Value TEXT);
+-- EvaluationTimes is the trial counter of a fresh install: "rewind0", DES-encrypted with Tools.GetPublicKey() as
+-- UnregisteredForm writes it.
 INSERT INTO MO_SYSTEM_SET (SysKey, Value) VALUES
  ('AppSkin', 'SKIN_1'), ('BubbleBarCaption', ''), ('BuildVersion', '1'), ('ClipboardMonitor', 'False'), ('ClockStyle', ''),
  ('ContactViewMode', ''), ('DestColumnCaption', ''), ('DestColumnCaptionCustomer', ''), ('DestColumnName', ''),
- ('DestColumnNameCustomer', ''), ('DestTable', ''), ('DestTableCustomer', ''), ('EvaluationTimes', ''),
+ ('DestColumnNameCustomer', ''), ('DestTable', ''), ('DestTableCustomer', ''), ('EvaluationTimes', 'vh6CrHhJ0Js='),
  ('EventNotify', 'False'), ('FirstRun', 'False'), ('ForceDelete', 'False'), ('MailAddress', ''), ('MailPassword', ''),
  ('MailPort', '25'), ('MailSSL', 'False'), ('MailSmtpServer', '127.0.0.1'), ('MailTemplate', ''), ('MailUserName', ''),
  ('NorsaliaMail', ''), ('NorsaliaManageOneUrl', 'http://127.0.0.1:8090/ManageOneService.asmx'), ('NorsaliaSite', ''),

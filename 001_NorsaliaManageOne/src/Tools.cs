@@ -146,6 +146,14 @@ namespace Norsalia.ManageOne
         }
 
         /// <summary>
+        /// 试用计数（设置 EvaluationTimes）的加密密钥。
+        /// </summary>
+        public static string GetPublicKey()
+        {
+            return "ManageOne";
+        }
+
+        /// <summary>
         /// 数据库中的字段名。
         /// </summary>
         public static string dbRealName(string name)

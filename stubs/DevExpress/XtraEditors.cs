@@ -50,11 +50,18 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    // Sized to its text unless AutoSizeMode is None or Vertical (then its width stays and the text wraps).
     public class LabelControl : Label
     {
         private readonly AppearanceObject _appearance = new AppearanceObject();
+        private LabelAutoSizeMode _autoSizeMode = LabelAutoSizeMode.Horizontal;
+        public LabelControl() { AutoSize = true; }
         public AppearanceObject Appearance { get { return _appearance; } }
-        public new LabelAutoSizeMode AutoSizeMode { get; set; }
+        public new LabelAutoSizeMode AutoSizeMode
+        {
+            get { return _autoSizeMode; }
+            set { _autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Horizontal; }
+        }
     }
 
     public class GroupControl : GroupBox, ISupportInitialize

@@ -85,7 +85,7 @@ namespace Norsalia.ManageOne.Utils
             this.labelProtectionText.Name = "labelProtectionText";
             this.labelProtectionText.Size = new System.Drawing.Size(232, 14);
             this.labelProtectionText.TabIndex = 3;
-            this.labelProtectionText.Text = "未注册，您还可以试用___天。";
+            this.labelProtectionText.Text = "未注册，您还可以试用{0}次。";
             
             #endregion
 
@@ -197,7 +197,7 @@ namespace Norsalia.ManageOne.Utils
                 return;
             }
 
-            rewindTimes = int.Parse(Norsalia.Utils.CryptoHelper.DesDecrypt(SystemSettings.EvaluationTimes, Tools.GetPublicKey()).Substring(5)) + 1;
+            rewindTimes = int.Parse(Norsalia.Utils.CryptoHelper.DesDecrypt(SystemSettings.EvaluationTimes, Tools.GetPublicKey()).Substring(6)) + 1;
 
             if (rewindTimes <= 100)
             {
