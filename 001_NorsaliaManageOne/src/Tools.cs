@@ -3,6 +3,8 @@ using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Mail;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -113,6 +115,33 @@ namespace Norsalia.ManageOne
                 dt = filtered;
             }
             return dt;
+        }
+
+        /// <summary>
+        /// 通过 SMTP 服务器发送邮件；用户名为空时不登录。发送失败时返回 false。
+        /// </summary>
+        public static bool SendMail(Mail mail, string smtp, string user, string password, int port, bool ssl)
+        {
+            try
+            {
+                using (MailMessage message = new MailMessage(new MailAddress(mail.From), new MailAddress(mail.To, mail.RecipientName)))
+                using (SmtpClient client = new SmtpClient(smtp, port))
+                {
+                    message.Subject = mail.Subject;
+                    message.Body = mail.Body;
+                    message.Priority = mail.Priority == MailPriority.High ? System.Net.Mail.MailPriority.High
+                        : mail.Priority == MailPriority.Low ? System.Net.Mail.MailPriority.Low : System.Net.Mail.MailPriority.Normal;
+                    client.EnableSsl = ssl;
+                    if (user != "")
+                        client.Credentials = new NetworkCredential(user, password);
+                    client.Send(message);
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>

@@ -41,6 +41,22 @@ namespace ManageOne.Tests.Core
         }
 
         [Fact]
+        public void MailIsSentThroughTheSmtpServer()
+        {
+            SmtpSink sink = new SmtpSink();
+            Mail mail = new Mail { From = "me@example.com", To = "li@example.com", RecipientName = "Li", Subject = "Order 42", Body = "Shipped", Priority = MailPriority.High };
+            Assert.True(Tools.SendMail(mail, "127.0.0.1", "", "", sink.Port, false));
+            string session = sink.Wait();
+            Assert.Contains("RCPT TO:<li@example.com>", session);
+            Assert.Contains("Subject: Order 42", session);
+            Assert.Contains("X-Priority: 1", session);
+            Assert.Contains("Shipped", session);
+
+            // nothing listens on the sink's port any more
+            Assert.False(Tools.SendMail(mail, "127.0.0.1", "", "", sink.Port, false));
+        }
+
+        [Fact]
         public void ChineseDayIsTheLunarDate()
         {
             Assert.Equal("正月初一", Tools.GetChineseDay(new DateTime(2026, 2, 17)));
