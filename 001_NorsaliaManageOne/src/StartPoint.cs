@@ -26,6 +26,8 @@ namespace Norsalia.ManageOne
                     return;
 
             UserLookAndFeel.Default.SetSkinStyle(SystemSettings.AppSkin);
+
+            // 主窗口 Application.Run(new MainForm()) 随 MainForm 加入构建
         }
     }
 }
