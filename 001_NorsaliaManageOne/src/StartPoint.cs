@@ -17,15 +17,15 @@ namespace Norsalia.ManageOne
             Application.SetCompatibleTextRenderingDefault(false);
             Application.ThreadException += new UnhandledExceptionHandler().OnThreadException;
 
-            // 打开数据库（首次运行时新建），读入设置
-            SystemSettings.LoadValues();
+            // 打开数据库（首次运行时新建）并读入设置
+            string skin = SystemSettings.AppSkin;
 
             // 试用检查：退出（Abort）时程序结束
             using (UnregisteredForm form = new UnregisteredForm())
                 if (form.ShowDialog() == DialogResult.Abort)
                     return;
 
-            UserLookAndFeel.Default.SetSkinStyle(SystemSettings.AppSkin);
+            UserLookAndFeel.Default.SetSkinStyle(skin);
 
             // 主窗口 Application.Run(new MainForm()) 随 MainForm 加入构建
         }

@@ -127,10 +127,10 @@ namespace Norsalia.ManageOne
             // or "False", which bool.Parse reads back in the getters.
             if (AppObjects.AccessDB.Update(GetReadTableName(), StringTypeConst.Value, NewValue, StringTypeConst.SysKey + "=" + Norsalia.Utils.StringHelper.SqlStr(Key)) == 0)
             {
-                using (IDbCommand cmd = AppObjects.AccessDB.CreateCommand("INSERT INTO " + GetReadTableName() + " VALUES (@key, @value)"))
+                using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand("INSERT INTO " + GetReadTableName() + " VALUES (@key, @value)"))
                 {
-                    cmd.Parameters.Add(new Mono.Data.Sqlite.SqliteParameter("@key", Key));
-                    cmd.Parameters.Add(new Mono.Data.Sqlite.SqliteParameter("@value", NewValue));
+                    cmd.Parameters.AddWithValue("@key", Key);
+                    cmd.Parameters.AddWithValue("@value", NewValue);
                     cmd.ExecuteNonQuery();
                 }
             }

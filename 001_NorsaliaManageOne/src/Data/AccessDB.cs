@@ -39,7 +39,7 @@ namespace Norsalia.ManageOne
             }
         }
 
-        private SqliteCommand Command(string sql)
+        internal SqliteCommand CreateCommand(string sql)
         {
             return new SqliteCommand(JetSql.ToSqlite(sql), cn);
         }
@@ -54,7 +54,7 @@ namespace Norsalia.ManageOne
 
         public DbDataReader GetDataReader(string sql)
         {
-            return Command(sql).ExecuteReader();
+            return CreateCommand(sql).ExecuteReader();
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace Norsalia.ManageOne
         /// </summary>
         public object GetValue(string sql, object DefaultValue)
         {
-            using (SqliteCommand cmd = Command(sql))
+            using (SqliteCommand cmd = CreateCommand(sql))
             {
                 object value = cmd.ExecuteScalar();
                 return value == null ? DefaultValue : JetValue(value);
@@ -103,7 +103,7 @@ namespace Norsalia.ManageOne
 
         public int ExecuteNoQuery(string sql)
         {
-            using (SqliteCommand cmd = Command(sql))
+            using (SqliteCommand cmd = CreateCommand(sql))
                 return cmd.ExecuteNonQuery();
         }
 
@@ -112,29 +112,19 @@ namespace Norsalia.ManageOne
         /// </summary>
         public int Update(string tableName, string field, object value, string filter)
         {
-            return UpdateField(tableName, field, value, filter);
-        }
-
-        public int UpdateBinaryFieldValue(string tableName, string field, byte[] data, string filter)
-        {
-            return UpdateField(tableName, field, data, filter);
-        }
-
-        private int UpdateField(string tableName, string field, object value, string filter)
-        {
             string sql = string.Format("UPDATE {0} SET {1} = @value", tableName, field);
             if (filter != "")
                 sql += " WHERE " + filter;
-            using (SqliteCommand cmd = Command(sql))
+            using (SqliteCommand cmd = CreateCommand(sql))
             {
                 cmd.Parameters.AddWithValue("@value", value ?? DBNull.Value);
                 return cmd.ExecuteNonQuery();
             }
         }
 
-        internal SqliteCommand CreateCommand(string sql)
+        public int UpdateBinaryFieldValue(string tableName, string field, byte[] data, string filter)
         {
-            return Command(sql);
+            return Update(tableName, field, data, filter);
         }
     }
 }

@@ -20,6 +20,8 @@ namespace Norsalia.ManageOne
         private bool fetched;
         private readonly Hashtable values = new Hashtable(StringComparer.OrdinalIgnoreCase);
         private readonly List<string> changed = new List<string>();
+        private string keyField;
+        private List<string> columns;
 
         public SqlRecord(string TableName, int Id)
         {
@@ -51,16 +53,28 @@ namespace Norsalia.ManageOne
             }
         }
 
-        // The primary key column, Id when the table has none (as a view).
+        // Reads the table's columns once, and its primary key column: Id when the table has none (as a view).
+        private void ReadTableInfo()
+        {
+            if (columns != null)
+                return;
+            columns = new List<string>();
+            keyField = "Id";
+            using (DbDataReader reader = AppObjects.AccessDB.GetDataReader("PRAGMA table_info(" + tableName + ")"))
+                while (reader.Read())
+                {
+                    columns.Add(reader["name"].ToString());
+                    if (Convert.ToInt32(reader["pk"]) == 1)
+                        keyField = reader["name"].ToString();
+                }
+        }
+
         private string KeyField
         {
             get
             {
-                using (DbDataReader reader = AppObjects.AccessDB.GetDataReader("PRAGMA table_info(" + tableName + ")"))
-                    while (reader.Read())
-                        if (Convert.ToInt32(reader["pk"]) == 1)
-                            return reader["name"].ToString();
-                return "Id";
+                ReadTableInfo();
+                return keyField;
             }
         }
 
@@ -105,6 +119,7 @@ namespace Norsalia.ManageOne
                 return true;
             List<string> assignments = new List<string>();
             List<string> names = new List<string>();
+            List<string> sets = new List<string>();
             SqliteCommand cmd = Command("");
             for (int i = 0; i < changed.Count; i++)
             {
@@ -119,13 +134,12 @@ namespace Norsalia.ManageOne
                     cmd.Parameters.AddWithValue(expression, value ?? DBNull.Value);
                 names.Add(changed[i]);
                 assignments.Add(expression);
+                sets.Add(changed[i] + "=" + expression);
             }
-            string key = KeyField;
             if (id == 0)
                 cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", tableName, string.Join(",", names.ToArray()), string.Join(",", assignments.ToArray()));
             else
-                cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2} = @id", tableName,
-                    string.Join(",", names.ConvertAll(n => n + "=" + assignments[names.IndexOf(n)]).ToArray()), key);
+                cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2} = @id", tableName, string.Join(",", sets.ToArray()), KeyField);
             using (cmd)
                 cmd.ExecuteNonQuery();
             if (id == 0)
@@ -137,11 +151,8 @@ namespace Norsalia.ManageOne
         // FullText holds the record's texts, a space between them, when the table has that column.
         private void SetFullTextValue()
         {
-            bool hasColumn = false;
-            using (DbDataReader reader = AppObjects.AccessDB.GetDataReader("PRAGMA table_info(" + tableName + ")"))
-                while (reader.Read())
-                    hasColumn |= string.Equals(reader["name"].ToString(), "FullText", StringComparison.OrdinalIgnoreCase);
-            if (!hasColumn)
+            ReadTableInfo();
+            if (!columns.Exists(c => string.Equals(c, "FullText", StringComparison.OrdinalIgnoreCase)))
                 return;
             StringBuilder text = new StringBuilder();
             foreach (DictionaryEntry entry in values)
