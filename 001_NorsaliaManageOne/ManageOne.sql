@@ -32,3 +32,7 @@ INSERT INTO T9_MENU_CTRL (P_ID, P_FLAG) VALUES ('ManageOne', 1);
 CREATE TABLE MO_LIST (Id INTEGER PRIMARY KEY AUTOINCREMENT, ListName TEXT, ItemValue TEXT, ItemText TEXT, ImageIndex INT);
 INSERT INTO MO_LIST (ListName, ItemValue, ItemText, ImageIndex) VALUES
  ('LinkmanGender', '男', '男', 0), ('LinkmanGender', '女', '女', 1);
+
+-- Documents: the editor's documents (name, code as Id, RTF body) and the categories of the document window.
+CREATE TABLE AfficheType (Id INTEGER PRIMARY KEY, TypeName TEXT, Content TEXT, MakeUserId TEXT);
+CREATE TABLE DocumentType (Id INTEGER PRIMARY KEY AUTOINCREMENT, TypeName TEXT, ImageIndex INT, Description TEXT);

@@ -122,7 +122,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public void Add(object value)
         {
-            Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(Convert.ToString(value), value, -1));
+            base.Add(value as ImageComboBoxItem ?? new ImageComboBoxItem(Convert.ToString(value), value, -1));
         }
     }
 

@@ -79,8 +79,17 @@ namespace DevExpress.XtraBars.Ribbon
         public bool ShowCustomizeItem { get; set; }
     }
 
-    public class RibbonControl : Control
+    public class RibbonControl : Control, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        // Tall enough for the tabs and three rows of items in each group, whatever height the designer gives.
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, Math.Max(height, 200), specified);
+        }
+
         private readonly RibbonPageCollection _pages = new RibbonPageCollection();
         private readonly BarItemCollection _items = new BarItemCollection();
         private readonly RibbonQuickAccessToolbar _toolbar = new RibbonQuickAccessToolbar();
@@ -179,7 +188,7 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (RibbonPageGroup group in page.Groups)
                 {
                     GroupBox box = new GroupBox { Text = group.Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, MinimumSize = new Size(60, 80) };
-                    FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = true, MaximumSize = new Size(600, 70) };
+                    FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = true, MaximumSize = new Size(600, 100) };
                     foreach (BarItemLink link in group.ItemLinks)
                         items.Controls.Add(BarViews.Control(link, Images));
                     if (group.ShowCaptionButton)

@@ -29,7 +29,7 @@ namespace DevExpress.Utils
         }
 
         public Size ImageSize { get { return _list.ImageSize; } set { _list.ImageSize = value; } }
-        public ImageList.ImageCollection Images { get { return _list.Images; } }
+        public ImageCollectionImages Images { get { return new ImageCollectionImages(_list); } }
         public ImageList ImageList { get { return _list; } }
 
         // Designer image data; the stand-in ships no images.
@@ -41,6 +41,25 @@ namespace DevExpress.Utils
 
     public class ImageCollectionStreamer
     {
+    }
+
+    // The images of an image collection. The designer's image data is not shipped, so naming an image past the end
+    // adds blank images up to it.
+    public class ImageCollectionImages
+    {
+        private readonly ImageList _list;
+
+        internal ImageCollectionImages(ImageList list) { _list = list; }
+
+        public int Count { get { return _list.Images.Count; } }
+        public Image this[int index] { get { return _list.Images[index]; } }
+
+        public void SetKeyName(int index, string name)
+        {
+            while (_list.Images.Count <= index)
+                _list.Images.Add(new Bitmap(_list.ImageSize.Width, _list.ImageSize.Height));
+            _list.Images.SetKeyName(index, name);
+        }
     }
 
     public class KeyShortcut

@@ -213,8 +213,14 @@ namespace DevExpress.XtraBars
         }
     }
 
+    // A toolbar of item links.
     public class Bar
     {
+        private readonly BarItemLinkCollection _itemLinks = new BarItemLinkCollection();
+
+        public string BarName { get; set; }
+        public BarItemLinkCollection ItemLinks { get { return _itemLinks; } }
+        public LinkPersistInfoCollection LinksPersistInfo { get { return new LinkPersistInfoCollection(_itemLinks); } }
     }
 
     public class BarDockControl : Control
@@ -225,24 +231,47 @@ namespace DevExpress.XtraBars
         }
     }
 
-    // Holds the items of a form's bars.
-    public class BarManager : Component
+    // Holds the items of a form's bars, and shows the bars, a row of buttons each, on its first (top) dock control.
+    public class BarManager : Component, ISupportInitialize
     {
         private readonly List<BarDockControl> _dockControls = new List<BarDockControl>();
         private readonly BarItemCollection _items = new BarItemCollection();
+        private readonly List<Bar> _bars = new List<Bar>();
 
         public BarManager() { }
         public BarManager(IContainer container) { container.Add(this); }
 
         public List<BarDockControl> DockControls { get { return _dockControls; } }
         public BarItemCollection Items { get { return _items; } }
+        public List<Bar> Bars { get { return _bars; } }
         public Control Form { get; set; }
         public int MaxItemId { get; set; }
+
+        public void BeginInit() { }
+
+        public void EndInit()
+        {
+            if (_dockControls.Count == 0 || _bars.Count == 0)
+                return;
+            BarDockControl top = _dockControls[0];
+            top.Dock = DockStyle.Top;
+            top.Height = 32 * _bars.Count;
+            foreach (Bar bar in _bars)
+            {
+                FlowLayoutPanel row = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32, WrapContents = false };
+                foreach (BarItemLink link in bar.ItemLinks)
+                    row.Controls.Add(BarViews.Control(link, null));
+                top.Controls.Add(row);
+            }
+        }
     }
 
     // A context menu of item links.
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly BarItemLinkCollection _itemLinks = new BarItemLinkCollection();
 
         public PopupMenu() { }
@@ -262,8 +291,10 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class PopupControlContainer : Panel
+    public class PopupControlContainer : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public PopupControlContainer() { }
         public PopupControlContainer(IContainer container) { container.Add(this); }
         public new BorderStyles BorderStyle { get; set; }
@@ -316,6 +347,13 @@ namespace DevExpress.XtraBars
                 editor.Width = item.Width > 0 ? item.Width : 120;
                 item.Changed += delegate { editor.EditValue = edit.EditValue; };
                 control = editor;
+                if (item.Caption != "")
+                {
+                    FlowLayoutPanel captioned = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
+                    captioned.Controls.Add(new Label { AutoSize = true, Text = item.Caption, Padding = new Padding(2, 5, 2, 0) });
+                    captioned.Controls.Add(editor);
+                    control = captioned;
+                }
             }
             else if (item is BarStaticItem)
             {

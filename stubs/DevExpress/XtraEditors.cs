@@ -205,6 +205,13 @@ namespace DevExpress.XtraEditors
             Box.AcceptsReturn = true;
         }
 
+        // Mono's docking keeps the box at a single line's height.
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            Box.Height = ClientSize.Height;
+        }
+
         public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)base.Properties; } }
     }
 

@@ -48,8 +48,11 @@ namespace DevExpress.XtraTab
         }
     }
 
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         private readonly XtraTabPageCollection _pages;
         private XtraTabPage _selected;
 

@@ -75,6 +75,8 @@ namespace Norsalia.ManageOne.Office
             this.optionsItem = new DevExpress.XtraBars.BarButtonItem();
             this.formatItem = new DevExpress.XtraBars.BarButtonItem();
             this.richTextBox = new System.Windows.Forms.RichTextBox();
+            this.edName = new DevExpress.XtraBars.BarEditItem();
+            this.edId = new DevExpress.XtraBars.BarEditItem();
             ((System.ComponentModel.ISupportInitialize)(this.largeImages)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.smallImages)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).BeginInit();
@@ -181,7 +183,9 @@ namespace Norsalia.ManageOne.Office
             this.statusLabel,
             this.fontSizeEdit,
             this.fontNameEdit,
-            this.fontColorEdit});
+            this.fontColorEdit,
+            this.edName,
+            this.edId});
             this.ribbonControl.LargeImages = this.largeImages;
             this.ribbonControl.Location = new System.Drawing.Point(0, 0);
             this.ribbonControl.MaxItemId = 112;
@@ -211,17 +215,17 @@ namespace Norsalia.ManageOne.Office
             this.fileItem.LargeImageIndex = 7;
             this.fileItem.Name = "fileItem";
             this.fileItem.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText;
-            this.fileItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(GlXxIwIhja);
+            this.fileItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnOpen_Click);
             // 
             // undoItem
             // 
-            this.undoItem.Caption = "粘贴";
+            this.undoItem.Caption = "撤销";
             this.undoItem.CategoryGuid = new System.Guid("b236e04e-7b54-41ee-9dc3-fc6606eb7ac4");
             this.undoItem.Id = 8;
             this.undoItem.ImageIndex = 11;
             this.undoItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z));
             this.undoItem.Name = "undoItem";
-            this.undoItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(FDHktoqHAD);
+            this.undoItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnUndo_Click);
             // 
             // replaceItem
             // 
@@ -231,34 +235,34 @@ namespace Norsalia.ManageOne.Office
             this.replaceItem.ImageIndex = 14;
             this.replaceItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.H));
             this.replaceItem.Name = "replaceItem";
-            this.replaceItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(rfyxiCP9KB);
+            this.replaceItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnReplace_Click);
             // 
             // newItem
             // 
-            this.newItem.Caption = "新建";
+            this.newItem.Caption = "保存";
             this.newItem.Id = 4;
             this.newItem.ImageIndex = 21;
             this.newItem.LargeImageIndex = 2;
             this.newItem.Name = "newItem";
-            this.newItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(K9gxT8IEs9);
+            this.newItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnAdd_Click);
             // 
             // documentItem
             // 
-            this.documentItem.Caption = "భ";
+            this.documentItem.Caption = "打印";
             this.documentItem.Id = 5;
             this.documentItem.LargeImageIndex = 6;
             this.documentItem.Name = "documentItem";
-            this.documentItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(UUCx0BKVUp);
+            this.documentItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnPrint_Click);
             // 
             // toolsItem
             // 
-            this.toolsItem.Caption = "替换";
+            this.toolsItem.Caption = "关闭";
             this.toolsItem.CategoryGuid = new System.Guid("6116cd09-b51f-402b-a7d3-4a456d70d61e");
             this.toolsItem.Id = 6;
             this.toolsItem.ImageIndex = 22;
             this.toolsItem.LargeImageIndex = 1;
             this.toolsItem.Name = "toolsItem";
-            this.toolsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(Ckcxf2UvB5);
+            this.toolsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnClose_Click);
             // 
             // cutItem
             // 
@@ -268,7 +272,7 @@ namespace Norsalia.ManageOne.Office
             this.cutItem.ImageIndex = 2;
             this.cutItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X));
             this.cutItem.Name = "cutItem";
-            this.cutItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(dWlxzPCldM);
+            this.cutItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnCut_Click);
             // 
             // copyItem
             // 
@@ -278,7 +282,7 @@ namespace Norsalia.ManageOne.Office
             this.copyItem.ImageIndex = 1;
             this.copyItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C));
             this.copyItem.Name = "copyItem";
-            this.copyItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(Y3VkPuI5eI);
+            this.copyItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnCopy_Click);
             // 
             // pasteItem
             // 
@@ -289,25 +293,25 @@ namespace Norsalia.ManageOne.Office
             this.pasteItem.ImageIndex = 8;
             this.pasteItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V));
             this.pasteItem.Name = "pasteItem";
-            this.pasteItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(q50kWPGTZA);
+            this.pasteItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnPaste_Click);
             // 
             // tableItem
             // 
-            this.tableItem.Caption = "表格";
+            this.tableItem.Caption = "删除";
             this.tableItem.CategoryGuid = new System.Guid("d213626e-4d67-4d28-8cb1-a0269e43797e");
             this.tableItem.Id = 12;
             this.tableItem.ImageIndex = 13;
             this.tableItem.Name = "tableItem";
-            this.tableItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(PRvkDptRt3);
+            this.tableItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnDelete_Click);
             // 
             // selectAllItem
             // 
-            this.selectAllItem.Caption = "查找";
+            this.selectAllItem.Caption = "全选";
             this.selectAllItem.CategoryGuid = new System.Guid("3c6a2cb8-c121-498a-ab7a-2314adc36c7f");
             this.selectAllItem.Id = 13;
             this.selectAllItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A));
             this.selectAllItem.Name = "selectAllItem";
-            this.selectAllItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(PFCxwN5Vr1);
+            this.selectAllItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnSelectAll_Click);
             // 
             // findItem
             // 
@@ -317,18 +321,18 @@ namespace Norsalia.ManageOne.Office
             this.findItem.ImageIndex = 3;
             this.findItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F));
             this.findItem.Name = "findItem";
-            this.findItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(SJ6xBdaoYG);
+            this.findItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnSearch_Click);
             // 
             // fontOptionsItem
             // 
-            this.fontOptionsItem.Caption = "↑";
+            this.fontOptionsItem.Caption = "恢复";
             this.fontOptionsItem.CategoryGuid = new System.Guid("0f8955b4-f221-43f6-8195-1ef1ffeb1c6f");
             this.fontOptionsItem.Hint = "";
             this.fontOptionsItem.Id = 17;
             this.fontOptionsItem.ImageIndex = 4;
             this.fontOptionsItem.Name = "fontOptionsItem";
             this.fontOptionsItem.RibbonStyle = DevExpress.XtraBars.Ribbon.RibbonItemStyles.SmallWithText;
-            this.fontOptionsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(WSTxUtbV9L);
+            this.fontOptionsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnRedo_Click);
             // 
             // bulletItem
             // 
@@ -338,57 +342,57 @@ namespace Norsalia.ManageOne.Office
             this.bulletItem.Id = 18;
             this.bulletItem.ImageIndex = 0;
             this.bulletItem.Name = "bulletItem";
-            this.bulletItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(yoPx3L2V5h);
+            this.bulletItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnBullets_Click);
             // 
             // boldItem
             // 
             this.boldItem.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
-            this.boldItem.Caption = "查找";
+            this.boldItem.Caption = "粗体";
             this.boldItem.CategoryGuid = new System.Guid("3423dbf8-3f73-40e9-8ad9-17a4e61a088b");
             this.boldItem.Id = 24;
             this.boldItem.ImageIndex = 15;
             this.boldItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.B));
             this.boldItem.Name = "boldItem";
-            this.boldItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(w1SxvurHOl);
+            this.boldItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnBold_Click);
             // 
             // italicItem
             // 
             this.italicItem.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
-            this.italicItem.Caption = "插入";
+            this.italicItem.Caption = "斜体";
             this.italicItem.CategoryGuid = new System.Guid("3e70f538-3872-46b9-b70e-482a1e30d569");
             this.italicItem.Id = 25;
             this.italicItem.ImageIndex = 16;
             this.italicItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.I));
             this.italicItem.Name = "italicItem";
-            this.italicItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(w1SxvurHOl);
+            this.italicItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnBold_Click);
             // 
             // underlineItem
             // 
             this.underlineItem.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
-            this.underlineItem.Caption = "格式刷";
+            this.underlineItem.Caption = "下划线";
             this.underlineItem.CategoryGuid = new System.Guid("b29ddb72-2858-4b32-bcd8-c8e5f3c8aab3");
             this.underlineItem.Id = 26;
             this.underlineItem.ImageIndex = 17;
             this.underlineItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.U));
             this.underlineItem.Name = "underlineItem";
-            this.underlineItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(w1SxvurHOl);
+            this.underlineItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnBold_Click);
             // 
             // alignLeftItem
             // 
             this.alignLeftItem.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
-            this.alignLeftItem.Caption = "清除格式";
+            this.alignLeftItem.Caption = "左对齐";
             this.alignLeftItem.CategoryGuid = new System.Guid("1adee94e-3cc3-4fa6-be51-bfbb324eb49d");
             this.alignLeftItem.GroupIndex = 1;
             this.alignLeftItem.Id = 27;
             this.alignLeftItem.ImageIndex = 18;
             this.alignLeftItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.L));
             this.alignLeftItem.Name = "alignLeftItem";
-            this.alignLeftItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(deAxKeRunb);
+            this.alignLeftItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnAlign_Click);
             // 
             // alignCenterItem
             // 
             this.alignCenterItem.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
-            this.alignCenterItem.Caption = "替换";
+            this.alignCenterItem.Caption = "居中";
             this.alignCenterItem.CategoryGuid = new System.Guid("4f1fb3c0-ca5e-451b-a819-26a85cab9b49");
             this.alignCenterItem.GroupIndex = 1;
             this.alignCenterItem.Hint = "";
@@ -396,19 +400,19 @@ namespace Norsalia.ManageOne.Office
             this.alignCenterItem.ImageIndex = 19;
             this.alignCenterItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.E));
             this.alignCenterItem.Name = "alignCenterItem";
-            this.alignCenterItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(deAxKeRunb);
+            this.alignCenterItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnAlign_Click);
             // 
             // alignRightItem
             // 
             this.alignRightItem.ButtonStyle = DevExpress.XtraBars.BarButtonStyle.Check;
-            this.alignRightItem.Caption = "";
+            this.alignRightItem.Caption = "右对齐";
             this.alignRightItem.GroupIndex = 1;
             this.alignRightItem.Hint = "";
             this.alignRightItem.Id = 29;
             this.alignRightItem.ImageIndex = 20;
             this.alignRightItem.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.R));
             this.alignRightItem.Name = "alignRightItem";
-            this.alignRightItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(deAxKeRunb);
+            this.alignRightItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnAlign_Click);
             // 
             // fontStyleGroup
             // 
@@ -480,14 +484,14 @@ namespace Norsalia.ManageOne.Office
             // 
             // largeUndoItem
             // 
-            this.largeUndoItem.Caption = "打开";
+            this.largeUndoItem.Caption = "撤销";
             this.largeUndoItem.CategoryGuid = new System.Guid("f8195d37-8ff0-40e2-b728-e100f39f0ee6");
             this.largeUndoItem.Hint = "";
             this.largeUndoItem.Id = 0;
             this.largeUndoItem.ImageIndex = 11;
             this.largeUndoItem.LargeImageIndex = 5;
             this.largeUndoItem.Name = "largeUndoItem";
-            this.largeUndoItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(FDHktoqHAD);
+            this.largeUndoItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnUndo_Click);
             // 
             // spacingEditItem
             // 
@@ -549,7 +553,7 @@ namespace Norsalia.ManageOne.Office
             this.fontColorEdit.Id = 111;
             this.fontColorEdit.ImageIndex = 26;
             this.fontColorEdit.Name = "fontColorEdit";
-            this.fontColorEdit.EditValueChanged += new System.EventHandler(JlCk7rIBPT);
+            this.fontColorEdit.EditValueChanged += new System.EventHandler(this.btnFontColor_ColorChanged);
             // 
             // fontColorRepository
             // 
@@ -583,6 +587,8 @@ namespace Norsalia.ManageOne.Office
             this.fileGroup.ImageIndex = 1;
             this.fileGroup.ItemLinks.Add(this.fileSubItem);
             this.fileGroup.ItemLinks.Add(this.documentItem, true);
+            this.fileGroup.ItemLinks.Add(this.edName, true);
+            this.fileGroup.ItemLinks.Add(this.edId);
             this.fileGroup.Name = "fileGroup";
             this.fileGroup.ShowCaptionButton = false;
             this.fileGroup.Text = "";
@@ -598,7 +604,6 @@ namespace Norsalia.ManageOne.Office
             this.editGroup.ItemLinks.Add(this.selectAllItem);
             this.editGroup.Name = "editGroup";
             this.editGroup.Text = "编辑";
-            this.editGroup.CaptionButtonClick += new DevExpress.XtraBars.Ribbon.RibbonPageGroupEventHandler(uyBkxQhY9n);
             // 
             // paragraphGroup
             // 
@@ -769,6 +774,18 @@ namespace Norsalia.ManageOne.Office
             this.formatItem.LargeImageIndex = 0;
             this.formatItem.Name = "formatItem";
             // 
+            // edName
+            // 
+            this.edName.Caption = "名称";
+            this.edName.Name = "edName";
+            this.edName.Width = 160;
+            // 
+            // edId
+            // 
+            this.edId.Caption = "代码";
+            this.edId.Name = "edId";
+            this.edId.Width = 60;
+            // 
             // richTextBox
             // 
             this.richTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
@@ -780,6 +797,7 @@ namespace Norsalia.ManageOne.Office
             this.richTextBox.Size = new System.Drawing.Size(741, 316);
             this.richTextBox.TabIndex = 5;
             this.richTextBox.Text = "";
+            this.richTextBox.TextChanged += new System.EventHandler(this.rtbContent_TextChanged);
             // 
             // DocumentEditForm
             // 
@@ -796,8 +814,8 @@ namespace Norsalia.ManageOne.Office
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "";
-            this.Load += new System.EventHandler(yYXkZVwjVv);
-            this.Shown += new System.EventHandler(BJ2kslsCec);
+            this.Load += new System.EventHandler(this.DocumentEditForm_Load);
+            this.Shown += new System.EventHandler(this.DocumentEditForm_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.largeImages)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.smallImages)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).EndInit();

@@ -3,10 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using NorsaLia.XmlObjects;
-using NorsaLia.Utils;
+using Norsalia.XmlObjects;
+using Norsalia.Utils;
 
 namespace Norsalia.ManageOne.Office
 {
@@ -25,13 +26,9 @@ namespace Norsalia.ManageOne.Office
         private DevExpress.XtraBars.BarButtonItem barButtonItem3;
         private DevExpress.XtraBars.BarButtonItem barButtonItem4;
         private DevExpress.XtraBars.BarButtonItem barButtonItem5;
-        private DevExpress.XtraBars.BarButtonItem btnBullets;
         private DevExpress.XtraBars.BarButtonItem barButtonItem6;
         private DevExpress.XtraBars.BarButtonItem barButtonItem7;
         private DevExpress.XtraBars.BarButtonItem barButtonItem8;
-        private DevExpress.XtraBars.BarButtonItem btnAlignLeft;
-        private DevExpress.XtraBars.BarButtonItem btnAlignCenter;
-        private DevExpress.XtraBars.BarButtonItem btnAlignRight;
         private DevExpress.XtraBars.BarButtonItem barButtonItem9;
         private DevExpress.XtraBars.BarButtonItem barButtonItem10;
         private DevExpress.XtraBars.BarButtonItem barButtonItem11;
@@ -49,10 +46,8 @@ namespace Norsalia.ManageOne.Office
         private DevExpress.XtraBars.BarButtonItem barButtonItem23;
         private DevExpress.XtraBars.BarButtonItem barButtonItem24;
         private DevExpress.XtraBars.BarButtonItem barButtonItem25;
-        private DevExpress.XtraBars.BarEditItem cbxFontName;
         private DevExpress.XtraBars.BarEditItem edName;
         private DevExpress.XtraBars.BarEditItem edId;
-        private DevExpress.XtraBars.BarEditItem edFontColor;
         private DevExpress.XtraBars.BarLargeButtonItem btnSave;
         private DevExpress.XtraBars.BarStaticItem btnCanClose;
         private DevExpress.XtraBars.BarSubItem btnAlign;
@@ -61,7 +56,6 @@ namespace Norsalia.ManageOne.Office
         private bool isFirst;
         DocumentFindTextForm dialogFind;
         DocumentReplaceTextForm dialogReplace;
-        private System.ComponentModel.IContainer components;
         public int Id;
         private DevExpress.Utils.ImageCollection imagesDefault;
         private DevExpress.Utils.ImageCollection imagesSelect;
@@ -70,7 +64,6 @@ namespace Norsalia.ManageOne.Office
         private DevExpress.XtraEditors.Repository.RepositoryItemColorEdit chooseFontColor;
         private DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox cboFontSize;
         private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit cboLineSpace;
-        private DevExpress.XtraBars.Ribbon.RibbonControl ribbonControl1;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage5;
         private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage6;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup2;
@@ -82,7 +75,6 @@ namespace Norsalia.ManageOne.Office
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup8;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup9;
         private DevExpress.XtraBars.Ribbon.RibbonStatusBar ribbonStatusBar1;
-        private System.Windows.Forms.RichTextBox rtbContent;
         public bool Saved;
         string vFileName = "";
         private System.ComponentModel.IContainer components2;
@@ -108,13 +100,13 @@ namespace Norsalia.ManageOne.Office
         public DocumentEditForm()
         {
             // The designer components must exist before InitializeEditor and before the handlers
-            // are attached, because both use rtbContent.
+            // are attached, because both use richTextBox.
             InitializeComponent();
             InitializeEditor();
             // These handlers are attached after setup, so formatting applied during initialisation
             // does not set off the selection and modified-state handlers.
-            rtbContent.SelectionChanged += new EventHandler(rtbContent_SelectionChanged);
-            rtbContent.ModifiedChanged += new EventHandler(rtbContent_ModifiedChanged);
+            richTextBox.SelectionChanged += new EventHandler(rtbContent_SelectionChanged);
+            richTextBox.ModifiedChanged += new EventHandler(rtbContent_ModifiedChanged);
         }
         #endregion
 
@@ -140,7 +132,7 @@ namespace Norsalia.ManageOne.Office
             doc[AppTable.AfficheType_Id] = edId.EditValue;
             // The content is stored as Rtf, not Text, so bold, bullets, alignment and colour come
             // back when the record is loaded again.
-            doc[AppTable.AfficheType_Content] = rtbContent.Rtf;
+            doc[AppTable.AfficheType_Content] = ContentRtf();
             doc[AppTable.AfficheType_MakeUserId] = AppObjects.CurrentUser.ToString();
             doc.Save();
 
@@ -160,7 +152,7 @@ namespace Norsalia.ManageOne.Office
         }
         private void btnCut_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            rtbContent.Cut();
+            richTextBox.Cut();
         }
         /// <summary>
         /// Only one find or replace window is open at a time. Both are closed before a new one is
@@ -171,7 +163,7 @@ namespace Norsalia.ManageOne.Office
         {
             if (dialogReplace != null) dialogReplace.Close();
             if (dialogFind != null) dialogFind.Close();
-            dialogFind = new DocumentFindTextForm(rtbContent, this.MdiParent);
+            dialogFind = new DocumentFindTextForm(richTextBox, (MdiParent ?? this).Bounds);
             AddOwnedForm(dialogFind);
             dialogFind.Show();
         }
@@ -183,7 +175,7 @@ namespace Norsalia.ManageOne.Office
         {
             // The bullet follows the button's Down state instead of toggling the current
             // selection, so the button and the text stay in agreement.
-            rtbContent.SelectionBullet = btnBullets.Down;
+            richTextBox.SelectionBullet = bulletItem.Down;
             UpdateFormatButtons();
         }
         private void btnBold_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -191,18 +183,18 @@ namespace Norsalia.ManageOne.Office
             // A new Font is built from SelectFont and the style worked out from the buttons,
             // because SelectionFont only takes a whole Font object and cannot have a single style
             // flag switched on its own.
-            rtbContent.SelectionFont = new Font(SelectFont, GetSelectedFontStyle());
+            richTextBox.SelectionFont = new Font(SelectFont, GetSelectedFontStyle());
         }
         private void btnAlign_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // The three checks run in order, so if more than one button is down, the last one down
             // (right, then center, then left) decides the alignment.
-            if (btnAlignLeft.Down)
-                rtbContent.SelectionAlignment = HorizontalAlignment.Left;
-            if (btnAlignCenter.Down)
-                rtbContent.SelectionAlignment = HorizontalAlignment.Center;
-            if (btnAlignRight.Down)
-                rtbContent.SelectionAlignment = HorizontalAlignment.Right;
+            if (alignLeftItem.Down)
+                richTextBox.SelectionAlignment = HorizontalAlignment.Left;
+            if (alignCenterItem.Down)
+                richTextBox.SelectionAlignment = HorizontalAlignment.Center;
+            if (alignRightItem.Down)
+                richTextBox.SelectionAlignment = HorizontalAlignment.Right;
             UpdateFormatButtons();
         }
         /// <summary>
@@ -213,7 +205,7 @@ namespace Norsalia.ManageOne.Office
         {
             if (dialogReplace != null) dialogReplace.Close();
             if (dialogFind != null) dialogFind.Close();
-            dialogReplace = new DocumentReplaceTextForm(rtbContent, this.MdiParent);
+            dialogReplace = new DocumentReplaceTextForm(richTextBox, (MdiParent ?? this).Bounds);
             AddOwnedForm(dialogReplace);
             dialogReplace.Show();
         }
@@ -226,11 +218,11 @@ namespace Norsalia.ManageOne.Office
                 // The first two filter choices both load RichText. Only a filter index outside 1
                 // and 2 would load plain text, and this filter list offers only those two.
                 if (openFileDialog1.FilterIndex == 1)
-                    rtbContent.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                    richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
                 else if (openFileDialog1.FilterIndex == 2)
-                    rtbContent.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                    richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
                 else
-                    rtbContent.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.PlainText);
+                    richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.PlainText);
             }
             // The text is refreshed even when the dialog is cancelled, so the display is updated
             // after every press of Open, not only after a load.
@@ -238,9 +230,10 @@ namespace Norsalia.ManageOne.Office
         }
         private void btnPrint_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            System.IO.StringReader StringReader = new StringReader(rtbContent.Text);
+            System.IO.StringReader StringReader = new StringReader(richTextBox.Text);
 
             PrintDocument pd = new PrintDocument();
+            pd.PrintPage += delegate(object o, PrintPageEventArgs ev) { PrintText(StringReader, ev); };
 
             PrintDialog pdl = new PrintDialog();
             pdl.Document = pd;
@@ -258,29 +251,29 @@ namespace Norsalia.ManageOne.Office
         {
             // The undo and redo buttons are refreshed after each step so that they are enabled
             // only while the RichTextBox has something left to undo or redo.
-            rtbContent.Undo();
+            richTextBox.Undo();
             UpdateUndoRedoButtons();
         }
         private void btnRedo_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            rtbContent.Redo();
+            richTextBox.Redo();
             UpdateUndoRedoButtons();
         }
         private void btnCopy_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            rtbContent.Copy();
+            richTextBox.Copy();
         }
         private void btnDelete_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // Assigning an empty string removes the selection as a single edit, which can be
             // undone. With no selection it does nothing.
-            rtbContent.SelectedText = "";
+            richTextBox.SelectedText = "";
         }
         private void btnFontColor_ColorChanged(object sender, EventArgs e)
         {
             // The cast assumes the colour editor always holds a Color. A null or other type would
             // throw here.
-            rtbContent.SelectionColor = (Color)edFontColor.EditValue;
+            richTextBox.SelectionColor = (Color)fontColorEdit.EditValue;
         }
         /// <summary>
         /// Paste can change the text without a key press, so the modified flag, title, format
@@ -288,8 +281,8 @@ namespace Norsalia.ManageOne.Office
         /// </summary>
         private void btnPaste_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            rtbContent.Paste();
-            this.Modified = rtbContent.Modified;
+            richTextBox.Paste();
+            this.Modified = richTextBox.Modified;
             UpdateTitle();
             UpdateFormatButtons();
             NotifyContentChanged();
@@ -301,6 +294,182 @@ namespace Norsalia.ManageOne.Office
         private void rtbContent_TextChanged(object sender, EventArgs e)
         {
             UpdateUndoRedoButtons();
+        }
+        #endregion
+
+        #region 编辑器状态
+        public bool Modified;
+
+        private void InitializeEditor()
+        {
+            foreach (FontFamily family in FontFamily.Families)
+                fontNameRepository.Items.Add(family.Name);
+            fontColorEdit.EditValue = richTextBox.ForeColor;
+        }
+
+        /// <summary>
+        /// 载入 Id 所指的文档；Id 为 0 时为空白的新文档
+        /// </summary>
+        private void DocumentEditForm_Load(object sender, EventArgs e)
+        {
+            SqlRecord doc = new SqlRecord(AppTable.AfficheType, Id);
+            Saved = false;
+            if (Id == 0)
+            {
+                edName.EditValue = "";
+                edId.EditValue = null;
+                richTextBox.Clear();
+            }
+            else
+            {
+                edName.EditValue = doc[AppTable.AfficheType_TypeName].ToString();
+                edId.EditValue = Id;
+                richTextBox.Rtf = doc[AppTable.AfficheType_Content].ToString();
+            }
+            richTextBox.Modified = false;
+            Modified = false;
+            UpdateTitle();
+            UpdateFormatButtons();
+            UpdateUndoRedoButtons();
+        }
+
+        private void DocumentEditForm_Shown(object sender, EventArgs e)
+        {
+            richTextBox.Focus();
+        }
+
+        private void rtbContent_SelectionChanged(object sender, EventArgs e)
+        {
+            UpdateFormatButtons();
+        }
+
+        private void rtbContent_ModifiedChanged(object sender, EventArgs e)
+        {
+            Modified = richTextBox.Modified;
+            UpdateTitle();
+            NotifyContentChanged();
+        }
+
+        private void SelectAllText()
+        {
+            richTextBox.Focus();
+            richTextBox.SelectAll();
+        }
+
+        /// <summary>
+        /// 选中文字的字体：字体框中的字体名和字号，未选时为选中文字原来的
+        /// </summary>
+        private Font SelectFont
+        {
+            get
+            {
+                Font font = richTextBox.SelectionFont ?? richTextBox.Font;
+                string name = Convert.ToString(fontNameEdit.EditValue);
+                float size;
+                if (!float.TryParse(Convert.ToString(fontSizeEdit.EditValue), out size) || size <= 0)
+                    size = font.Size;
+                return new Font(name == "" ? font.FontFamily.Name : name, size);
+            }
+        }
+
+        private FontStyle GetSelectedFontStyle()
+        {
+            FontStyle style = FontStyle.Regular;
+            if (boldItem.Down) style |= FontStyle.Bold;
+            if (italicItem.Down) style |= FontStyle.Italic;
+            if (underlineItem.Down) style |= FontStyle.Underline;
+            return style;
+        }
+
+        /// <summary>
+        /// 按选中文字的格式设置各格式按钮
+        /// </summary>
+        private void UpdateFormatButtons()
+        {
+            Font font = richTextBox.SelectionFont;
+            if (font != null)
+            {
+                boldItem.Down = font.Bold;
+                italicItem.Down = font.Italic;
+                underlineItem.Down = font.Underline;
+            }
+            bulletItem.Down = richTextBox.SelectionBullet;
+            alignLeftItem.Down = richTextBox.SelectionAlignment == HorizontalAlignment.Left;
+            alignCenterItem.Down = richTextBox.SelectionAlignment == HorizontalAlignment.Center;
+            alignRightItem.Down = richTextBox.SelectionAlignment == HorizontalAlignment.Right;
+        }
+
+        private void UpdateUndoRedoButtons()
+        {
+            undoItem.Enabled = largeUndoItem.Enabled = richTextBox.CanUndo;
+            fontOptionsItem.Enabled = richTextBox.CanRedo;
+        }
+
+        /// <summary>
+        /// 保存或打开文件后更新代码和标题
+        /// </summary>
+        private void UpdateText()
+        {
+            if (Id != 0)
+                edId.EditValue = Id;
+            UpdateTitle();
+        }
+
+        private void UpdateTitle()
+        {
+            Text = Convert.ToString(edName.EditValue) + (Modified ? " *" : "");
+        }
+
+        private void NotifyContentChanged()
+        {
+            statusLabel.Caption = Modified ? "已修改" : "";
+        }
+
+        /// <summary>
+        /// 正文的 RTF。Mono 的 RichTextBox 把大于 127 的字符写成 \' 加不定长的十六进制码，读回时只取两位；
+        /// 这里按正文中这些字符的次序改写为 RTF 的 \uN?。
+        /// </summary>
+        private string ContentRtf()
+        {
+            string rtf = richTextBox.Rtf;
+            string text = richTextBox.Text;
+            StringBuilder result = new StringBuilder();
+            int next = 0;
+            for (int i = 0; i < rtf.Length; i++)
+            {
+                if (rtf[i] == '\\' && i + 1 < rtf.Length && rtf[i + 1] == '\'')
+                {
+                    while (next < text.Length && text[next] <= 127)
+                        next++;
+                    if (next < text.Length)
+                    {
+                        char c = text[next++];
+                        result.Append("\\u").Append((short)c).Append('?');
+                        i += 1 + ((int)c).ToString("X").Length;
+                        continue;
+                    }
+                }
+                result.Append(rtf[i]);
+                if (rtf[i] == '\\' && i + 1 < rtf.Length)
+                    result.Append(rtf[++i]);
+            }
+            return result.ToString();
+        }
+
+        /// <summary>
+        /// 打印一页文字，未打完时接着打下一页
+        /// </summary>
+        private void PrintText(StringReader reader, PrintPageEventArgs e)
+        {
+            Font font = richTextBox.Font;
+            float y = e.MarginBounds.Top;
+            string line;
+            while (y + font.GetHeight(e.Graphics) <= e.MarginBounds.Bottom && (line = reader.ReadLine()) != null)
+            {
+                e.Graphics.DrawString(line, font, Brushes.Black, e.MarginBounds.Left, y);
+                y += font.GetHeight(e.Graphics);
+            }
+            e.HasMorePages = reader.Peek() != -1;
         }
         #endregion
 

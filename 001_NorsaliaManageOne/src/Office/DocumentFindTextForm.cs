@@ -69,7 +69,11 @@ namespace Norsalia.ManageOne.Office
                 options |= RichTextBoxFinds.MatchCase;
             // Starts just past the current selection; Find selects each match, so repeated clicks
             // step to the next occurrence. -1 means no further match.
-            var found = richText.Find(textFind.Text, richText.SelectionStart + richText.SelectionLength, richText.MaxLength, options) != -1;
+            var at = richText.Find(textFind.Text, richText.SelectionStart + richText.SelectionLength, richText.MaxLength, options);
+            // Mono's RichTextBox finds without selecting the match, as Windows' selects it.
+            if (at != -1)
+                richText.Select(at, textFind.Text.Length);
+            var found = at != -1;
             if (!found)
                 Tools.ShowInfo("已搜索到文档末");
         }

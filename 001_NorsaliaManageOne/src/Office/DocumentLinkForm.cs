@@ -83,7 +83,7 @@ namespace Norsalia.ManageOne.Office
 
 		private void DocumentLinkForm_Load(object sender, System.EventArgs e)
 		{
-			System.Data.OleDb.OleDbDataReader
+			System.Data.Common.DbDataReader
 				dataReader;
 			DevExpress.XtraEditors.Controls.ImageComboBoxItem
 				item;

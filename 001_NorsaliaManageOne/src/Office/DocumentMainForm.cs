@@ -243,6 +243,71 @@ namespace Norsalia.ManageOne.Office
 				SetButtonState();
 			}
 		}
-					
+
+		private void QueryButton_Click(object sender, System.EventArgs e)
+		{
+			LoadDocuments();
+			SetButtonState();
+		}
+
+		/// <summary>
+		/// 载入类别和文档列表
+		/// </summary>
+		private void InitControl()
+		{
+			TypeTreeCreate();
+			LoadDocuments();
+			SetButtonState();
+		}
+
+		private void SetButtonState()
+		{
+			TypeDelButton.Enabled = LeftMngGroup.ItemLinks.Count > 0;
+			DocOpenButton.Enabled = gridView1.RowCount > 0;
+			DocDelButton.Enabled = gridView1.RowCount > 0;
+		}
+
+		/// <summary>
+		/// 文档列表，按查询框中的名称筛选
+		/// </summary>
+		private void LoadDocuments()
+		{
+			string text = QueryTextEdit.Text.Trim();
+			DataTable dt = new DataTable(AppTable.AfficheType);
+			using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand(GetListSql(text == "" ? "" : "a.TypeName LIKE @name")))
+			{
+				cmd.Parameters.AddWithValue("@name", "%" + text + "%");
+				using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
+					dt.Load(reader);
+			}
+			gridControl1.DataSource = dt;
+		}
+
+		/// <summary>
+		/// 类别树：每个类别为 LeftMngGroup 中的一项
+		/// </summary>
+		private void TypeTreeCreate()
+		{
+			LeftMngGroup.ItemLinks.Clear();
+			navBarControl1.Items.Clear();
+			imageComboBoxEdit1.Properties.Items.Clear();
+			using (System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader("SELECT Id, TypeName, ImageIndex, Description FROM DocumentType ORDER BY Id"))
+				while (reader.Read())
+				{
+					NavBarItem item = navBarControl1.Items.Add();
+					item.Caption = reader["TypeName"].ToString();
+					item.SmallImageIndex = UiUtils.ObjectToInt(reader["ImageIndex"]);
+					item.Tag = UiUtils.ObjectToInt(reader["Id"]);
+					item.Hint = reader["Description"].ToString();
+					LeftMngGroup.ItemLinks.Add(item);
+					imageComboBoxEdit1.Properties.Items.Add(item.Caption);
+				}
+		}
+
+		private string GetListSql(string filter)
+		{
+			string sql = "SELECT a.Id, a.TypeName, a.MakeUserId FROM AfficheType a";
+			return filter == "" ? sql : sql + " WHERE " + filter;
+		}
 	}
 }

@@ -51,5 +51,22 @@ namespace ManageOne.Tests.Start
         {
             ((Button)form.Controls[button]).PerformClick();
         }
+
+        // A window's private field, such as a designer-made control or bar item.
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        // Shows a window as MainForm shows its areas: a maximized MDI child of the main window.
+        public static Form ShowAsChild(Form child)
+        {
+            Form main = new Form { IsMdiContainer = true };
+            main.Show();
+            child.MdiParent = main;
+            child.WindowState = FormWindowState.Maximized;
+            child.Show();
+            return main;
+        }
     }
 }

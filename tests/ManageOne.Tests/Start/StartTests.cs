@@ -25,6 +25,8 @@ namespace ManageOne.Tests.Start
             string shown = null;
             Dialogs.Answer(StartPoint.mI1me1Ninb, DialogResult.OK, delegate(Form window)
             {
+                if (!(window is UnregisteredForm))
+                    return;
                 shown = window.Controls["labelProtectionText"].Text;
                 Dialogs.Click(window, "buttonOK");
             });
