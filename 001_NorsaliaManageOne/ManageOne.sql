@@ -29,10 +29,65 @@ CREATE TABLE T9_MENU_CTRL (P_ID TEXT PRIMARY KEY, P_FLAG BIT);
 INSERT INTO T9_MENU_CTRL (P_ID, P_FLAG) VALUES ('ManageOne', 1);
 
 -- Code lists that fill image combo boxes (Tools.FillImageComboBoxList with a list name).
-CREATE TABLE MO_LIST (Id INTEGER PRIMARY KEY AUTOINCREMENT, ListName TEXT, ItemValue TEXT, ItemText TEXT, ImageIndex INT);
+-- ItemValue keeps the type of each value (text or number), as the combo boxes compare them.
+CREATE TABLE MO_LIST (Id INTEGER PRIMARY KEY AUTOINCREMENT, ListName TEXT, ItemValue, ItemText TEXT, ImageIndex INT);
 INSERT INTO MO_LIST (ListName, ItemValue, ItemText, ImageIndex) VALUES
- ('LinkmanGender', '男', '男', 0), ('LinkmanGender', '女', '女', 1);
+ ('LinkmanGender', '男', '男', 0), ('LinkmanGender', '女', '女', 1),
+ ('ContactType', 1, '来电', -1), ('ContactType', 2, '去电', -1), ('ContactType', 3, '来访', -1),
+ ('ContactMethod', 1, '电话', -1), ('ContactMethod', 2, '邮件', -1), ('ContactMethod', 3, '面谈', -1),
+ ('ILoveYou', 'Tony', '通用', -1), ('ILoveYou', 'Mary', '专用', -1),
+ ('WalkingMan', 'RunningRabbit', '按重量', -1), ('WalkingMan', 'SleepingCat', '按件', -1),
+ ('SkyHigh', 'LoveYou', '顺纹', -1), ('SkyHigh', 'MissYou', '逆纹', -1);
 
 -- Documents: the editor's documents (name, code as Id, RTF body) and the categories of the document window.
 CREATE TABLE AfficheType (Id INTEGER PRIMARY KEY, TypeName TEXT, Content TEXT, MakeUserId TEXT);
 CREATE TABLE DocumentType (Id INTEGER PRIMARY KEY AUTOINCREMENT, TypeName TEXT, ImageIndex INT, Description TEXT);
+
+-- Customers: CustomerInfoForm saves Customer and reads it back as Customers (Name is the first name); the columns in
+-- lower case are those of its fields that it reads but does not save.
+CREATE TABLE Customer (Id INTEGER PRIMARY KEY AUTOINCREMENT, Category TEXT, Name1 TEXT, Name2 TEXT, Name3 TEXT, Abbrev TEXT,
+ Address TEXT, Zipcode TEXT, Tel TEXT, Fax TEXT, ShortName TEXT, TypeName TEXT, CreditClassName TEXT, LevelDescribe TEXT,
+ Remark TEXT, Email TEXT, Finterest TEXT, TaxNumber TEXT, Bank TEXT, BankNo TEXT, PersonalCredit TEXT, CompanyCredit TEXT,
+ TaxRateWaster TEXT, Province TEXT, City TEXT, Area TEXT, Industry TEXT, Source TEXT, Salesman TEXT, Phone TEXT,
+ BuyLevel INT DEFAULT 0, Birthday DATETIME, CreditRank TEXT, ProfitLevel TEXT, DevelopeCost TEXT, Website TEXT, Passwd TEXT,
+ Mobile TEXT, Contact TEXT, Duty TEXT, Department TEXT, QQ TEXT, Hobby TEXT, FullText TEXT, DBSet INT DEFAULT 1,
+ value TEXT, branch_office TEXT, juridical_person TEXT, organization_type TEXT, shareable TEXT, status TEXT, active TEXT,
+ scale TEXT, currency TEXT, serial TEXT, contract_count INT NOT NULL DEFAULT 0, last_order_date DATETIME,
+ credit_limit DECIMAL NOT NULL DEFAULT 0, country TEXT, bussiness_total TEXT, ret_total TEXT, oper_total TEXT,
+ part_total TEXT, creator TEXT);
+CREATE VIEW Customers AS SELECT *, Name1 AS Name FROM Customer;
+CREATE TABLE CustomerTypes (code TEXT, color TEXT, background BIT, dropdown INT);
+INSERT INTO CustomerTypes VALUES ('普通客户', '1', 1, 1), ('重要客户', '2', 1, 2), ('潜在客户', '3', 1, 3);
+CREATE TABLE CustomerTypesEn (code TEXT, color TEXT, background BIT, dropdown INT);
+INSERT INTO CustomerTypesEn VALUES ('Normal', '1', 1, 1), ('Key', '2', 1, 2), ('Prospect', '3', 1, 3);
+
+-- Contacts (LinkmanInfoForm saves Linkmans, the contact list reads LinkmanInfo).
+CREATE TABLE Linkmans (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Customer INT DEFAULT 0, Job TEXT, NickName TEXT,
+ Gender TEXT, Mobile TEXT, HomePhone TEXT, Phone TEXT, Fax TEXT, Address TEXT, Department TEXT, Email TEXT, "QQ/MSN" TEXT,
+ Photo TEXT, Level INT DEFAULT 0, Birthday DATETIME, Date DATETIME, Mark TEXT, Photograph IMAGE, FullText TEXT);
+CREATE VIEW LinkmanInfo AS SELECT * FROM Linkmans;
+
+-- Sales contact records of a customer, with the staff, their contact modes and the reminders mailed for them.
+CREATE TABLE SalesContact (Id INTEGER PRIMARY KEY AUTOINCREMENT, CustomerID INT DEFAULT 0, EmailTo TEXT, EmployeeID INT,
+ ContactModeID INT, ContactMode TEXT, NextTime DATETIME, ContactType INT, ContactMethod INT, Urgency INT DEFAULT 0,
+ ContactContent TEXT, DBSet INT DEFAULT 1);
+CREATE VIEW Contacts AS SELECT * FROM SalesContact;
+CREATE TABLE EmailReminder (Id INTEGER PRIMARY KEY AUTOINCREMENT, EmailTo TEXT, StartTime DATETIME, EndTime DATETIME,
+ Enabled BIT, Sent INT, RetryCount INT, Subject TEXT);
+CREATE TABLE Employee (EmployeeID INTEGER PRIMARY KEY AUTOINCREMENT, EmployeeName TEXT, Department TEXT, Mobile TEXT,
+ Email TEXT, ContactModeID INT);
+INSERT INTO Employee (EmployeeName, Department, Mobile, Email, ContactModeID) VALUES ('admin', '', '', '', 1);
+CREATE TABLE ContactMode (ContactModeID INTEGER PRIMARY KEY AUTOINCREMENT, ContactMode TEXT, ContactModeName TEXT,
+ Filter TEXT, Enable BIT, EmployeeID INT);
+INSERT INTO ContactMode (ContactMode, ContactModeName, Filter, Enable, EmployeeID) VALUES
+ ('电话', '电话', 'Customer or General', 1, 1), ('拜访', '拜访', 'Customer or General', 1, 1), ('邮件', '邮件', 'General', 1, 1);
+
+-- Orders: an order and its lines are rows of [Order]; a line's ParentID is its order. Orders is the orders alone.
+CREATE TABLE [Order] (OrderID INTEGER PRIMARY KEY AUTOINCREMENT, ParentID INT, CustomerID INT DEFAULT 0, Height TEXT,
+ CarryType INT DEFAULT 0, Width DECIMAL DEFAULT 0, CarryCost DECIMAL DEFAULT 0, UseBest TEXT, IsWork TEXT, PrintForm TEXT,
+ CarryDate DATETIME, OrderMemo TEXT, ProductDatumName TEXT, MCount DECIMAL DEFAULT 0, Unit TEXT, Spec TEXT,
+ ProductFormulaID INT DEFAULT 0, DBSet INT DEFAULT 1);
+CREATE VIEW Orders AS SELECT *, CarryCost AS Amount FROM [Order] WHERE ParentID IS NULL;
+CREATE TABLE DimensionType (BillNO INT, Name TEXT, SortID INT);
+INSERT INTO DimensionType VALUES (1, '吨', 1), (2, '千克', 2), (3, '件', 3);
+CREATE TABLE Product (ProductID INTEGER PRIMARY KEY AUTOINCREMENT, ProductName TEXT, Unit TEXT, Spec TEXT, Price DECIMAL DEFAULT 0);

@@ -44,12 +44,12 @@ namespace Norsalia.ManageOne
 
         public static string fa(string table, string field)
         {
-            return field;
+            return Tools.dbRealName(field);
         }
 
         public static string field_alias(string table, string field)
         {
-            return field;
+            return Tools.dbRealName(field);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
@@ -37,7 +38,8 @@ namespace Norsalia.ManageOne
 
         /// <summary>
         /// 填充图像下拉框，最后一项为选中的值。两项时第一项为代码表 MO_LIST 的名称；
-        /// 更多项时依次为表名、值字段、显示字段，其后为条件和排序（可省略）。
+        /// 更多项时依次为表名、显示字段、值字段，其后为条件和排序（可省略）。
+        /// 与不在代码表中的名称一样，不在数据库中的表得到空的下拉框。
         /// </summary>
         public static void FillImageComboBoxList(ImageComboBoxEdit combo, params string[] items)
         {
@@ -50,7 +52,14 @@ namespace Norsalia.ManageOne
             }
             else
             {
-                string sql = string.Format("SELECT {0}, {1} FROM {2}", items[1], items[2], items[0]);
+                combo.Properties.Items.Clear();
+                using (SqliteCommand exists = AppObjects.AccessDB.CreateCommand("SELECT COUNT(*) FROM sqlite_master WHERE name = @name"))
+                {
+                    exists.Parameters.AddWithValue("@name", items[0]);
+                    if (Convert.ToInt32(exists.ExecuteScalar()) == 0)
+                        return;
+                }
+                string sql = string.Format("SELECT {0}, {1} FROM {2}", items[2], items[1], items[0]);
                 if (items.Length > 4 && items[3] != "")
                     sql += " WHERE " + items[3];
                 if (items.Length > 5 && items[4] != "")
@@ -61,7 +70,7 @@ namespace Norsalia.ManageOne
             using (cmd)
             using (DbDataReader reader = cmd.ExecuteReader())
                 while (reader.Read())
-                    combo.Properties.Items.Add(new ImageComboBoxItem(reader[1].ToString(), reader[0],
+                    combo.Properties.Items.Add(new ImageComboBoxItem(reader[1].ToString(), AccessDB.JetValue(reader[0]),
                         reader.FieldCount > 2 && !(reader[2] is DBNull) ? Convert.ToInt32(reader[2]) : -1));
             SelectValue(combo, selected);
         }
@@ -182,12 +191,32 @@ namespace Norsalia.ManageOne
             return "ManageOne";
         }
 
+        // 客户资料窗口的字段名与 Customer 表中保存它们的列
+        private static readonly Dictionary<string, string> RealNames = new Dictionary<string, string>
+        {
+            { "name", "Name1" }, { "address", "Address" }, { "zip_code", "Zipcode" }, { "phone", "Tel" }, { "fax", "Fax" },
+            { "email", "Email" }, { "web", "Website" }, { "short_name", "ShortName" }, { "vat_no", "TaxNumber" },
+            { "bank", "Bank" }, { "account", "BankNo" }, { "contact", "Contact" }, { "mobile", "Mobile" },
+            { "province", "Province" }, { "city", "City" }, { "manager", "Salesman" }, { "comment", "Remark" },
+            { "type_source", "Source" }, { "credit_rating", "CreditRank" }, { "kind", "Category" }, { "type", "TypeName" },
+            { "industry", "Industry" }, { "region", "Area" }, { "level", "LevelDescribe" }, { "id_rec", "OrderID" }
+        };
+
         /// <summary>
         /// 数据库中的字段名。
         /// </summary>
         public static string dbRealName(string name)
         {
-            return name;
+            string realName;
+            return RealNames.TryGetValue(name, out realName) ? realName : name;
+        }
+
+        /// <summary>
+        /// 控件中的文字。
+        /// </summary>
+        public static string GetTextFromControl(Control control)
+        {
+            return control.Text.Trim();
         }
     }
 }

@@ -79,6 +79,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public EditorButtonCollection Buttons { get { return _buttons; } }
         public TextEditStyles TextEditStyle { get { return _textEditStyle; } set { _textEditStyle = value; OnChanged(); } }
+        public System.Drawing.Size PopupFormMinSize { get { return _popupFormMinSize; } set { _popupFormMinSize = value; OnChanged(); } }
+        private System.Drawing.Size _popupFormMinSize;
     }
 
     public class RepositoryItemPopupBaseAutoSearchEdit : RepositoryItemButtonEdit

@@ -349,6 +349,7 @@ namespace DevExpress.XtraEditors
         protected readonly ComboBox List = new ComboBox();
 
         public event EventHandler SelectedIndexChanged;
+        public event EventHandler BeforePopup;
 
         public ComboBoxEdit() : this(new RepositoryItemComboBox()) { }
 
@@ -362,11 +363,13 @@ namespace DevExpress.XtraEditors
                     SelectedIndexChanged(this, EventArgs.Empty);
             };
             List.TextChanged += delegate { if (List.SelectedIndex < 0 && List.DropDownStyle == ComboBoxStyle.DropDown) TakeValue(List.Text); };
+            List.DropDown += delegate { if (BeforePopup != null) BeforePopup(this, EventArgs.Empty); };
         }
 
         public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
 
-        public int SelectedIndex { get { return List.SelectedIndex; } set { List.SelectedIndex = value; } }
+        // An index past the list selects nothing.
+        public int SelectedIndex { get { return List.SelectedIndex; } set { List.SelectedIndex = value < List.Items.Count ? value : -1; } }
         public object SelectedItem { get { return List.SelectedItem; } set { List.SelectedItem = value; } }
         public override string Text { get { return List.Text; } set { EditValue = value; } }
 
@@ -395,6 +398,7 @@ namespace DevExpress.XtraEditors
             List.EndUpdate();
             RepositoryItemComboBox combo = Item as RepositoryItemComboBox;
             List.Sorted = combo != null && combo.Sorted;
+            List.DropDownWidth = Math.Max(Width, ((RepositoryItemButtonEdit)Item).PopupFormMinSize.Width);
             List.DropDownStyle = ((RepositoryItemButtonEdit)Item).TextEditStyle == TextEditStyles.DisableTextEditor || combo == null
                 ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
             List.Enabled = !Item.ReadOnly;
@@ -447,7 +451,7 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)Item; } }
 
-        public int ItemIndex { get { return List.SelectedIndex; } set { List.SelectedIndex = value; } }
+        public int ItemIndex { get { return List.SelectedIndex; } set { List.SelectedIndex = value < List.Items.Count ? value : -1; } }
 
         protected override object ItemValue(object item)
         {

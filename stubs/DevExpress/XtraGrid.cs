@@ -24,6 +24,7 @@ namespace DevExpress.XtraGrid
     {
         private readonly List<BaseView> _viewCollection = new List<BaseView>();
         private readonly GridControlNavigator _navigator = new GridControlNavigator();
+        private readonly List<Control> _forwarding = new List<Control>();
         private object _dataSource;
         private BaseView _mainView;
 
@@ -51,6 +52,13 @@ namespace DevExpress.XtraGrid
             _mainView.GridControl = this;
             Control view = _mainView.ViewControl;
             view.Dock = DockStyle.Fill;
+            if (!_forwarding.Contains(view))
+            {
+                // The grid's own mouse and key events are those of its view.
+                view.MouseDoubleClick += (sender, e) => OnMouseDoubleClick(e);
+                view.KeyDown += (sender, e) => OnKeyDown(e);
+                _forwarding.Add(view);
+            }
             Controls.Add(view);
             _mainView.Bind(_dataSource);
         }

@@ -28,6 +28,8 @@ namespace Norsalia.ManageOne.CRM
         private ImageComboBoxEdit contactMethodCombo;
         internal int salesContactId;
         internal int employeeId;
+        // The customer the contact record belongs to.
+        internal int CustomerID;
         private LabelControl emailToLabel;
         private LabelControl employeeLabel;
         private LabelControl nextTimeLabel;
@@ -84,6 +86,7 @@ namespace Norsalia.ManageOne.CRM
                 emailReminderCheck.Visible = false;
                 SqlRecord record = new SqlRecord("SalesContact", salesContactId);
                 record.FetchValue();
+                CustomerID = UiUtils.ObjectToInt(record["CustomerID"]);
                 emailToEdit.Text = record["EmailTo"].ToString();
                 // Setting the employee here raises EditValueChanged, which refills the mode list
                 // before the next line selects the stored mode.
@@ -399,6 +402,7 @@ namespace Norsalia.ManageOne.CRM
             record["ContactMethod"] = contactMethodCombo.EditValue;
             record["Urgency"] = urgencyTrackBar.Value;
             record["ContactContent"] = contentMemo.Text;
+            record["CustomerID"] = CustomerID;
             record.Save();
             record.Dispose();
 

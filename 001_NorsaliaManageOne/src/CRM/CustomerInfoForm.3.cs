@@ -6,16 +6,11 @@
   using DevExpress.XtraEditors;
   using DevExpress.XtraEditors.Repository;
   using DevExpress.XtraGrid.Views.Grid;
-  using NorsaLia.Controls;
-  using Norsalia.ManageOne.Operation.Finance;
-  using NorsaLia.BarCode;
-  using NorsaLia.Utils;
+  using Norsalia.BarCode;
+  using Norsalia.Utils;
   using DevComponents.DotNetBar;
-  using Norsalia.ManageOne.Archives;
-  using Norsalia.ManageOne.Operation;
 
   using System.Runtime.CompilerServices;
-  using Norsalia.ManageOne.Base;
 
   namespace Norsalia.ManageOne.CRM
   {
@@ -25,11 +20,11 @@
   		private void FillChildComboBoxes(ImageComboBoxEdit imageComboBoxEdit)
   		{
   			ImageComboBoxEdit[] comboBoxEditArray = new ImageComboBoxEdit[5];
-  			comboBoxEditArray[0] = this.tk781BwGwV;
-  			comboBoxEditArray[1] = this.iH38hZnN7C;
-  			comboBoxEditArray[2] = this.xZ38ZrQaq1;
-  			comboBoxEditArray[3] = this.Its8gmnjBs;
-  			comboBoxEditArray[4] = this.XjG8QqZCHu;
+  			comboBoxEditArray[0] = this._regionCombo;
+  			comboBoxEditArray[1] = this.imageComboBoxEdit10;
+  			comboBoxEditArray[2] = this.imageComboBoxEdit11;
+  			comboBoxEditArray[3] = this.imageComboBoxEdit12;
+  			comboBoxEditArray[4] = this.imageComboBoxEdit13;
   			int intLevel = Convert.ToInt32(imageComboBoxEdit.Tag.ToString());
   			if (imageComboBoxEdit.SelectedIndex == 0)
   			{
@@ -45,11 +40,11 @@
   				Tools.FillImageComboBoxList(comboBoxEditArray[intLevel], NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60844), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60866), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60878), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60886) + strParentID, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60908));
   				return;
   			}
-  			OleDbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60914) + strParentID);
+  			System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60914) + strParentID);
   			if (reader.Read())
   			{
-  				this.pPnrQbLVuj.Text = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60984)].ToString();
-  				this.r4crFsESOU.Text = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(61008)].ToString();
+  				this._zipCodeTextEdit.Text = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60984)].ToString();
+  				this._phoneTextEdit.Text = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(61008)].ToString();
   			}
   			reader.Close();
   		}
@@ -90,21 +85,21 @@
 
   		private void GetInvoiceData()
   		{
-  			string strWhere = this.GetInvoiceWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63800) + this.GPi8ShsQLP);
+  			string strWhere = this.GetInvoiceWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63800) + this.CustomerID);
   			DataTable dataTable = AppObjects.AccessDB.GetDataTable(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63826), strWhere);
   			this.HgldU4e9uS.DataSource = dataTable;
   		}
 
   		private void GetContractData()
   		{
-  			string strWhere = this.GetContractWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63850) + this.GPi8ShsQLP);
+  			string strWhere = this.GetContractWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63850) + this.CustomerID);
   			DataTable dataTable = AppObjects.AccessDB.GetDataTable(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63876), strWhere);
   			this.llfdwFbjMS.DataSource = dataTable;
   		}
 
   		private void GetSupporterData()
   		{
-  			string strWhere = this.GetSupporterWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63904) + this.GPi8ShsQLP);
+  			string strWhere = this.GetSupporterWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63904) + this.CustomerID);
   			DataTable dataTable = AppObjects.AccessDB.GetDataTable(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63930), strWhere);
   			this.ScodBntOr0.DataSource = dataTable;
   		}

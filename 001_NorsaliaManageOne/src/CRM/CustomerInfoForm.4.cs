@@ -1,8 +1,9 @@
 using System;
 using System.Windows.Forms;
+using tools = Norsalia.ManageOne.Tools;
 
-using NorsaLia.XmlObjects;
-using NorsaLia.Utils;
+using Norsalia.XmlObjects;
+using Norsalia.Utils;
 
 using DevExpress.XtraCharts;
 
@@ -11,7 +12,6 @@ using DevExpress.XtraPivotGrid;
 //------ DevExpress ------
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTab;
 
 namespace Norsalia.ManageOne.CRM
@@ -22,39 +22,39 @@ namespace Norsalia.ManageOne.CRM
 		{
 			SqlRecord rec = new SqlRecord("Customer", CustomerID);
 			
-			rec["Category"] = comboCategory.Text;			
-			rec["Name1"]    = tools.GetTextFromControl(tbName1);
+			rec["Category"] = _customerKindCombo.Text;			
+			rec["Name1"]    = tools.GetTextFromControl(_nameTextEdit);
 			rec["Name2"]    = tools.GetTextFromControl(tbName2);
 			rec["Name3"]    = tools.GetTextFromControl(tbName3);
 			rec["Abbrev"]   = tools.GetTextFromControl(tbAbbrev);
-			rec["Address"]  = tools.GetTextFromControl(tbAddress);
-			rec["Zipcode"]  = tools.GetTextFromControl(tbZipCode);
-			rec["Tel"]      = tools.GetTextFromControl(tbTel);
-			rec["Fax"]      = tools.GetTextFromControl(tbFax);
+			rec["Address"]  = tools.GetTextFromControl(_addressTextEdit);
+			rec["Zipcode"]  = tools.GetTextFromControl(_zipCodeTextEdit);
+			rec["Tel"]      = tools.GetTextFromControl(_phoneTextEdit);
+			rec["Fax"]      = tools.GetTextFromControl(_faxTextEdit);
 			
-			rec["ShortName"] = tools.GetTextFromControl(tbShortName);
+			rec["ShortName"] = tools.GetTextFromControl(_shortNameTextEdit);
 			
-			rec["TypeName"]        = comboType.Text;
+			rec["TypeName"]        = _customerTypeCombo.Text;
 			rec["CreditClassName"] = comboCreditClass.Text;
-			rec["LevelDescribe"]   = tbLevelDescribe.Text;			
-			rec["Remark"]          = tbRemark.Text;
-			rec["Email"]           = tbEmail.Text;
+			rec["LevelDescribe"]   = _customerLevelCombo.Text;			
+			rec["Remark"]          = _commentTextEdit.Text;
+			rec["Email"]           = _emailTextEdit.Text;
 			rec["Finterest"]       = tbFInterest.Text;
 						
-			rec["TaxNumber"] = tbTaxNumber.Text;
-			rec["Bank"]      = tools.GetTextFromControl(tbBank);
-			rec["BankNo"]    = tools.GetTextFromControl(tbBankNo);
+			rec["TaxNumber"] = _vatNoTextEdit.Text;
+			rec["Bank"]      = tools.GetTextFromControl(_bankTextEdit);
+			rec["BankNo"]    = tools.GetTextFromControl(_accountTextEdit);
 
 			rec["PersonalCredit"] = tools.GetTextFromControl(tbPersonalCredit);
 			rec["CompanyCredit"]  = tools.GetTextFromControl(tbCompanyCredit);
 			rec["TaxRateWaster"]  = tools.GetTextFromControl(tbTaxRateWaster);
 
-			rec["Province"] = tbProvince.Text;
-			rec["City"]     = tbCity.Text;
-			rec["Area"]     = tools.GetTextFromControl(tbArea);
-			rec["Industry"] = tools.GetTextFromControl(tbIndustry);
-			rec["Source"]   = tbSource.Text;
-			rec["Salesman"] = tbSalesman.Text;
+			rec["Province"] = _provinceTextEdit.Text;
+			rec["City"]     = _cityTextEdit.Text;
+			rec["Area"]     = tools.GetTextFromControl(_regionCombo);
+			rec["Industry"] = tools.GetTextFromControl(_industryCombo);
+			rec["Source"]   = _customerSourceCombo.Text;
+			rec["Salesman"] = _managerTextEdit.Text;
 			rec["Phone"]    = tbPhone.Text;
 			
 			rec["BuyLevel"] = trackBuyLevel.Value;
@@ -65,15 +65,15 @@ namespace Norsalia.ManageOne.CRM
 			else
 				 rec["Birthday"] = dateBirthday.DateTime;
 			
-			rec["CreditRank"]   = tbCreditRank.Text;
+			rec["CreditRank"]   = _creditRatingCombo.Text;
 			rec["ProfitLevel"]  = tbProfitLevel.Text;
 			rec["DevelopeCost"] = tbDevelopeCost.Text;
 			
-			rec["Website"] = tbWebSite.Text;
+			rec["Website"] = _webTextEdit.Text;
 
 			rec["Passwd"]     = tbPassword.Text;
-			rec["Mobile"]     = tbMobile.Text;
-			rec["Contact"]    = tbContact.Text;
+			rec["Mobile"]     = _mobileTextEdit.Text;
+			rec["Contact"]    = _contactTextEdit.Text;
 			rec["Duty"]       = tbDuty.Text;
 			rec["Department"] = tbDepartment.Text;
 			rec["QQ"]         = tbQQ.Text;

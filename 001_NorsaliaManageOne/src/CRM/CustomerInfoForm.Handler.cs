@@ -23,13 +23,13 @@ namespace Norsalia.ManageOne.CRM
     public partial class CustomerInfoForm : XtraForm
     {
         #region 字段
-        private bool flag1;
-        private bool flag2;
-        private bool flag3;
-        private bool flag4;
-        private ButtonEdit buttonEdit1;
-        private ButtonEdit buttonEdit2;
-        private DateEdit dateEdit1;
+        private bool statLoaded;
+        private bool contactsLoaded;
+        private bool ordersLoaded;
+        private bool propLoaded;
+        private ButtonEdit _webTextEdit;
+        private ButtonEdit _emailTextEdit;
+        private DateEdit _lastOrderDateEdit;
         private GridColumn gridColumn1;
         private GridColumn gridColumn2;
         private GridColumn gridColumn3;
@@ -52,29 +52,29 @@ namespace Norsalia.ManageOne.CRM
         private GridColumn gridColumn20;
         private GridControl gridControl1;
         private GridControl gridControl2;
-        private GridControl gridControl3;
+        private GridControl _ordersGridControl;
         private GridView gridView1;
         private GridView gridView2;
-        private GridView gridView3;
+        private GridView _ordersGridView;
         private GroupControl groupControl1;
         private IContainer components;
-        private ImageComboBoxEdit imageComboBoxEdit1;
-        private ImageComboBoxEdit imageComboBoxEdit2;
-        private ImageComboBoxEdit imageComboBoxEdit3;
-        private ImageComboBoxEdit imageComboBoxEdit4;
-        private ImageComboBoxEdit imageComboBoxEdit5;
-        private ImageComboBoxEdit imageComboBoxEdit6;
-        private ImageComboBoxEdit imageComboBoxEdit7;
-        private ImageComboBoxEdit imageComboBoxEdit8;
-        private ImageComboBoxEdit imageComboBoxEdit9;
+        private ImageComboBoxEdit _customerSourceCombo;
+        private ImageComboBoxEdit _customerValueCombo;
+        private ImageComboBoxEdit _customerLevelCombo;
+        private ImageComboBoxEdit _branchCombo;
+        private ImageComboBoxEdit _customerKindCombo;
+        private ImageComboBoxEdit _industryCombo;
+        private ImageComboBoxEdit comboBox_JURIDICALPERSON;
+        private ImageComboBoxEdit comboBox_ORGANIZATIONTYPE;
+        private ImageComboBoxEdit _regionCombo;
         private ImageComboBoxEdit imageComboBoxEdit10;
         private ImageComboBoxEdit imageComboBoxEdit11;
         private ImageComboBoxEdit imageComboBoxEdit12;
         private ImageComboBoxEdit imageComboBoxEdit13;
-        private ImageComboBoxEdit imageComboBoxEdit14;
-        private ImageComboBoxEdit imageComboBoxEdit15;
-        private ImageComboBoxEdit imageComboBoxEdit16;
-        internal int CustomerId;
+        private ImageComboBoxEdit _creditRatingCombo;
+        private ImageComboBoxEdit _accessCombo;
+        private ImageComboBoxEdit _statusCombo;
+        internal int CustomerID;
         private LabelControl labelControl1;
         private LabelControl labelControl2;
         private LabelControl labelControl3;
@@ -127,37 +127,37 @@ namespace Norsalia.ManageOne.CRM
         private LabelControl labelControl50;
         private LabelControl labelControl51;
         private LabelControl labelControl52;
-        private MemoEdit memoEdit1;
+        private MemoEdit _commentTextEdit;
         private SimpleButton simpleButton1;
         private SimpleButton simpleButton2;
-        private TextEdit textEdit1;
-        private TextEdit textEdit2;
-        private TextEdit textEdit3;
-        private TextEdit textEdit4;
-        private TextEdit textEdit5;
-        private TextEdit textEdit6;
-        private TextEdit textEdit7;
-        private TextEdit textEdit8;
-        private TextEdit textEdit9;
-        private TextEdit textEdit10;
-        private TextEdit textEdit11;
-        private TextEdit textEdit12;
-        private TextEdit textEdit13;
-        private TextEdit textEdit14;
-        private TextEdit textEdit15;
-        private TextEdit textEdit16;
-        private TextEdit textEdit17;
-        private TextEdit textEdit18;
-        private TextEdit textEdit19;
-        private TextEdit textEdit20;
-        private TextEdit textEdit21;
-        private TrackBarControl trackBarControl1;
+        private TextEdit _nameTextEdit;
+        private TextEdit _customerNoTextEdit;
+        private TextEdit _addressTextEdit;
+        private TextEdit _zipCodeTextEdit;
+        private TextEdit _phoneTextEdit;
+        private TextEdit _faxTextEdit;
+        private TextEdit _shortNameTextEdit;
+        private TextEdit _vatNoTextEdit;
+        private TextEdit _bankTextEdit;
+        private TextEdit _accountTextEdit;
+        private TextEdit _contactTextEdit;
+        private TextEdit _mobileTextEdit;
+        private TextEdit _countryTextEdit;
+        private TextEdit _provinceTextEdit;
+        private TextEdit _cityTextEdit;
+        private TextEdit _valueTotalActualCurrencyEdit;
+        private TextEdit _valueTotalLCurrencyEdit;
+        private TextEdit _valueOrderTotalCurrencyEdit;
+        private TextEdit _valueTotalLadiesCurrencyEdit;
+        private TextEdit _managerTextEdit;
+        private TextEdit _creatorTextEdit;
+        private TrackBarControl trackBuyLevel;
         private XtraTabControl xtraTabControl1;
         private XtraTabPage xtraTabPage1;
-        private XtraTabPage xtraTabPage2;
-        private XtraTabPage xtraTabPage3;
-        private XtraTabPage xtraTabPage4;
-        private XtraTabPage xtraTabPage5;
+        private XtraTabPage pageStat;
+        private XtraTabPage pageContacts;
+        private XtraTabPage pageOrders;
+        private XtraTabPage pageProp;
         private XtraTabPage xtraTabPage6;
         #endregion
 
@@ -171,51 +171,51 @@ namespace Norsalia.ManageOne.CRM
 
             // Each list is filled here in the constructor, right after InitializeComponent, so the
             // items exist before any value is bound or shown.
-            Tools.FillImageComboBoxList(imageComboBoxEdit2,
+            Tools.FillImageComboBoxList(_customerValueCombo,
                 StringTable.jiDmRUbnRW(53668),
                 StringTable.jiDmRUbnRW(53710)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit1,
+            Tools.FillImageComboBoxList(_customerSourceCombo,
                 StringTable.jiDmRUbnRW(53868),
                 StringTable.jiDmRUbnRW(53908)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit4,
+            Tools.FillImageComboBoxList(_branchCombo,
                 StringTable.jiDmRUbnRW(53624),
                 StringTable.jiDmRUbnRW(53662)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit9,
+            Tools.FillImageComboBoxList(_regionCombo,
                 StringTable.jiDmRUbnRW(53526),
                 StringTable.jiDmRUbnRW(53574)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit8,
+            Tools.FillImageComboBoxList(comboBox_ORGANIZATIONTYPE,
                 StringTable.jiDmRUbnRW(53914),
                 StringTable.jiDmRUbnRW(53954)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit16,
+            Tools.FillImageComboBoxList(_statusCombo,
                 StringTable.jiDmRUbnRW(53580),
                 StringTable.jiDmRUbnRW(53618)
             );
 
             // These two items are added directly with values 0 and 1 and image index -1, meaning
             // no image, instead of going through FillImageComboBoxList.
-            imageComboBoxEdit5.Properties.Items.Add(new ImageComboBoxItem(
+            _customerKindCombo.Properties.Items.Add(new ImageComboBoxItem(
                 StringTable.jiDmRUbnRW(54100),
                 0,
                 -1
             ));
-            imageComboBoxEdit5.Properties.Items.Add(new ImageComboBoxItem(
+            _customerKindCombo.Properties.Items.Add(new ImageComboBoxItem(
                 StringTable.jiDmRUbnRW(54112),
                 1,
                 -1
             ));
 
             // The order of the strings passed here sets the order of the items in the list.
-            Tools.FillImageComboBoxList(imageComboBoxEdit7,
+            Tools.FillImageComboBoxList(comboBox_JURIDICALPERSON,
                 StringTable.jiDmRUbnRW(54026),
                 StringTable.jiDmRUbnRW(54048),
                 StringTable.jiDmRUbnRW(54060),
@@ -224,12 +224,12 @@ namespace Norsalia.ManageOne.CRM
                 StringTable.jiDmRUbnRW(54092)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit6,
+            Tools.FillImageComboBoxList(_industryCombo,
                 StringTable.jiDmRUbnRW(53774),
                 StringTable.jiDmRUbnRW(53814)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit14,
+            Tools.FillImageComboBoxList(_creditRatingCombo,
                 StringTable.jiDmRUbnRW(53960),
                 StringTable.jiDmRUbnRW(53982),
                 StringTable.jiDmRUbnRW(53994),
@@ -237,12 +237,12 @@ namespace Norsalia.ManageOne.CRM
                 StringTable.jiDmRUbnRW(54020)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit15,
+            Tools.FillImageComboBoxList(_accessCombo,
                 StringTable.jiDmRUbnRW(53820),
                 StringTable.jiDmRUbnRW(53862)
             );
 
-            Tools.FillImageComboBoxList(imageComboBoxEdit3,
+            Tools.FillImageComboBoxList(_customerLevelCombo,
                 StringTable.jiDmRUbnRW(53716),
                 StringTable.jiDmRUbnRW(53768)
             );
@@ -260,7 +260,7 @@ namespace Norsalia.ManageOne.CRM
         #region 控件动作
         private void buttonEdit1_ButtonPressed(Object e, ButtonPressedEventArgs m)
         {
-            var url = (String)buttonEdit1.EditValue;
+            var url = (String)_webTextEdit.EditValue;
             // An empty address does nothing. The cast assumes EditValue is a string or null; a
             // null value passes this check and is handed to ShellExecute.
             if (url == "") return;
@@ -272,7 +272,7 @@ namespace Norsalia.ManageOne.CRM
 
         private void buttonEdit2_ButtonPressed(Object e, ButtonPressedEventArgs m)
         {
-            var ks = (String)buttonEdit2.EditValue;
+            var ks = (String)_emailTextEdit.EditValue;
             // An empty value stops here so that a prefix with no address after it is never
             // launched.
             if (ks == "") return;
@@ -301,7 +301,7 @@ namespace Norsalia.ManageOne.CRM
 
             // An Id of 0 means no usable row is focused, so the click is ignored and no editor
             // opens.
-            Int32 Id = GetFocusedId(gridView1);
+            Int32 Id = GetFocusedRowID(gridView1);
             r = (Id == 0);
             if (r) return;
 
@@ -338,12 +338,12 @@ namespace Norsalia.ManageOne.CRM
             if (m.Button != MouseButtons.Left) return;
 
             // An Id of 0 is treated as no contact selected, and nothing opens.
-            Int32 Id = GetFocusedId(gridView2);
+            Int32 Id = GetFocusedRowID(gridView2);
             r = (Id == 0);
             if (r) return;
 
             var f = new CustomerContactInfoForm();
-            f.ContactId = Id;
+            f.salesContactId = Id;
 
             // Same flow as OpenLinkman: a non-OK result skips the reload, and the form is disposed
             // either way.

@@ -12,13 +12,13 @@ namespace Norsalia.ManageOne.CRM
 			if (e.Button != System.Windows.Forms.MouseButtons.Left)
 				return;
 
-			int lOrderID = GetFocusedRecordID(_ordersGridView);
+			int lOrderID = GetFocusedRowID(_ordersGridView);
 			// Zero means no row is focused, so no order dialog is opened.
 			if (lOrderID == 0)
 				return;
 
 			OrderInfoForm lForm = new OrderInfoForm();
-			lForm._orderID = lOrderID;
+			lForm.OrderID = lOrderID;
 
 			if (lForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
@@ -61,9 +61,9 @@ namespace Norsalia.ManageOne.CRM
 		{
 			// A zero id means a new customer: the else branch resets the fields instead of loading
 			// a record.
-			if (_customerID != 0)
+			if (CustomerID != 0)
 			{
-				SqlRecord lCustomerRec = new SqlRecord(SqlFunc.table_id(TableName.Customer), _customerID);
+				SqlRecord lCustomerRec = new SqlRecord(SqlFunc.table_id(TableName.Customer), CustomerID);
 				lCustomerRec.FetchValue();
 				Tools.SelectValue(_customerSourceCombo, lCustomerRec[Tools.dbRealName("type_source")].ToString());
 				Tools.SelectValue(_customerValueCombo, lCustomerRec[SqlFunc.fa(TableName.Customer, "value")].ToString());

@@ -19,6 +19,8 @@ namespace Norsalia.ManageOne.CRM
         internal int tempID;
         #region 变量
         internal int OrderID = 0;
+        // The customer the order belongs to.
+        internal int CustomerID;
         #endregion
         public OrderInfoForm()
         {
@@ -59,6 +61,7 @@ namespace Norsalia.ManageOne.CRM
             {
                 SqlRecord orderRecord = new SqlRecord("Order", OrderID);
                 orderRecord.FetchValue();
+                CustomerID = UiUtils.ObjectToInt(orderRecord["CustomerID"]);
                 height.Text = orderRecord["Height"].ToString();
                 // These casts need non-null fields. A DBNull in CarryType, Width, CarryCost or
                 // CarryDate throws here.
@@ -248,6 +251,7 @@ namespace Norsalia.ManageOne.CRM
             record["PrintForm"] = PrintForm.EditValue;
             record["CarryDate"] = CarryDate.DateTime;
             record["OrderMemo"] = orderMemo.Text;
+            record["CustomerID"] = CustomerID;
             record.Save();
 
             if (OrderID == 0)

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Text.RegularExpressions;
 using JetStandIn;
 using Mono.Data.Sqlite;
 
@@ -45,7 +46,7 @@ namespace Norsalia.ManageOne
         }
 
         // Jet gives whole numbers that fit as Integer (Int32), as COUNT(*) does.
-        private static object JetValue(object value)
+        internal static object JetValue(object value)
         {
             if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue)
                 return (int)(long)value;
@@ -58,7 +59,7 @@ namespace Norsalia.ManageOne
         }
 
         /// <summary>
-        /// 取数据表：第一个参数为查询语句时第二个参数为表名，否则为表名和条件（或 order by 子句）。
+        /// 取数据表：第一个参数为查询语句时第二个参数为表名，否则为表名和条件、order by 子句或排序字段表。
         /// </summary>
         public DataTable GetDataTable(string sqlOrTable, string tableNameOrFilter)
         {
@@ -66,16 +67,24 @@ namespace Norsalia.ManageOne
             string tableName = tableNameOrFilter;
             if (!sqlOrTable.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase))
             {
-                sql = "SELECT * FROM " + sqlOrTable;
+                sql = "SELECT * FROM [" + sqlOrTable + "]";
                 if (tableNameOrFilter.TrimStart().StartsWith("order by", StringComparison.OrdinalIgnoreCase))
                     sql += " " + tableNameOrFilter;
+                else if (Regex.IsMatch(tableNameOrFilter, @"^\s*\w+(\s*,\s*\w+)*\s*,?\s*$"))
+                    sql += " ORDER BY " + tableNameOrFilter.Trim().TrimEnd(',');
                 else if (tableNameOrFilter.Trim() != "")
                     sql += " WHERE " + tableNameOrFilter;
                 tableName = sqlOrTable;
             }
             DataTable dt = new DataTable(tableName);
             using (DbDataReader reader = GetDataReader(sql))
+            {
+                // Whole-number columns come as Integer (Int32), as JetValue gives them.
+                for (int i = 0; i < reader.FieldCount; i++)
+                    if (reader.GetFieldType(i) == typeof(long) && !dt.Columns.Contains(reader.GetName(i)))
+                        dt.Columns.Add(reader.GetName(i), typeof(int));
                 dt.Load(reader);
+            }
             return dt;
         }
 
@@ -98,7 +107,7 @@ namespace Norsalia.ManageOne
 
         public object GetMaxValue(string tableName, string field)
         {
-            return GetValue(string.Format("SELECT MAX({0}) FROM {1}", field, tableName));
+            return GetValue(string.Format("SELECT MAX({0}) FROM [{1}]", field, tableName));
         }
 
         public int ExecuteNoQuery(string sql)

@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 namespace Norsalia.ManageOne
 {
     /// <summary>
-    /// 表中按主键取得的一条记录；主键为 0 时保存即插入新记录。
+    /// 表中按主键取得的一条记录；主键为 0 时每次保存都插入一条新记录。
     /// 赋值 "NULL" 存为空值，"SQL:表达式" 按表达式存入。
     /// </summary>
     public class SqlRecord : IDisposable
@@ -22,6 +22,7 @@ namespace Norsalia.ManageOne
         private readonly List<string> changed = new List<string>();
         private string keyField;
         private List<string> columns;
+        private readonly List<string> dateColumns = new List<string>();
 
         public SqlRecord(string TableName, int Id)
         {
@@ -60,13 +61,22 @@ namespace Norsalia.ManageOne
                 return;
             columns = new List<string>();
             keyField = "Id";
-            using (DbDataReader reader = AppObjects.AccessDB.GetDataReader("PRAGMA table_info(" + tableName + ")"))
+            using (DbDataReader reader = AppObjects.AccessDB.GetDataReader("PRAGMA table_info([" + tableName + "])"))
                 while (reader.Read())
                 {
                     columns.Add(reader["name"].ToString());
+                    if (reader["type"].ToString() == "DATETIME")
+                        dateColumns.Add(reader["name"].ToString());
                     if (Convert.ToInt32(reader["pk"]) == 1)
                         keyField = reader["name"].ToString();
                 }
+        }
+
+        // A text given to a date column is stored as the date it names, as Jet converts it.
+        private bool DateColumn(string name)
+        {
+            ReadTableInfo();
+            return dateColumns.Exists(c => string.Equals(c, name, StringComparison.OrdinalIgnoreCase));
         }
 
         private string KeyField
@@ -89,11 +99,11 @@ namespace Norsalia.ManageOne
         {
             values.Clear();
             changed.Clear();
-            using (SqliteCommand cmd = Command(string.Format("SELECT * FROM {0} WHERE {1} = @id", tableName, KeyField)))
+            using (SqliteCommand cmd = Command(string.Format("SELECT * FROM [{0}] WHERE {1} = @id", tableName, KeyField)))
             using (DbDataReader reader = cmd.ExecuteReader())
                 if (reader.Read())
                     for (int i = 0; i < reader.FieldCount; i++)
-                        values[reader.GetName(i)] = reader.GetValue(i);
+                        values[reader.GetName(i)] = AccessDB.JetValue(reader.GetValue(i));
             fetched = true;
         }
 
@@ -103,12 +113,12 @@ namespace Norsalia.ManageOne
         public void FetchRow(DataRow row, string sqlOrFilter)
         {
             string sql = sqlOrFilter.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase)
-                ? sqlOrFilter : string.Format("SELECT * FROM {0} WHERE {1}", tableName, sqlOrFilter);
+                ? sqlOrFilter : string.Format("SELECT * FROM [{0}] WHERE {1}", tableName, sqlOrFilter);
             using (DbDataReader reader = AppObjects.AccessDB.GetDataReader(sql))
                 if (reader.Read())
                     for (int i = 0; i < reader.FieldCount; i++)
                         if (row.Table.Columns.Contains(reader.GetName(i)))
-                            row[reader.GetName(i)] = reader.GetValue(i);
+                            row[reader.GetName(i)] = AccessDB.JetValue(reader.GetValue(i));
         }
 
         public bool Save()
@@ -130,20 +140,20 @@ namespace Norsalia.ManageOne
                     value = DBNull.Value;
                 else if (text != null && text.StartsWith("SQL:") && text.Length > 4)
                     expression = text.Substring(4);
+                else if (text != null && DateColumn(changed[i]))
+                    value = DateTime.Parse(text);
                 if (expression.StartsWith("@p"))
                     cmd.Parameters.AddWithValue(expression, value ?? DBNull.Value);
-                names.Add(changed[i]);
+                names.Add("[" + changed[i] + "]");
                 assignments.Add(expression);
-                sets.Add(changed[i] + "=" + expression);
+                sets.Add("[" + changed[i] + "]=" + expression);
             }
             if (id == 0)
-                cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", tableName, string.Join(",", names.ToArray()), string.Join(",", assignments.ToArray()));
+                cmd.CommandText = string.Format("INSERT INTO [{0}] ({1}) VALUES ({2})", tableName, string.Join(",", names.ToArray()), string.Join(",", assignments.ToArray()));
             else
-                cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2} = @id", tableName, string.Join(",", sets.ToArray()), KeyField);
+                cmd.CommandText = string.Format("UPDATE [{0}] SET {1} WHERE {2} = @id", tableName, string.Join(",", sets.ToArray()), KeyField);
             using (cmd)
                 cmd.ExecuteNonQuery();
-            if (id == 0)
-                id = Convert.ToInt32(AppObjects.AccessDB.GetValue("SELECT last_insert_rowid()"));
             changed.Clear();
             return true;
         }
@@ -164,7 +174,7 @@ namespace Norsalia.ManageOne
 
         public void Delete()
         {
-            using (SqliteCommand cmd = Command(string.Format("DELETE FROM {0} WHERE {1} = @id", tableName, KeyField)))
+            using (SqliteCommand cmd = Command(string.Format("DELETE FROM [{0}] WHERE {1} = @id", tableName, KeyField)))
                 cmd.ExecuteNonQuery();
         }
 

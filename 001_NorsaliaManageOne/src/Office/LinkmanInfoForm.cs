@@ -712,7 +712,7 @@ namespace Norsalia.ManageOne.Office
       if (num == 0)
         return;
       CustomerInfoForm customerInfoForm = new CustomerInfoForm();
-      customerInfoForm.Id = num;
+      customerInfoForm.CustomerID = num;
       customerInfoForm.ShowDialog();
       customerInfoForm.Dispose();
     }
