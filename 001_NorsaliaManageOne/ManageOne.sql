@@ -6,7 +6,7 @@ CREATE TABLE MO_SYSTEM_SET (SysKey TEXT PRIMARY KEY, Value TEXT);
 -- UnregisteredForm writes it.
 INSERT INTO MO_SYSTEM_SET (SysKey, Value) VALUES
  ('AppSkin', 'SKIN_1'), ('BubbleBarCaption', ''), ('BuildVersion', '1'), ('ClipboardMonitor', 'False'), ('ClockStyle', ''),
- ('ContactViewMode', ''), ('DestColumnCaption', ''), ('DestColumnCaptionCustomer', ''), ('DestColumnName', ''),
+ ('ContactViewMode', 'SingleRecord'), ('DestColumnCaption', ''), ('DestColumnCaptionCustomer', ''), ('DestColumnName', ''),
  ('DestColumnNameCustomer', ''), ('DestTable', ''), ('DestTableCustomer', ''), ('EvaluationTimes', 'vh6CrHhJ0Js='),
  ('EventNotify', 'False'), ('FirstRun', 'False'), ('ForceDelete', 'False'), ('MailAddress', ''), ('MailPassword', ''),
  ('MailPort', '25'), ('MailSSL', 'False'), ('MailSmtpServer', '127.0.0.1'), ('MailTemplate', ''), ('MailUserName', ''),
@@ -62,10 +62,21 @@ CREATE TABLE CustomerTypesEn (code TEXT, color TEXT, background BIT, dropdown IN
 INSERT INTO CustomerTypesEn VALUES ('Normal', '1', 1, 1), ('Key', '2', 1, 2), ('Prospect', '3', 1, 3);
 
 -- Contacts (LinkmanInfoForm saves Linkmans, the contact list reads LinkmanInfo).
+-- The card window deletes through LinkmanInfo; vCard and MSN imports write officelinkman, whose f-fields are the
+-- contact's (famail the post code, kept in Department as LinkmanInfoForm keeps it; flabel3, the organization, has no column).
 CREATE TABLE Linkmans (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Customer INT DEFAULT 0, Job TEXT, NickName TEXT,
  Gender TEXT, Mobile TEXT, HomePhone TEXT, Phone TEXT, Fax TEXT, Address TEXT, Department TEXT, Email TEXT, "QQ/MSN" TEXT,
- Photo TEXT, Level INT DEFAULT 0, Birthday DATETIME, Date DATETIME, Mark TEXT, Photograph IMAGE, FullText TEXT);
+ Photo TEXT, Level INT DEFAULT 0, Birthday DATETIME, Date DATETIME, Mark TEXT, Photograph IMAGE, FullText TEXT,
+ NextRemindTime DATETIME);
 CREATE VIEW LinkmanInfo AS SELECT * FROM Linkmans;
+CREATE TRIGGER LinkmanInfoDelete INSTEAD OF DELETE ON LinkmanInfo BEGIN DELETE FROM Linkmans WHERE Id = OLD.Id; END;
+CREATE VIEW officelinkman AS SELECT Id, Name AS fname, NickName AS flabel1, Job AS flabel2, NULL AS flabel3, Photo AS flabel4,
+ Phone AS fphone, Mobile AS fmobile, Department AS famail, Address AS faddress, Email AS femail, Birthday AS fdate,
+ Mark AS fdescription, 0 AS findex, 0 AS findexperspace, FullText FROM Linkmans;
+CREATE TRIGGER officelinkmanInsert INSTEAD OF INSERT ON officelinkman BEGIN
+ INSERT INTO Linkmans (Name, NickName, Job, Photo, Phone, Mobile, Department, Address, Email, Birthday, Mark, FullText)
+ VALUES (NEW.fname, NEW.flabel1, NEW.flabel2, NEW.flabel4, NEW.fphone, NEW.fmobile, NEW.famail, NEW.faddress, NEW.femail,
+  NEW.fdate, NEW.fdescription, NEW.FullText); END;
 
 -- Sales contact records of a customer, with the staff, their contact modes and the reminders mailed for them.
 CREATE TABLE SalesContact (Id INTEGER PRIMARY KEY AUTOINCREMENT, CustomerID INT DEFAULT 0, EmailTo TEXT, EmployeeID INT,

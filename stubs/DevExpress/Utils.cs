@@ -92,7 +92,7 @@ namespace DevExpress.Utils
     {
         private readonly AppearanceOptions _options = new AppearanceOptions();
         private readonly TextOptions _textOptions = new TextOptions();
-        public Font Font { get; set; }
+        public Font Font { get; set; } = Control.DefaultFont;
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
         public Color ForeColor { get; set; }

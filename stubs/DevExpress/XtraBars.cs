@@ -126,6 +126,7 @@ namespace DevExpress.XtraBars
 
         public BarItemLinkCollection ItemLinks { get { return _itemLinks; } }
         public LinkPersistInfoCollection LinksPersistInfo { get { return new LinkPersistInfoCollection(_itemLinks); } }
+        public BarItemLink AddItem(BarItem item) { return _itemLinks.Add(item); }
     }
 
     public class BarButtonGroup : BarItem

@@ -233,6 +233,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool IsGroupRow(int rowHandle) { return false; }
 
+        // Updates are shown at once, so a batch of them needs nothing more; no row stays selected but the focused one.
+        public void BeginUpdate() { }
+        public void EndUpdate() { RefreshData(); }
+        public void ClearSelection() { }
+
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -345,12 +350,15 @@ namespace DevExpress.XtraGrid.Views.Layout
         private int _focused = -1;
 
         public event EventHandler FocusedRowChanged;
+        // A double click on the card asks to expand it.
+        public event RowAllowEventHandler CardExpanding;
 
         public LayoutView()
         {
             _card.ColumnCount = 2;
             _card.AutoScroll = true;
             _card.BorderStyle = BorderStyle.FixedSingle;
+            _card.DoubleClick += delegate { if (CardExpanding != null) CardExpanding(this, new RowAllowEventArgs(_focused, true)); };
         }
 
         public LayoutView(System.ComponentModel.IContainer container) : this() { container.Add(this); }
@@ -389,17 +397,17 @@ namespace DevExpress.XtraGrid.Views.Layout
             object row = GetRow(_focused);
             if (row == null)
                 return;
-            List<string> fields = new List<string>();
+            List<GridColumn> fields = new List<GridColumn>();
             foreach (GridColumn column in Columns)
                 if (column.Visible)
-                    fields.Add(column.FieldName);
+                    fields.Add(column);
             if (fields.Count == 0)
                 foreach (PropertyDescriptor field in GridControl.Fields(row))
-                    fields.Add(field.Name);
-            foreach (string field in fields)
+                    fields.Add(new GridColumn { FieldName = field.Name });
+            foreach (GridColumn field in fields)
             {
-                _card.Controls.Add(new Label { Text = field + ":", AutoSize = true });
-                _card.Controls.Add(new Label { Text = Convert.ToString(GetRowCellValue(_focused, field)), AutoSize = true });
+                _card.Controls.Add(new Label { Text = (field.Caption ?? field.FieldName) + ":", AutoSize = true });
+                _card.Controls.Add(new Label { Text = Convert.ToString(GetRowCellValue(_focused, field.FieldName)), AutoSize = true });
             }
         }
     }

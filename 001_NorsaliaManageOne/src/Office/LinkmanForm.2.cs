@@ -24,7 +24,7 @@ namespace Norsalia.ManageOne.Office
             {
                 if (findForm.RowNumber == -1)
                 {
-                    jP4C0yoJFy((string)d3TOipMS9cEiyt8n6CPd(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102710), findForm.FullText, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102746)));
+                    FilterData((string)d3TOipMS9cEiyt8n6CPd(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102710), findForm.FullText, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102746)));
                 }
                 else
                 {
@@ -40,20 +40,20 @@ namespace Norsalia.ManageOne.Office
 
         private void LVHC3d1iGB(object e, DevExpress.XtraBars.ItemClickEventArgs m)
         {
-            i4yG7DyiVB.Enabled = true;
-            layoutView1.FocusedRowHandle = -1;
+            nextButton.Enabled = true;
+            layoutView1.MoveBy(-1);
             var isNotSet = !PKTXR8MS1flXXYTOgn4a(layoutView1);
             if (isNotSet) return;
-            CE6GSG18M0.Enabled = false;
+            previousButton.Enabled = false;
         }
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && smWGxs85Wg != null)
+            if (disposing && components != null)
             {
                 try
                 {
-                    smWGxs85Wg.Dispose();
+                    components.Dispose();
                 }
 
                 catch
@@ -66,7 +66,7 @@ namespace Norsalia.ManageOne.Office
 
         private void OvMCv1EYjg(object e, DevExpress.XtraGrid.Views.Base.RowAllowEventArgs m)
         {
-            eaAGDB4F4h.PerformClick();
+            barButtonItem2.PerformClick();
             m.Allow = false;
         }
 
@@ -83,7 +83,7 @@ namespace Norsalia.ManageOne.Office
                 return;
             }
 
-            OleDbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102754));
+            System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102754));
             BarButtonItem item;
             while (reader.Read())
             {
@@ -92,7 +92,7 @@ namespace Norsalia.ManageOne.Office
                 groupItem.Tag = IZJrsfMSeSH0ZXxMeyjD(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102822), reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102836)]);
                 item = groupItem;
                 item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
-                SGoGFwORqw.AddItem(item);
+                barSubItem1.AddItem(item);
             }
 
             reader.Close();
@@ -101,9 +101,9 @@ namespace Norsalia.ManageOne.Office
             allItem.Tag = "";
             item = allItem;
             item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
-            SGoGFwORqw.AddItem(item);
-            SGoGFwORqw.ItemLinks[2].BeginGroup = true;
-            jP4C0yoJFy("");
+            barSubItem1.AddItem(item);
+            barSubItem1.ItemLinks[2].BeginGroup = true;
+            FilterData("");
             layoutView1.OptionsView.ViewMode = (DevExpress.XtraGrid.Views.Layout.LayoutViewMode)Enum.Parse(typeof(DevExpress.XtraGrid.Views.Layout.LayoutViewMode), SystemSettings.ContactViewMode);
         }
     }

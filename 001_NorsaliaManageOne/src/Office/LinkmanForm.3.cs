@@ -33,5 +33,51 @@ namespace Norsalia.ManageOne.Office
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetItemTag(object item) => ((BarItem)item).Tag;
+
+        /// <summary>
+        /// Loads the cards of the contacts the filter picks (all of them when it is empty).
+        /// </summary>
+        private void FilterData(string filter)
+        {
+            string sql = "SELECT * FROM LinkmanInfo";
+            if (TextsDiffer(filter, ""))
+                sql += " WHERE " + filter;
+            SetGridDataSource(gridControl1, AppObjects.AccessDB.GetDataTable(sql + " ORDER BY Id", "LinkmanInfo"));
+            layoutView1.MoveFirst();
+            UpdateNavigationButtons();
+        }
+
+        private void UpdateNavigationButtons()
+        {
+            previousButton.Enabled = layoutView1.FocusedRowHandle > 0;
+            nextButton.Enabled = layoutView1.RowCount > 0 && !layoutView1.IsLastRow;
+        }
+
+        // A group of the group menu shows its contacts; its tag is the filter.
+        private void lKpCzSTkQh(object sender, ItemClickEventArgs e)
+        {
+            FilterData((string)GetItemTag(GetClickedItem(e)));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object d3TOipMS9cEiyt8n6CPd(object a, object b, object c) => string.Concat(a, b, c);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string IZJrsfMSeSH0ZXxMeyjD(string a, object b) => string.Concat(a, b);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool PKTXR8MS1flXXYTOgn4a(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.FocusedRowHandle == 0;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void uWhdTiMSRIFspyRlyx4p(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.BeginUpdate();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void dHkTOYMS2bjaRBXp9xNy(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.ClearSelection();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void yeImaqMS3tBGSKCROJkI(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.EndUpdate();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void JgBlWlMSfO2wDhoO7eLV(LinkmanForm form) => form.Dispose();
     }
 }

@@ -214,10 +214,8 @@ namespace Norsalia.ManageOne.Office
 				return;
 			}
 			int id = (int)this.layoutView1.GetFocusedRowCellValue("Id");
-			// The grid row removed is the first selected row, while the database record comes from
-			// the focused row's Id.
-			int[] a = (int[])this.layoutView1.GetSelectedRows();
-			int r = a[0];
+			// The card removed is the focused one, whose record is deleted.
+			int r = this.layoutView1.FocusedRowHandle;
 			SqlRecord rec = new SqlRecord("LinkmanInfo", id);
 			bool b = !Tools.ShowConfirm("您要删除客户联系人信息吗?" + rec["Name"].ToString());
 			if (b)
@@ -243,7 +241,7 @@ namespace Norsalia.ManageOne.Office
 			// action proceeds directly.
 			if (this.layoutView1.RowCount > 30)
 			{
-				b = Tools.ShowConfirm("确定对客户联系人进行批量再分配？");
+				b = Tools.ShowConfirm("确定打印全部客户联系人？");
 			}
 			if (!b)
 				return;
@@ -258,7 +256,7 @@ namespace Norsalia.ManageOne.Office
 			}
 			else
 			{
-				XtraMessageBox.Show("当前客户联系人数量不足两个，无需分配！", "提示",
+				XtraMessageBox.Show("当前无法打印客户联系人！", "提示",
 				  MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			System.Windows.Forms.Cursor.Current = old;

@@ -155,10 +155,10 @@ namespace Norsalia.ManageOne.Office
 
 				if (vCard.Name != null)
 				{
-					// First and last name are joined with no separator. Name stays empty when the
-					// card has no name, which drops the contact part from the message.
-					rec["fname"] = vCard.Name.FirstName + vCard.Name.LastName;
-					Name = vCard.Name.FirstName + vCard.Name.LastName;
+					// Last and first name are joined with no separator, as names are shown. Name stays
+					// empty when the card has no name, which drops the contact part from the message.
+					rec["fname"] = vCard.Name.LastName + vCard.Name.FirstName;
+					Name = vCard.Name.LastName + vCard.Name.FirstName;
 				}
 				if (vCard.Organization != null)
 				{
@@ -175,8 +175,8 @@ namespace Norsalia.ManageOne.Office
 
 				rec["findex"] = 0;
 
-				// Voice, Home and Fax numbers all go into fphone, so the last of them in the card
-				// wins. Mobile goes into fmobile, and other types are dropped.
+				// Voice goes into fphone, and Home and Fax only when the card has no voice number.
+				// Mobile goes into fmobile, and other types are dropped.
 				foreach (Norsalia.Utils.Mime.vCard.PhoneNumber pNumber in vCard.PhoneNumbers)
 				{
 					if (pNumber.NumberType == PhoneNumberType_enum.Voice)
@@ -187,11 +187,11 @@ namespace Norsalia.ManageOne.Office
 					{
 						rec["fmobile"] = pNumber.Number;
 					}
-					else if (pNumber.NumberType == PhoneNumberType_enum.Home)
+					else if (pNumber.NumberType == PhoneNumberType_enum.Home && rec["fphone"] is DBNull)
 					{
 						rec["fphone"] = pNumber.Number;
 					}
-					else if (pNumber.NumberType == PhoneNumberType_enum.Fax)
+					else if (pNumber.NumberType == PhoneNumberType_enum.Fax && rec["fphone"] is DBNull)
 					{
 						rec["fphone"] = pNumber.Number;
 					}
