@@ -6,8 +6,9 @@ CREATE TABLE MO_SYSTEM_SET (SysKey TEXT PRIMARY KEY, Value TEXT);
 -- UnregisteredForm writes it.
 INSERT INTO MO_SYSTEM_SET (SysKey, Value) VALUES
  ('AppSkin', 'SKIN_1'), ('BubbleBarCaption', ''), ('BuildVersion', '1'), ('ClipboardMonitor', 'False'), ('ClockStyle', ''),
- ('ContactViewMode', 'SingleRecord'), ('DestColumnCaption', ''), ('DestColumnCaptionCustomer', ''), ('DestColumnName', ''),
- ('DestColumnNameCustomer', ''), ('DestTable', ''), ('DestTableCustomer', ''), ('EvaluationTimes', 'vh6CrHhJ0Js='),
+ ('ContactViewMode', 'SingleRecord'), ('DestColumnCaption', '姓名,手机,电话,E-mail,地址,备注'),
+ ('DestColumnCaptionCustomer', '客户名称,电话,地址,电子邮件'), ('DestColumnName', 'Name,Mobile,Phone,Email,Address,Mark'),
+ ('DestColumnNameCustomer', 'Name1,Tel,Address,Email'), ('DestTable', 'Linkmans'), ('DestTableCustomer', 'Customer'), ('EvaluationTimes', 'vh6CrHhJ0Js='),
  ('EventNotify', 'False'), ('FirstRun', 'False'), ('ForceDelete', 'False'), ('MailAddress', ''), ('MailPassword', ''),
  ('MailPort', '25'), ('MailSSL', 'False'), ('MailSmtpServer', '127.0.0.1'), ('MailTemplate', ''), ('MailUserName', ''),
  ('NorsaliaMail', ''), ('NorsaliaManageOneUrl', 'http://127.0.0.1:8090/ManageOneService.asmx'), ('NorsaliaSite', ''),

@@ -214,6 +214,7 @@ namespace DevExpress.XtraEditors.Repository
         private int _maximum = 100;
         public int Minimum { get { return _minimum; } set { _minimum = value; OnChanged(); } }
         public int Maximum { get { return _maximum; } set { _maximum = value; OnChanged(); } }
+        public bool PercentView { get; set; }
     }
 
     public class RepositoryItemMarqueeProgressBar : RepositoryItemProgressBar

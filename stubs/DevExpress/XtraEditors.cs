@@ -606,6 +606,13 @@ namespace DevExpress.XtraEditors
             set { base.EditValue = value; }
         }
 
+        // The text is the position.
+        public override string Text
+        {
+            get { return _bar.Value.ToString(); }
+            set { int position; base.EditValue = int.TryParse(value, out position) ? position : 0; }
+        }
+
         protected override void ShowValue()
         {
             _bar.Value = Math.Max(_bar.Minimum, Math.Min(_bar.Maximum, Convert.ToInt32(base.EditValue)));

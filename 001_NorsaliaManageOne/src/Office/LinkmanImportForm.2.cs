@@ -5,10 +5,8 @@ namespace Norsalia.ManageOne.Office
 		// Methods
 		private void MapFieldsButton_Click(object sender, System.EventArgs e)
 		{
-			// Stops here when this check, keyed by 1256, returns true; the dialog is never opened
-			// then. The import handler below uses the opposite sense, returning when its own check
-			// is false.
-			if (NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1256))
+			// Stops here when this check, keyed by 1256, fails, as the import handler below does.
+			if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1256))
 			{
 				return;
 			}
@@ -207,7 +205,7 @@ namespace Norsalia.ManageOne.Office
 		internal static void DisposeObject(object e) => ((System.IDisposable)e).Dispose();
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DisposeForm(object e, bool m) => ((DevExpress.XtraEditors.XtraForm)e).Dispose(m);
+		internal static void DisposeForm(object e, bool m) => ((DevExpress.XtraEditors.XtraForm)e).Dispose();
 
 		/// <summary>
 		/// Control.Invoke runs the delegate on the thread that owns the control and blocks until it

@@ -7,8 +7,7 @@ namespace Norsalia.ManageOne.Office
     using System.IO;
     using Aspose.Cells;
     using DevExpress.XtraEditors;
-    using NorsaLia.Controls;
-    using NorsaLia.Utils;
+    using Norsalia.Utils;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
@@ -100,9 +99,8 @@ namespace Norsalia.ManageOne.Office
                 book.Open(fileName, FileFormatType.Excel2000);
                 Worksheet worksheet = book.Worksheets[sheetName];
                 ArrayList list = new ArrayList();
-                // MaxColumn is a zero-based index of the last used column, so this bound stops
-                // before that column and its header is not collected.
-                for (int index = 0; index < worksheet.Cells.MaxColumn; index++)
+                // MaxColumn is a zero-based index of the last used column, so the bound includes it.
+                for (int index = 0; index <= worksheet.Cells.MaxColumn; index++)
                 {
                     string name = worksheet.Cells[0, index].StringValue.Trim();
                     // Blank header cells are skipped, so the returned array can be shorter than
@@ -158,9 +156,9 @@ namespace Norsalia.ManageOne.Office
                 this.B5iYsB5Yox.Enabled = true;
                 this.KfSYoFeoHi.Enabled = false;
                 this.KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137778);
-                // The first six characters are a status prefix; only the remainder is shown to the
-                // user.
-                Tools.ShowError(message.Substring(6));
+                // The first eleven characters are ImportTableClass's status prefix; only the
+                // remainder is shown to the user.
+                Tools.ShowError(message.Substring(11));
             }
         }
 
@@ -227,5 +225,69 @@ namespace Norsalia.ManageOne.Office
             }
             form.Dispose();
         }
+
+        private void FileEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            SetDialogFilter(dialog, "Excel 文件(*.xls;*.xlsx)|*.xls;*.xlsx|Access 文件(*.mdb)|*.mdb");
+            if (ShowCommonDialog(dialog) == DialogResult.OK)
+            {
+                SetControlText(this.GSMYW1Z8SO, GetDialogFileName(dialog));
+                this.SetStatus();
+            }
+            DisposeComponent(dialog);
+        }
+
+        // Another sheet has other columns and rows: what was read and mapped from the last one is dropped, and the
+        // filter offers the new sheet's columns.
+        private void SheetCombo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            this.Y3QY6Bi5pZ = null;
+            this.IR4YtaaOAM = null;
+            this.WHVYZNIIPt = null;
+            this.rMXY7Rx8ob = new DataTable();
+            string[] columns = this.zKi6QhCQ46(this.GSMYW1Z8SO.Text, this.zAtYDTxe6b.SelectedItem.ToString());
+            if (columns != null)
+                foreach (string column in columns)
+                    this.rMXY7Rx8ob.Columns.Add(column);
+        }
+
+        // The destination's column names and captions, as the import type's settings list them.
+        private string NJR6HGvWYc()
+        {
+            return this.CurrentDestColumnName;
+        }
+
+        private string[] zKi6QhCQ46(string fileName, string sheetName)
+        {
+            return this.GetFilelinkman(fileName, sheetName);
+        }
+
+        private string[] BQh6Zxl8sd()
+        {
+            return this.CurrentDestColumnCaption.Split(new char[] { ',' });
+        }
+
+        // The import's events come on its thread; the window is updated on its own.
+        private void vaQ6WDRKCP(int totalRow, int currentRow, bool succeed)
+        {
+            InvokeOnControl(this, new Action<int, int>(this.SetProgress), new object[] { totalRow, currentRow });
+        }
+
+        private void lVm6PcHLtC(string message)
+        {
+            InvokeOnControl(this, new Action<string>(this.ShowImportResult), new object[] { message });
+        }
+
+        private static void JKwIVZMfkUFxFanPPfN5(LinkmanImportFieldMappingForm form) { form.ShowDialog(); }
+        private static int iLYtNVMfbasb3hDYlKPy(Hashtable table) { return table.Count; }
+        private static ICollection Ikr3GbMfZvuT1L47BwvH(Hashtable table) { return table.Keys; }
+        private static int iyj2fuMfXod2hk1RZCpb(ICollection collection) { return collection.Count; }
+        private static void VP4k37MffeXSpZSOTET0(ICollection collection, string[] array, int index) { collection.CopyTo(array, index); }
+        private static object iLLTeqMf5marsUYucNnX(Hashtable table, string key) { return table[key]; }
+        private static string h7RjEPMfgALS3Nex4oXK(string text) { return text.Trim(); }
+        private static bool MOy6VMMf4g1lLqSrXE0U(string a, string b) { return a != b; }
+        private static bool YrYlmgMfhPkmDYFtTHC5(object a, object b) { return (string)a == (string)b; }
+        private static void QQmkDeMfQRbdbrCZhpGP(System.Threading.Thread thread) { thread.Start(); }
     }
 }
