@@ -81,8 +81,8 @@ namespace Norsalia.ManageOne
             {
                 // Whole-number columns come as Integer (Int32), as JetValue gives them.
                 for (int i = 0; i < reader.FieldCount; i++)
-                    if (reader.GetFieldType(i) == typeof(long) && !dt.Columns.Contains(reader.GetName(i)))
-                        dt.Columns.Add(reader.GetName(i), typeof(int));
+                    if (!dt.Columns.Contains(reader.GetName(i)))
+                        dt.Columns.Add(reader.GetName(i), reader.GetFieldType(i) == typeof(long) ? typeof(int) : reader.GetFieldType(i));
                 dt.Load(reader);
             }
             return dt;

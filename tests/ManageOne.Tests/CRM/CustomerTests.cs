@@ -27,7 +27,7 @@ namespace ManageOne.Tests.CRM
         static CustomerInfoForm OpenCustomer(int id)
         {
             CustomerInfoForm form = new CustomerInfoForm();
-            typeof(CustomerInfoForm).GetField("CustomerID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, id);
+            Dialogs.SetField(form, "CustomerID", id);
             return form;
         }
 

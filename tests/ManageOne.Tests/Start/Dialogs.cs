@@ -58,6 +58,11 @@ namespace ManageOne.Tests.Start
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
         }
 
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(owner, value);
+        }
+
         // Shows a window as MainForm shows its areas: a maximized MDI child of the main window.
         public static Form ShowAsChild(Form child)
         {
