@@ -17,6 +17,8 @@ namespace Norsalia.ManageOne.Office {
         private ProgressBarControl progressBar;
         private Thread SendThread;
         public Mail ThreadMail;
+        // The mails the server refused.
+        private int failed;
 
         /// <summary>
         /// 构造方法
@@ -59,12 +61,14 @@ namespace Norsalia.ManageOne.Office {
             progressBar.EditValue = number;
             // The job reports 1-based numbers, so the final callback has number equal to count;
             // only that call switches the window to the finished state.
+            if (!succeed) failed++;
             if (count != number) {
-                labelInfo.Text = "邮件发送: " + number + ",  当前发送: " + count;
+                labelInfo.Text = "邮件发送: " + count + ",  当前发送: " + number;
                 return;
             }
 
             labelInfo.Text = "邮件群发完成！";
+            Text = "邮件群发 (失败: " + failed + ")";
             pictureAnimation.StopAnimation();
         }
 
@@ -203,6 +207,7 @@ namespace Norsalia.ManageOne.Office {
             private int total;
             private Mail mail;
             private string[] addresses;
+            private int port;
 
             /// <summary>
             /// 邮件发送事件委托
@@ -224,10 +229,11 @@ namespace Norsalia.ManageOne.Office {
             /// <param name="mailList">以分号分隔的收件地址</param>
             public MailSendJob(Mail mail, string mailList) {
                 this.mail = mail;
-                // Empty entries are kept: "a;b;" gives three addresses, the last one empty, and
-                // each one is still sent and counted.
-                addresses = mailList.Split(new char[] { ';' });
+                // Empty entries are dropped: "a;;b;" gives two addresses.
+                addresses = mailList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 total = addresses.Length;
+                // The port is read here, on the window's thread, so a bad setting fails before sending starts.
+                port = int.Parse(SystemSettings.MailPort);
             }
 
             /// <summary>
@@ -242,9 +248,7 @@ namespace Norsalia.ManageOne.Office {
                     // recipient fields before sending.
                     mail.RecipientName = "";
                     mail.To = addresses[i];
-                    // int.Parse throws on a non-numeric port setting, and that exception is raised
-                    // on the worker thread.
-                    bool succeed = Tools.SendMail(mail, SystemSettings.MailSmtpServer, SystemSettings.MailUserName, SystemSettings.MailPassword, int.Parse(SystemSettings.MailPort), SystemSettings.MailSSL == "1");
+                    bool succeed = Tools.SendMail(mail, SystemSettings.MailSmtpServer, SystemSettings.MailUserName, SystemSettings.MailPassword, port, SystemSettings.MailSSL == "1");
                     if (MailSent != null) MailSent(total, i + 1, succeed);
                 }
             }

@@ -6,15 +6,18 @@ using System.Threading;
 
 namespace ManageOne.Tests.Core
 {
-    // A local SMTP server for one session on a free port of 127.0.0.1; Received holds the commands and the message.
+    // A local SMTP server for a number of sessions (one by default) on a free port of 127.0.0.1; Received holds the
+    // commands and the messages. A recipient whose address holds "refused" is refused.
     class SmtpSink
     {
         private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly Thread _thread;
+        private readonly int _sessions;
         public readonly StringBuilder Received = new StringBuilder();
 
-        public SmtpSink()
+        public SmtpSink(int sessions = 1)
         {
+            _sessions = sessions;
             _listener.Start();
             _thread = new Thread(Serve);
             _thread.IsBackground = true;
@@ -24,6 +27,13 @@ namespace ManageOne.Tests.Core
         public int Port { get { return ((IPEndPoint)_listener.LocalEndpoint).Port; } }
 
         void Serve()
+        {
+            for (int i = 0; i < _sessions; i++)
+                Session();
+            _listener.Stop();
+        }
+
+        void Session()
         {
             using (TcpClient client = _listener.AcceptTcpClient())
             using (StreamReader reader = new StreamReader(client.GetStream()))
@@ -54,11 +64,12 @@ namespace ManageOne.Tests.Core
                         writer.Write("221 bye\r\n");
                         break;
                     }
+                    else if (line.StartsWith("RCPT") && line.Contains("refused"))
+                        writer.Write("550 no such user\r\n");
                     else
                         writer.Write("250 ok\r\n");
                 }
             }
-            _listener.Stop();
         }
 
         public string Wait()
