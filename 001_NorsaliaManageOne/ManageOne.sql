@@ -103,3 +103,7 @@ CREATE VIEW Orders AS SELECT *, CarryCost AS Amount FROM [Order] WHERE ParentID 
 CREATE TABLE DimensionType (BillNO INT, Name TEXT, SortID INT);
 INSERT INTO DimensionType VALUES (1, '吨', 1), (2, '千克', 2), (3, '件', 3);
 CREATE TABLE Product (ProductID INTEGER PRIMARY KEY AUTOINCREMENT, ProductName TEXT, Unit TEXT, Spec TEXT, Price DECIMAL DEFAULT 0);
+
+-- Schedule: the appointments of the calendar.
+CREATE TABLE Appointment (Id INTEGER PRIMARY KEY AUTOINCREMENT, Subject TEXT, Description TEXT, StartTime DATETIME,
+ EndTime DATETIME, AllDay BIT DEFAULT 0, HasReminder BIT DEFAULT 0, StatusId INT DEFAULT 0, LabelId INT DEFAULT 0);

@@ -36,7 +36,8 @@ namespace Norsalia.ManageOne
 
         void reminderEdit_CheckedChanged(object sender, EventArgs e)
         {
-            if (!reminderEdit.Checked)
+            // While the form data loads, a stored all-day appointment with a reminder keeps both.
+            if (!reminderEdit.Checked || IsUpdateSuspended)
                 return;
             allDayEdit.Checked = false;
         }
@@ -104,6 +105,12 @@ namespace Norsalia.ManageOne
             controller.HasReminder = reminderEdit.Checked;
             controller.Description = descriptionEdit.Text;
             controller.ApplyChanges();
+            DialogResult = DialogResult.OK;
+        }
+
+        // The constructor's proxy: nothing to do.
+        void v3hT5ghTQXkeoE2vLGu(object form)
+        {
         }
 
         void openButton_Click(object sender, EventArgs e)

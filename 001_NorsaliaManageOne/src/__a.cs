@@ -16,6 +16,11 @@ namespace Norsalia.ManageOne
 {
     public class MyAppointmentFormController : DevExpress.XtraScheduler.UI.AppointmentFormController
     {
+        public MyAppointmentFormController(DevExpress.XtraScheduler.SchedulerControl control, DevExpress.XtraScheduler.Appointment apt)
+            : base(control, apt)
+        {
+        }
+
         /// <summary>
         /// Left empty, so custom field values are not written back to the appointment.
         /// </summary>

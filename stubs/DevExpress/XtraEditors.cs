@@ -528,10 +528,19 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)Item; } }
 
+        // A TimeSpan value is that time of day.
         public DateTime Time
         {
-            get { return EditValue is DateTime ? (DateTime)EditValue : Picker.Value; }
+            get { return EditValue is DateTime ? (DateTime)EditValue : EditValue is TimeSpan ? DateTime.MinValue + (TimeSpan)EditValue : Picker.Value; }
             set { EditValue = value; }
+        }
+
+        protected override void ShowValue()
+        {
+            if (EditValue is TimeSpan)
+                Picker.Value = DateTime.Today + (TimeSpan)EditValue;
+            else
+                base.ShowValue();
         }
 
         protected override void ApplyProperties()

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraScheduler: the scheduler control holds its storage of appointments, statuses and
-// labels (drawing a calendar is a renderer's work; it lists the appointments), and the appointment form controller
+// labels (drawing a calendar is a renderer's work; it lists the appointments, one selectable line each), and the appointment form controller
 // copies an appointment's values to and from the form. Written from the call sites of ManageOne.
 using System;
 using System.Collections.Generic;
@@ -12,6 +12,7 @@ namespace DevExpress.XtraScheduler
 {
     public class Appointment
     {
+        public object Id { get; set; }
         public string Subject { get; set; }
         public string Description { get; set; }
         public DateTime Start { get; set; }
@@ -63,21 +64,32 @@ namespace DevExpress.XtraScheduler
         public AppointmentStorage Appointments { get { return _appointments; } }
     }
 
+    // A line per appointment, in order of start: its start and subject.
     public class SchedulerControl : Control
     {
         private readonly SchedulerStorage _storage = new SchedulerStorage();
+        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, FormattingEnabled = true };
+
+        public SchedulerControl()
+        {
+            _list.Format += (sender, e) => { Appointment a = (Appointment)e.ListItem; e.Value = a.Start.ToString("g") + "  " + a.Subject; };
+            _list.DoubleClick += (sender, e) => OnDoubleClick(e);
+            Controls.Add(_list);
+        }
+
         public SchedulerStorage Storage { get { return _storage; } }
 
-        // A line per appointment: its start and subject.
-        protected override void OnPaint(PaintEventArgs e)
+        public List<Appointment> SelectedAppointments
         {
-            base.OnPaint(e);
-            float y = 2;
-            foreach (Appointment appointment in _storage.Appointments.Items)
-            {
-                e.Graphics.DrawString(appointment.Start.ToString("g") + "  " + appointment.Subject, Font, Brushes.Black, 2, y);
-                y += Font.GetHeight(e.Graphics);
-            }
+            get { return _list.SelectedItem == null ? new List<Appointment>() : new List<Appointment> { (Appointment)_list.SelectedItem }; }
+        }
+
+        public void RefreshData()
+        {
+            List<Appointment> items = new List<Appointment>(_storage.Appointments.Items);
+            items.Sort((a, b) => a.Start.CompareTo(b.Start));
+            _list.Items.Clear();
+            _list.Items.AddRange(items.ToArray());
         }
     }
 }
@@ -108,8 +120,8 @@ namespace DevExpress.XtraScheduler.UI
         {
             Subject = appointment.Subject;
             Description = appointment.Description;
-            StartDate = appointment.Start.Date;
-            StartTime = appointment.Start.TimeOfDay;
+            _startDate = appointment.Start.Date;
+            _startTime = appointment.Start.TimeOfDay;
             EndDate = appointment.End.Date;
             EndTime = appointment.End.TimeOfDay;
             AllDay = appointment.AllDay;
@@ -118,12 +130,23 @@ namespace DevExpress.XtraScheduler.UI
             LabelId = appointment.LabelId;
         }
 
+        private DateTime _startDate;
+        private TimeSpan _startTime;
+
         public string Subject { get; set; }
         public string Description { get; set; }
-        public DateTime StartDate { get; set; }
-        public TimeSpan StartTime { get; set; }
+        // A new start moves the end with it, keeping the appointment's length.
+        public DateTime StartDate { get { return _startDate; } set { MoveEnd(value + _startTime - (_startDate + _startTime)); _startDate = value; } }
+        public TimeSpan StartTime { get { return _startTime; } set { MoveEnd(value - _startTime); _startTime = value; } }
         public DateTime EndDate { get; set; }
         public TimeSpan EndTime { get; set; }
+
+        private void MoveEnd(TimeSpan by)
+        {
+            DateTime end = EndDate + EndTime + by;
+            EndDate = end.Date;
+            EndTime = end.TimeOfDay;
+        }
         public bool AllDay { get; set; }
         public bool HasReminder { get; set; }
         public int StatusId { get; private set; }
@@ -172,7 +195,7 @@ namespace DevExpress.XtraScheduler.UI
             ApplyCustomFieldsValues();
             if (!Control.Storage.Appointments.Items.Contains(a))
                 Control.Storage.Appointments.Items.Add(a);
-            Control.Invalidate();
+            Control.RefreshData();
         }
 
         protected virtual void ApplyCustomFieldsValues()
