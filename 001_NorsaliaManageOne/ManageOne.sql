@@ -107,3 +107,13 @@ CREATE TABLE Product (ProductID INTEGER PRIMARY KEY AUTOINCREMENT, ProductName T
 -- Schedule: the appointments of the calendar.
 CREATE TABLE Appointment (Id INTEGER PRIMARY KEY AUTOINCREMENT, Subject TEXT, Description TEXT, StartTime DATETIME,
  EndTime DATETIME, AllDay BIT DEFAULT 0, HasReminder BIT DEFAULT 0, StatusId INT DEFAULT 0, LabelId INT DEFAULT 0);
+
+-- Money: income (Mode 0) and expense (Mode 1) types and entries, and the currencies of the money tool (the IDs the
+-- web service's rate table uses).
+CREATE TABLE MoneyType (Id INTEGER PRIMARY KEY AUTOINCREMENT, TypeName TEXT, Mode INT DEFAULT 0);
+INSERT INTO MoneyType (TypeName, Mode) VALUES ('销售收入', 0), ('其他收入', 0), ('办公费用', 1), ('差旅费用', 1);
+CREATE TABLE MoneyItem (Id INTEGER PRIMARY KEY AUTOINCREMENT, Mode INT, ItemDate DATETIME, TypeId INT, Amount DECIMAL DEFAULT 0, Note TEXT);
+CREATE TABLE T_Card_System_Money (ID INTEGER PRIMARY KEY, CurrencyName TEXT);
+INSERT INTO T_Card_System_Money VALUES (1, '人民币 RMB'), (2, '港币 HKD'), (3, '日元 JPY'), (4, '欧元 EUR'), (5, '英镑 GBP'),
+ (6, '澳大利亚元 AUD'), (7, '加拿大元 CAD'), (8, '瑞士法郎 CHF'), (9, '新加坡元 SGD'), (10, '韩元 KRW'), (11, '新台币 TWD'),
+ (12, '澳门元 MOP'), (13, '美元 USD');

@@ -40,7 +40,7 @@ namespace Norsalia.ManageOne.CRM
             buttons.Controls.Add(button);
         }
 
-        protected void LoadRecords()
+        protected virtual void LoadRecords()
         {
             gridControl.DataSource = AppObjects.AccessDB.GetDataTable(sql, Text);
         }
@@ -97,38 +97,52 @@ namespace Norsalia.ManageOne.CRM
     }
 
     /// <summary>
-    /// 产品：在表格中编辑，保存写回 Product 表
+    /// 在表格中编辑的记录，保存写回表中
     /// </summary>
-    public class ProductListForm : RecordListForm
+    public class EditableListForm : RecordListForm
     {
-        public ProductListForm() : base("产品", "SELECT ProductID, ProductName, Unit, Spec, Price FROM Product ORDER BY ProductID", "ProductID")
+        private readonly string table;
+        private readonly string keyField;
+        private readonly string[] columns;
+
+        public EditableListForm(string caption, string table, string keyField, params string[] columns)
+            : base(caption, "SELECT " + keyField + ", " + string.Join(", ", columns) + " FROM " + table + " ORDER BY " + keyField, keyField)
         {
+            this.table = table;
+            this.keyField = keyField;
+            this.columns = columns;
             buttons.Controls.Clear();
             AddButton("deleteButton", "删除", delegate { gridView.DeleteRow(gridView.FocusedRowHandle); });
-            AddButton("saveButton", "保存", delegate { SaveProducts(); });
+            AddButton("saveButton", "保存", delegate { SaveRows(); });
             gridView.OptionsBehavior.Editable = true;
-            gridView.OptionsView.ShowIndicator = true;
         }
 
-        private void SaveProducts()
+        private void SaveRows()
         {
-            DataTable products = (DataTable)gridControl.DataSource;
-            foreach (DataRow row in products.Rows)
+            foreach (DataRow row in ((DataTable)gridControl.DataSource).Rows)
             {
                 if (row.RowState == DataRowState.Unchanged)
                     continue;
-                SqlRecord product = new SqlRecord("Product", row.RowState == DataRowState.Added ? 0 : (int)row["ProductID", row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current]);
+                SqlRecord record = new SqlRecord(table, row.RowState == DataRowState.Added ? 0 : (int)row[keyField, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current]);
                 if (row.RowState == DataRowState.Deleted)
                 {
-                    product.Delete();
+                    record.Delete();
                     continue;
                 }
-                foreach (string column in new[] { "ProductName", "Unit", "Spec", "Price" })
-                    product[column] = row[column] is DBNull ? (object)"NULL" : row[column];
-                product.Save();
+                foreach (string column in columns)
+                    record[column] = row[column] is DBNull ? (object)"NULL" : row[column];
+                record.Save();
             }
             LoadRecords();
         }
+    }
+
+    /// <summary>
+    /// 产品：订单产品从中选取
+    /// </summary>
+    public class ProductListForm : EditableListForm
+    {
+        public ProductListForm() : base("产品", "Product", "ProductID", "ProductName", "Unit", "Spec", "Price") { }
     }
 
     /// <summary>
