@@ -117,3 +117,7 @@ CREATE TABLE T_Card_System_Money (ID INTEGER PRIMARY KEY, CurrencyName TEXT);
 INSERT INTO T_Card_System_Money VALUES (1, '人民币 RMB'), (2, '港币 HKD'), (3, '日元 JPY'), (4, '欧元 EUR'), (5, '英镑 GBP'),
  (6, '澳大利亚元 AUD'), (7, '加拿大元 CAD'), (8, '瑞士法郎 CHF'), (9, '新加坡元 SGD'), (10, '韩元 KRW'), (11, '新台币 TWD'),
  (12, '澳门元 MOP'), (13, '美元 USD');
+
+-- Tips (common texts, type 'T') and the areas: provinces with their cities and districts under them.
+CREATE TABLE pubCommCustomSrv (CommCustomSrvID INTEGER PRIMARY KEY AUTOINCREMENT, CommCustomType TEXT, CommCustomSrvAdd TEXT);
+CREATE TABLE Area (Id INTEGER PRIMARY KEY AUTOINCREMENT, ParentId INT DEFAULT 0, AreaName TEXT);

@@ -11,8 +11,10 @@ namespace DevExpress.XtraCharts
     public enum ViewType { Bar, Bubble, Funnel, Spline, Pie, Doughnut, StepArea, RadarLine, Bar3D, FullStackedBar3D, Funnel3D, Doughnut3D, FullStackedArea3D, StackedArea3D }
     public enum NumericFormat { General, FixedPoint, Percent }
 
-    public class SideBySideBarSeriesLabel
+    public class SideBySideBarSeriesLabel : System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public bool LineVisible { get; set; }
         public bool Visible { get; set; }
     }
@@ -47,8 +49,10 @@ namespace DevExpress.XtraCharts
         public double[] Values { get; private set; }
     }
 
-    public class Series
+    public class Series : System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly List<SeriesPoint> _points = new List<SeriesPoint>();
         private readonly PointOptions _pointOptions = new PointOptions();
 
@@ -85,8 +89,10 @@ namespace DevExpress.XtraCharts
         public string VisibleInPanesSerializable { get; set; }
     }
 
-    public class XYDiagram
+    public class XYDiagram : System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly Axis _axisX = new Axis();
         private readonly Axis _axisY = new Axis();
         public Axis AxisX { get { return _axisX; } }
@@ -146,8 +152,10 @@ namespace DevExpress.XtraCharts
 namespace DevExpress.XtraPivotGrid
 {
     // Holds its data source and draws a cell per value of the first rows.
-    public class PivotGridControl : Control
+    public class PivotGridControl : Control, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public object DataSource { get; set; }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -10,6 +10,9 @@ namespace DevExpress.XtraTab
         private bool _pageVisible = true;
         internal XtraTabControl Owner;
 
+        // A disabled page shows its controls disabled.
+        public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
+
         // A hidden page leaves its tab control until it is shown again, in its place.
         public bool PageVisible
         {

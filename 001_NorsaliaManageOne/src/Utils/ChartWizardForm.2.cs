@@ -19,22 +19,22 @@ public partial class ChartWizardForm : XtraForm
 	private void ChartTypeTest(object sender, EventArgs e)
 	{
 		int index = 0;
-		while (index < GgFQVXlkmi.Series.Count)
+		while (index < chartControl.Series.Count)
 		{
 			// Only pie-style series carry percent options; other series keep their format.
-			PiePointOptions options1 = GgFQVXlkmi.Series[index].PointOptions as PiePointOptions;
+			PiePointOptions options1 = chartControl.Series[index].PointOptions as PiePointOptions;
 			if (options1 != null)
 			{
 				// With percentages on, labels show whole percents, e.g. 0.256 shows as "26%". With
 				// them off, values show one decimal, e.g. "12.3".
-				options1.PercentOptions.ValueAsPercent = cggQ6bFx6D.Checked;
-				if (!cggQ6bFx6D.Checked)
+				options1.PercentOptions.ValueAsPercent = asPercentCheck.Checked;
+				if (!asPercentCheck.Checked)
 				{
-					SetValueFormat(GgFQVXlkmi.Series[index], NumericFormat.FixedPoint, 1);
+					SetValueFormat(chartControl.Series[index], NumericFormat.FixedPoint, 1);
 				}
 				else
 				{
-					SetValueFormat(GgFQVXlkmi.Series[index], NumericFormat.Percent, 0);
+					SetValueFormat(chartControl.Series[index], NumericFormat.Percent, 0);
 				}
 			}
 			index++;
@@ -44,14 +44,14 @@ public partial class ChartWizardForm : XtraForm
 	private void DataBaseTypeChange(object sender, EventArgs e)
 	{
 		// Clearing the list sets the index to -1 and fires this handler, so that case is skipped.
-		if (HsVQYrUJqU.SelectedIndex == -1)
+		if (columnComboBox.SelectedIndex == -1)
 		{
 			return;
 		}
 		try
 		{
-			ChartData = Tools.GetDataTable(Y9uQ4vg9gg.Text,
-				HsVQYrUJqU.EditValue.ToString(),"");
+			ChartData = Tools.GetDataTable(dataFileEdit.Text,
+				columnComboBox.EditValue.ToString(),"");
 		}
 		catch (Exception ex)
 		{
@@ -66,9 +66,9 @@ public partial class ChartWizardForm : XtraForm
 	{
 		if (disposing)
 		{
-			if (qWYQlqdZ5e != null)
+			if (components != null)
 			{
-				qWYQlqdZ5e.Dispose();
+				components.Dispose();
 			}
 		}
 
@@ -79,18 +79,18 @@ public partial class ChartWizardForm : XtraForm
 	{
 		Cursor cursor1 = Cursor.Current;
 		Cursor.Current = Cursors.WaitCursor;
-		if (CheckDataBaseAvailable(Y9uQ4vg9gg.Text))
+		if (CheckDataBaseAvailable(dataFileEdit.Text))
 		{
 			// Selecting the first sheet or table fires the selection-change handler, which loads
 			// and validates that data.
-			HsVQYrUJqU.SelectedIndex = 0;
-			E3XgtuHhn9.Enabled = true;
+			columnComboBox.SelectedIndex = 0;
+			btnDataNext.Enabled = true;
 		}
 		else
 		{
-			yUYgrtX1Id.PageEnabled = false;
-			mwTgN4By7S.PageEnabled = false;
-			E3XgtuHhn9.Enabled = false;
+			pageType.PageEnabled = false;
+			pagePreview.PageEnabled = false;
+			btnDataNext.Enabled = false;
 			Tools.ShowError("无法读取数据文件!");
 		}
 		Cursor.Current = cursor1;
@@ -98,7 +98,7 @@ public partial class ChartWizardForm : XtraForm
 
 	private bool CheckDataBaseAvailable(string fileName)
 	{
-		HsVQYrUJqU.Properties.Items.Clear();
+		columnComboBox.Properties.Items.Clear();
 		// Only ".xls" and ".mdb" files are listed, matched without case. Any other extension
 		// leaves the list empty, so the file is reported as unreadable.
 		if (fileName.ToLower().EndsWith(".xls"))
@@ -108,7 +108,7 @@ public partial class ChartWizardForm : XtraForm
 			int index = 0;
 			while (index < workbook1.Worksheets.Count)
 			{
-				HsVQYrUJqU.Properties.Items.Add(workbook1.Worksheets[index].Name);
+				columnComboBox.Properties.Items.Add(workbook1.Worksheets[index].Name);
 				index++;
 			}
 		}
@@ -116,7 +116,6 @@ public partial class ChartWizardForm : XtraForm
 		{
 			OleDbConnection oleDbConnection1 = new OleDbConnection();
 			oleDbConnection1.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" +
-			                                    "Extended Properties=Excel 8.0;" +
 			                                    "data source=" + fileName;
 			try
 			{
@@ -130,7 +129,7 @@ public partial class ChartWizardForm : XtraForm
 				int num1 = 0;
 				while (num1 < dataTable1.Rows.Count)
 				{
-					HsVQYrUJqU.Properties.Items.Add(dataTable1.Rows[num1].ItemArray[2].ToString());
+					columnComboBox.Properties.Items.Add(dataTable1.Rows[num1].ItemArray[2].ToString());
 					num1++;
 				}
 				dataTable1.Dispose();
@@ -143,16 +142,16 @@ public partial class ChartWizardForm : XtraForm
 			}
 		}
 
-		return HsVQYrUJqU.Properties.Items.Count > 0;
+		return columnComboBox.Properties.Items.Count > 0;
 	}
 
 	private void SetDataTable(DataTable DT)
 	{
 		if (IsDataClean(DT))
 		{
-			EtJgSeSNmM.Text = HsVQYrUJqU.EditValue.ToString();
-			E3XgtuHhn9.Enabled = true;
-			WwEgsZZM4d.Enabled = true;
+			titleTextEdit.Text = columnComboBox.EditValue.ToString();
+			btnDataNext.Enabled = true;
+			btnOption.Enabled = true;
 			return;
 		}
 
@@ -164,10 +163,10 @@ public partial class ChartWizardForm : XtraForm
 			DT = null;
 		}
 
-		WwEgsZZM4d.Enabled = false;
-		E3XgtuHhn9.Enabled = false;
-		yUYgrtX1Id.PageEnabled = false;
-		mwTgN4By7S.PageEnabled = false;
+		btnOption.Enabled = false;
+		btnDataNext.Enabled = false;
+		pageType.PageEnabled = false;
+		pagePreview.PageEnabled = false;
 		Tools.ShowError(
 			"数据集必需是多维数据集, 且行列数都不能小于2, 而且表的第一列,第一行不能有数值!"
 		);
@@ -205,18 +204,18 @@ public partial class ChartWizardForm : XtraForm
 
 	private ViewType GetViewType()
 	{
-		return a6CgHNh0ey[aFvQXb3TCI.SelectedIndex];
+		return chartViewTypes[chartTypeListBox.SelectedIndex];
 	}
 
 	private void SelectViewType(ViewType viewType)
 	{
 		int index = 0;
-		while (index < a6CgHNh0ey.Length)
+		while (index < chartViewTypes.Length)
 		{
 			// If the type is not in the array, the selection stays as it was.
-			if (a6CgHNh0ey[index] == viewType)
+			if (chartViewTypes[index] == viewType)
 			{
-				aFvQXb3TCI.SelectedIndex = index;
+				chartTypeListBox.SelectedIndex = index;
 				return;
 			}
 			index++;
@@ -226,11 +225,11 @@ public partial class ChartWizardForm : XtraForm
 	private void SelectItemByName(string name)
 	{
 		int num1 = 0;
-		while (num1 < zWtgcsT4ih.Length)
+		while (num1 < paletteNames.Length)
 		{
-			if (zWtgcsT4ih[num1] == name)
+			if (paletteNames[num1] == name)
 			{
-				YrCQu3SwtU.SelectedIndex = num1;
+				paletteListBox.SelectedIndex = num1;
 				return;
 			}
 			num1++;

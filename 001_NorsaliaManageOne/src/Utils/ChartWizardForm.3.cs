@@ -7,7 +7,7 @@ using DevExpress.Utils;
 using DevExpress.XtraCharts;
 using DevExpress.XtraPivotGrid;
 
-using NorsaLia.Utils;
+using Norsalia.Utils;
 using Norsalia.ManageOne.Utils;
 
 namespace Norsalia.ManageOne.Utils
@@ -38,38 +38,38 @@ namespace Norsalia.ManageOne.Utils
             this.btnDataNext = new DevExpress.XtraEditors.SimpleButton();
             this.btnDataPrevious = new DevExpress.XtraEditors.SimpleButton();
             this.panelData = new DevExpress.XtraEditors.PanelControl();
-            this.txtTitle = new DevExpress.XtraEditors.TextEdit();
+            this.titleTextEdit = new DevExpress.XtraEditors.TextEdit();
             this.lblDataSource = new DevExpress.XtraEditors.LabelControl();
-            this.btnEditDataSource = new DevExpress.XtraEditors.ButtonEdit();
+            this.dataFileEdit = new DevExpress.XtraEditors.ButtonEdit();
             this.btnOption = new DevExpress.XtraEditors.SimpleButton();
-            this.cmbOption = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.columnComboBox = new DevExpress.XtraEditors.ComboBoxEdit();
             this.lblTitle = new DevExpress.XtraEditors.LabelControl();
             this.lblOption = new DevExpress.XtraEditors.LabelControl();
             this.lblDataDescription = new DevExpress.XtraEditors.LabelControl();
             this.lblDataHeader = new DevExpress.XtraEditors.LabelControl();
             this.picData = new System.Windows.Forms.PictureBox();
             this.pageType = new DevExpress.XtraTab.XtraTabPage();
-            this.lstChartSubTypes = new DevExpress.XtraEditors.ImageListBoxControl();
-            this.imageSubTypes = new DevExpress.Utils.ImageCollection(this.components);
+            this.paletteListBox = new DevExpress.XtraEditors.ImageListBoxControl();
+            this.paletteImages = new DevExpress.Utils.ImageCollection(this.components);
             this.btnTypeNext = new DevExpress.XtraEditors.SimpleButton();
             this.btnTypePrevious = new DevExpress.XtraEditors.SimpleButton();
             this.lblTypeDescription = new DevExpress.XtraEditors.LabelControl();
             this.lblTypeHeader = new DevExpress.XtraEditors.LabelControl();
             this.picType = new System.Windows.Forms.PictureBox();
-            this.lstChartTypes = new DevExpress.XtraEditors.ImageListBoxControl();
-            this.imageChartTypes = new DevExpress.Utils.ImageCollection(this.components);
+            this.chartTypeListBox = new DevExpress.XtraEditors.ImageListBoxControl();
+            this.chartTypeImages = new DevExpress.Utils.ImageCollection(this.components);
             this.pagePreview = new DevExpress.XtraTab.XtraTabPage();
             this.groupOptions = new DevExpress.XtraEditors.GroupControl();
-            this.chkOption4 = new DevExpress.XtraEditors.CheckEdit();
-            this.chkOption1 = new DevExpress.XtraEditors.CheckEdit();
-            this.chkOption3 = new DevExpress.XtraEditors.CheckEdit();
-            this.chkOption2 = new DevExpress.XtraEditors.CheckEdit();
+            this.asPercentCheck = new DevExpress.XtraEditors.CheckEdit();
+            this.showLegendCheck = new DevExpress.XtraEditors.CheckEdit();
+            this.showTitleCheck = new DevExpress.XtraEditors.CheckEdit();
+            this.showLabelCheck = new DevExpress.XtraEditors.CheckEdit();
             this.btnPreviewNext = new DevExpress.XtraEditors.SimpleButton();
             this.btnPreviewPrevious = new DevExpress.XtraEditors.SimpleButton();
             this.lblPreviewDescription = new DevExpress.XtraEditors.LabelControl();
             this.lblPreviewHeader = new DevExpress.XtraEditors.LabelControl();
             this.picPreview = new System.Windows.Forms.PictureBox();
-            this.chartPreview = new DevExpress.XtraCharts.ChartControl();
+            this.chartControl = new DevExpress.XtraCharts.ChartControl();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOk = new DevExpress.XtraEditors.SimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.tabControl)).BeginInit();
@@ -79,25 +79,25 @@ namespace Norsalia.ManageOne.Utils
             this.pageData.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.panelData)).BeginInit();
             this.panelData.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.txtTitle.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.btnEditDataSource.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.cmbOption.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.titleTextEdit.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataFileEdit.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.columnComboBox.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picData)).BeginInit();
             this.pageType.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.lstChartSubTypes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.imageSubTypes)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.paletteListBox)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.paletteImages)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picType)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.lstChartTypes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.imageChartTypes)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartTypeListBox)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartTypeImages)).BeginInit();
             this.pagePreview.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.groupOptions)).BeginInit();
             this.groupOptions.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption4.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption1.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption3.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption2.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.asPercentCheck.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showLegendCheck.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showTitleCheck.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showLabelCheck.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picPreview)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chartPreview)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartControl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(sideBySideBarSeriesLabel1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -205,11 +205,11 @@ namespace Norsalia.ManageOne.Utils
             // 
             // panelData
             // 
-            this.panelData.Controls.Add(this.txtTitle);
+            this.panelData.Controls.Add(this.titleTextEdit);
             this.panelData.Controls.Add(this.lblDataSource);
-            this.panelData.Controls.Add(this.btnEditDataSource);
+            this.panelData.Controls.Add(this.dataFileEdit);
             this.panelData.Controls.Add(this.btnOption);
-            this.panelData.Controls.Add(this.cmbOption);
+            this.panelData.Controls.Add(this.columnComboBox);
             this.panelData.Controls.Add(this.lblTitle);
             this.panelData.Controls.Add(this.lblOption);
             this.panelData.Location = new System.Drawing.Point(17, 84);
@@ -217,12 +217,12 @@ namespace Norsalia.ManageOne.Utils
             this.panelData.Size = new System.Drawing.Size(582, 207);
             this.panelData.TabIndex = 2;
             // 
-            // txtTitle
+            // titleTextEdit
             // 
-            this.txtTitle.Location = new System.Drawing.Point(17, 137);
-            this.txtTitle.Name = "txtTitle";
-            this.txtTitle.Size = new System.Drawing.Size(299, 20);
-            this.txtTitle.TabIndex = 6;
+            this.titleTextEdit.Location = new System.Drawing.Point(17, 137);
+            this.titleTextEdit.Name = "titleTextEdit";
+            this.titleTextEdit.Size = new System.Drawing.Size(299, 20);
+            this.titleTextEdit.TabIndex = 6;
             // 
             // lblDataSource
             // 
@@ -232,16 +232,16 @@ namespace Norsalia.ManageOne.Utils
             this.lblDataSource.TabIndex = 0;
             this.lblDataSource.Text = "数据源：";
             // 
-            // btnEditDataSource
+            // dataFileEdit
             // 
-            this.btnEditDataSource.EditValue = "";
-            this.btnEditDataSource.Location = new System.Drawing.Point(17, 40);
-            this.btnEditDataSource.Name = "btnEditDataSource";
-            this.btnEditDataSource.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.dataFileEdit.EditValue = "";
+            this.dataFileEdit.Location = new System.Drawing.Point(17, 40);
+            this.dataFileEdit.Name = "dataFileEdit";
+            this.dataFileEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.btnEditDataSource.Size = new System.Drawing.Size(444, 20);
-            this.btnEditDataSource.TabIndex = 1;
-            this.btnEditDataSource.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.btnEditDataSource_ButtonClick);
+            this.dataFileEdit.Size = new System.Drawing.Size(444, 20);
+            this.dataFileEdit.TabIndex = 1;
+            this.dataFileEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.dataFileEdit_ButtonClick);
             // 
             // btnOption
             // 
@@ -253,17 +253,17 @@ namespace Norsalia.ManageOne.Utils
             this.btnOption.Text = "颜色设置";
             this.btnOption.Click += new System.EventHandler(this.btnOption_Click);
             // 
-            // cmbOption
+            // columnComboBox
             // 
-            this.cmbOption.Location = new System.Drawing.Point(17, 88);
-            this.cmbOption.Name = "cmbOption";
-            this.cmbOption.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.columnComboBox.Location = new System.Drawing.Point(17, 88);
+            this.columnComboBox.Name = "columnComboBox";
+            this.columnComboBox.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-            this.cmbOption.Properties.Sorted = true;
-            this.cmbOption.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
-            this.cmbOption.Size = new System.Drawing.Size(199, 20);
-            this.cmbOption.TabIndex = 3;
-            this.cmbOption.SelectedIndexChanged += new System.EventHandler(this.cmbOption_SelectedIndexChanged);
+            this.columnComboBox.Properties.Sorted = true;
+            this.columnComboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+            this.columnComboBox.Size = new System.Drawing.Size(199, 20);
+            this.columnComboBox.TabIndex = 3;
+            this.columnComboBox.SelectedIndexChanged += new System.EventHandler(this.DataBaseTypeChange);
             // 
             // lblTitle
             // 
@@ -310,60 +310,60 @@ namespace Norsalia.ManageOne.Utils
             // 
             // pageType
             // 
-            this.pageType.Controls.Add(this.lstChartSubTypes);
+            this.pageType.Controls.Add(this.paletteListBox);
             this.pageType.Controls.Add(this.btnTypeNext);
             this.pageType.Controls.Add(this.btnTypePrevious);
             this.pageType.Controls.Add(this.lblTypeDescription);
             this.pageType.Controls.Add(this.lblTypeHeader);
             this.pageType.Controls.Add(this.picType);
-            this.pageType.Controls.Add(this.lstChartTypes);
+            this.pageType.Controls.Add(this.chartTypeListBox);
             this.pageType.Name = "pageType";
             this.pageType.PageVisible = false;
             this.pageType.Size = new System.Drawing.Size(619, 381);
             this.pageType.Text = "图表样式";
             // 
-            // lstChartSubTypes
+            // paletteListBox
             // 
-            this.lstChartSubTypes.ImageList = this.imageSubTypes;
-            this.lstChartSubTypes.Location = new System.Drawing.Point(241, 74);
-            this.lstChartSubTypes.Name = "lstChartSubTypes";
-            this.lstChartSubTypes.Size = new System.Drawing.Size(370, 258);
-            this.lstChartSubTypes.TabIndex = 1;
+            this.paletteListBox.ImageList = this.paletteImages;
+            this.paletteListBox.Location = new System.Drawing.Point(241, 74);
+            this.paletteListBox.Name = "paletteListBox";
+            this.paletteListBox.Size = new System.Drawing.Size(370, 258);
+            this.paletteListBox.TabIndex = 1;
             // 
-            // imageSubTypes
+            // paletteImages
             // 
-            this.imageSubTypes.ImageSize = new System.Drawing.Size(136, 14);
-            this.imageSubTypes.ImageStream = ((DevExpress.Utils.ImageCollectionStreamer)(resources.GetObject("imageSubTypes.ImageStream")));
-            this.imageSubTypes.Images.SetKeyName(0, "subType0");
-            this.imageSubTypes.Images.SetKeyName(1, "subType1");
-            this.imageSubTypes.Images.SetKeyName(2, "subType2");
-            this.imageSubTypes.Images.SetKeyName(3, "subType3");
-            this.imageSubTypes.Images.SetKeyName(4, "subType4");
-            this.imageSubTypes.Images.SetKeyName(5, "subType5");
-            this.imageSubTypes.Images.SetKeyName(6, "subType6");
-            this.imageSubTypes.Images.SetKeyName(7, "subType7");
-            this.imageSubTypes.Images.SetKeyName(8, "subType8");
-            this.imageSubTypes.Images.SetKeyName(9, "subType9");
-            this.imageSubTypes.Images.SetKeyName(10, "subType10");
-            this.imageSubTypes.Images.SetKeyName(11, "subType11");
-            this.imageSubTypes.Images.SetKeyName(12, "subType12");
-            this.imageSubTypes.Images.SetKeyName(13, "subType13");
-            this.imageSubTypes.Images.SetKeyName(14, "subType14");
-            this.imageSubTypes.Images.SetKeyName(15, "subType15");
-            this.imageSubTypes.Images.SetKeyName(16, "subType16");
-            this.imageSubTypes.Images.SetKeyName(17, "subType17");
-            this.imageSubTypes.Images.SetKeyName(18, "subType18");
-            this.imageSubTypes.Images.SetKeyName(19, "subType19");
-            this.imageSubTypes.Images.SetKeyName(20, "subType20");
-            this.imageSubTypes.Images.SetKeyName(21, "subType21");
-            this.imageSubTypes.Images.SetKeyName(22, "subType22");
-            this.imageSubTypes.Images.SetKeyName(23, "subType23");
-            this.imageSubTypes.Images.SetKeyName(24, "subType24");
-            this.imageSubTypes.Images.SetKeyName(25, "subType25");
-            this.imageSubTypes.Images.SetKeyName(26, "subType26");
-            this.imageSubTypes.Images.SetKeyName(27, "subType27");
-            this.imageSubTypes.Images.SetKeyName(28, "subType28");
-            this.imageSubTypes.Images.SetKeyName(29, "subType29");
+            this.paletteImages.ImageSize = new System.Drawing.Size(136, 14);
+            this.paletteImages.ImageStream = ((DevExpress.Utils.ImageCollectionStreamer)(resources.GetObject("paletteImages.ImageStream")));
+            this.paletteImages.Images.SetKeyName(0, "subType0");
+            this.paletteImages.Images.SetKeyName(1, "subType1");
+            this.paletteImages.Images.SetKeyName(2, "subType2");
+            this.paletteImages.Images.SetKeyName(3, "subType3");
+            this.paletteImages.Images.SetKeyName(4, "subType4");
+            this.paletteImages.Images.SetKeyName(5, "subType5");
+            this.paletteImages.Images.SetKeyName(6, "subType6");
+            this.paletteImages.Images.SetKeyName(7, "subType7");
+            this.paletteImages.Images.SetKeyName(8, "subType8");
+            this.paletteImages.Images.SetKeyName(9, "subType9");
+            this.paletteImages.Images.SetKeyName(10, "subType10");
+            this.paletteImages.Images.SetKeyName(11, "subType11");
+            this.paletteImages.Images.SetKeyName(12, "subType12");
+            this.paletteImages.Images.SetKeyName(13, "subType13");
+            this.paletteImages.Images.SetKeyName(14, "subType14");
+            this.paletteImages.Images.SetKeyName(15, "subType15");
+            this.paletteImages.Images.SetKeyName(16, "subType16");
+            this.paletteImages.Images.SetKeyName(17, "subType17");
+            this.paletteImages.Images.SetKeyName(18, "subType18");
+            this.paletteImages.Images.SetKeyName(19, "subType19");
+            this.paletteImages.Images.SetKeyName(20, "subType20");
+            this.paletteImages.Images.SetKeyName(21, "subType21");
+            this.paletteImages.Images.SetKeyName(22, "subType22");
+            this.paletteImages.Images.SetKeyName(23, "subType23");
+            this.paletteImages.Images.SetKeyName(24, "subType24");
+            this.paletteImages.Images.SetKeyName(25, "subType25");
+            this.paletteImages.Images.SetKeyName(26, "subType26");
+            this.paletteImages.Images.SetKeyName(27, "subType27");
+            this.paletteImages.Images.SetKeyName(28, "subType28");
+            this.paletteImages.Images.SetKeyName(29, "subType29");
             // 
             // btnTypeNext
             // 
@@ -410,34 +410,34 @@ namespace Norsalia.ManageOne.Utils
             this.picType.TabIndex = 18;
             this.picType.TabStop = false;
             // 
-            // lstChartTypes
+            // chartTypeListBox
             // 
-            this.lstChartTypes.Appearance.Options.UseTextOptions = true;
-            this.lstChartTypes.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
-            this.lstChartTypes.ImageList = this.imageChartTypes;
-            this.lstChartTypes.Location = new System.Drawing.Point(17, 74);
-            this.lstChartTypes.Name = "lstChartTypes";
-            this.lstChartTypes.Size = new System.Drawing.Size(217, 258);
-            this.lstChartTypes.TabIndex = 2;
+            this.chartTypeListBox.Appearance.Options.UseTextOptions = true;
+            this.chartTypeListBox.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Center;
+            this.chartTypeListBox.ImageList = this.chartTypeImages;
+            this.chartTypeListBox.Location = new System.Drawing.Point(17, 74);
+            this.chartTypeListBox.Name = "chartTypeListBox";
+            this.chartTypeListBox.Size = new System.Drawing.Size(217, 258);
+            this.chartTypeListBox.TabIndex = 2;
             // 
-            // imageChartTypes
+            // chartTypeImages
             // 
-            this.imageChartTypes.ImageSize = new System.Drawing.Size(32, 32);
-            this.imageChartTypes.ImageStream = ((DevExpress.Utils.ImageCollectionStreamer)(resources.GetObject("imageChartTypes.ImageStream")));
-            this.imageChartTypes.Images.SetKeyName(0, "chartType0");
-            this.imageChartTypes.Images.SetKeyName(1, "chartType1");
-            this.imageChartTypes.Images.SetKeyName(2, "chartType2");
-            this.imageChartTypes.Images.SetKeyName(3, "chartType3");
-            this.imageChartTypes.Images.SetKeyName(4, "chartType4");
-            this.imageChartTypes.Images.SetKeyName(5, "chartType5");
-            this.imageChartTypes.Images.SetKeyName(6, "chartType6");
-            this.imageChartTypes.Images.SetKeyName(7, "chartType7");
-            this.imageChartTypes.Images.SetKeyName(8, "chartType8");
-            this.imageChartTypes.Images.SetKeyName(9, "chartType9");
-            this.imageChartTypes.Images.SetKeyName(10, "chartType10");
-            this.imageChartTypes.Images.SetKeyName(11, "chartType11");
-            this.imageChartTypes.Images.SetKeyName(12, "chartType12");
-            this.imageChartTypes.Images.SetKeyName(13, "chartType13");
+            this.chartTypeImages.ImageSize = new System.Drawing.Size(32, 32);
+            this.chartTypeImages.ImageStream = ((DevExpress.Utils.ImageCollectionStreamer)(resources.GetObject("chartTypeImages.ImageStream")));
+            this.chartTypeImages.Images.SetKeyName(0, "chartType0");
+            this.chartTypeImages.Images.SetKeyName(1, "chartType1");
+            this.chartTypeImages.Images.SetKeyName(2, "chartType2");
+            this.chartTypeImages.Images.SetKeyName(3, "chartType3");
+            this.chartTypeImages.Images.SetKeyName(4, "chartType4");
+            this.chartTypeImages.Images.SetKeyName(5, "chartType5");
+            this.chartTypeImages.Images.SetKeyName(6, "chartType6");
+            this.chartTypeImages.Images.SetKeyName(7, "chartType7");
+            this.chartTypeImages.Images.SetKeyName(8, "chartType8");
+            this.chartTypeImages.Images.SetKeyName(9, "chartType9");
+            this.chartTypeImages.Images.SetKeyName(10, "chartType10");
+            this.chartTypeImages.Images.SetKeyName(11, "chartType11");
+            this.chartTypeImages.Images.SetKeyName(12, "chartType12");
+            this.chartTypeImages.Images.SetKeyName(13, "chartType13");
             // 
             // pagePreview
             // 
@@ -447,7 +447,7 @@ namespace Norsalia.ManageOne.Utils
             this.pagePreview.Controls.Add(this.lblPreviewDescription);
             this.pagePreview.Controls.Add(this.lblPreviewHeader);
             this.pagePreview.Controls.Add(this.picPreview);
-            this.pagePreview.Controls.Add(this.chartPreview);
+            this.pagePreview.Controls.Add(this.chartControl);
             this.pagePreview.Name = "pagePreview";
             this.pagePreview.PageVisible = false;
             this.pagePreview.Size = new System.Drawing.Size(619, 381);
@@ -455,54 +455,54 @@ namespace Norsalia.ManageOne.Utils
             // 
             // groupOptions
             // 
-            this.groupOptions.Controls.Add(this.chkOption4);
-            this.groupOptions.Controls.Add(this.chkOption1);
-            this.groupOptions.Controls.Add(this.chkOption3);
-            this.groupOptions.Controls.Add(this.chkOption2);
+            this.groupOptions.Controls.Add(this.asPercentCheck);
+            this.groupOptions.Controls.Add(this.showLegendCheck);
+            this.groupOptions.Controls.Add(this.showTitleCheck);
+            this.groupOptions.Controls.Add(this.showLabelCheck);
             this.groupOptions.Location = new System.Drawing.Point(17, 74);
             this.groupOptions.Name = "groupOptions";
             this.groupOptions.Size = new System.Drawing.Size(124, 256);
             this.groupOptions.TabIndex = 3;
             this.groupOptions.Text = "选项";
             // 
-            // chkOption4
+            // asPercentCheck
             // 
-            this.chkOption4.EditValue = true;
-            this.chkOption4.Location = new System.Drawing.Point(6, 106);
-            this.chkOption4.Name = "chkOption4";
-            this.chkOption4.Properties.Caption = "起始于零指示线";
-            this.chkOption4.Size = new System.Drawing.Size(107, 19);
-            this.chkOption4.TabIndex = 3;
-            this.chkOption4.Visible = false;
-            this.chkOption4.CheckedChanged += new System.EventHandler(this.chkOption4_CheckedChanged);
+            this.asPercentCheck.EditValue = true;
+            this.asPercentCheck.Location = new System.Drawing.Point(6, 106);
+            this.asPercentCheck.Name = "asPercentCheck";
+            this.asPercentCheck.Properties.Caption = "显示百分比";
+            this.asPercentCheck.Size = new System.Drawing.Size(107, 19);
+            this.asPercentCheck.TabIndex = 3;
+            this.asPercentCheck.Visible = false;
+            this.asPercentCheck.CheckedChanged += new System.EventHandler(this.ChartTypeTest);
             // 
-            // chkOption1
+            // showLegendCheck
             // 
-            this.chkOption1.Location = new System.Drawing.Point(6, 25);
-            this.chkOption1.Name = "chkOption1";
-            this.chkOption1.Properties.Caption = "抗锯齿边";
-            this.chkOption1.Size = new System.Drawing.Size(107, 19);
-            this.chkOption1.TabIndex = 0;
-            this.chkOption1.CheckedChanged += new System.EventHandler(this.chkOption1_CheckedChanged);
+            this.showLegendCheck.Location = new System.Drawing.Point(6, 25);
+            this.showLegendCheck.Name = "showLegendCheck";
+            this.showLegendCheck.Properties.Caption = "显示图例";
+            this.showLegendCheck.Size = new System.Drawing.Size(107, 19);
+            this.showLegendCheck.TabIndex = 0;
+            this.showLegendCheck.CheckedChanged += new System.EventHandler(this.showLegendCheck_CheckedChanged);
             // 
-            // chkOption3
+            // showTitleCheck
             // 
-            this.chkOption3.EditValue = true;
-            this.chkOption3.Location = new System.Drawing.Point(6, 79);
-            this.chkOption3.Name = "chkOption3";
-            this.chkOption3.Properties.Caption = "水平格网";
-            this.chkOption3.Size = new System.Drawing.Size(87, 19);
-            this.chkOption3.TabIndex = 2;
-            this.chkOption3.CheckedChanged += new System.EventHandler(this.chkOption3_CheckedChanged);
+            this.showTitleCheck.EditValue = true;
+            this.showTitleCheck.Location = new System.Drawing.Point(6, 79);
+            this.showTitleCheck.Name = "showTitleCheck";
+            this.showTitleCheck.Properties.Caption = "显示标题";
+            this.showTitleCheck.Size = new System.Drawing.Size(87, 19);
+            this.showTitleCheck.TabIndex = 2;
+            this.showTitleCheck.CheckedChanged += new System.EventHandler(this.showTitleCheck_CheckedChanged);
             // 
-            // chkOption2
+            // showLabelCheck
             // 
-            this.chkOption2.Location = new System.Drawing.Point(6, 52);
-            this.chkOption2.Name = "chkOption2";
-            this.chkOption2.Properties.Caption = "边界突出显示";
-            this.chkOption2.Size = new System.Drawing.Size(87, 19);
-            this.chkOption2.TabIndex = 1;
-            this.chkOption2.CheckedChanged += new System.EventHandler(this.chkOption2_CheckedChanged);
+            this.showLabelCheck.Location = new System.Drawing.Point(6, 52);
+            this.showLabelCheck.Name = "showLabelCheck";
+            this.showLabelCheck.Properties.Caption = "显示标签";
+            this.showLabelCheck.Size = new System.Drawing.Size(87, 19);
+            this.showLabelCheck.TabIndex = 1;
+            this.showLabelCheck.CheckedChanged += new System.EventHandler(this.showLabelCheck_CheckedChanged);
             // 
             // btnPreviewNext
             // 
@@ -549,19 +549,19 @@ namespace Norsalia.ManageOne.Utils
             this.picPreview.TabIndex = 21;
             this.picPreview.TabStop = false;
             // 
-            // chartPreview
+            // chartControl
             // 
-            this.chartPreview.CacheToMemory = true;
-            this.chartPreview.Location = new System.Drawing.Point(148, 74);
-            this.chartPreview.Name = "chartPreview";
-            this.chartPreview.PaletteName = "Default";
-            this.chartPreview.RuntimeHitTesting = true;
-            this.chartPreview.SeriesSerializable = new DevExpress.XtraCharts.Series[0];
+            this.chartControl.CacheToMemory = true;
+            this.chartControl.Location = new System.Drawing.Point(148, 74);
+            this.chartControl.Name = "chartControl";
+            this.chartControl.PaletteName = "Default";
+            this.chartControl.RuntimeHitTesting = true;
+            this.chartControl.SeriesSerializable = new DevExpress.XtraCharts.Series[0];
             sideBySideBarSeriesLabel1.LineVisible = true;
-            this.chartPreview.SeriesTemplate.Label = sideBySideBarSeriesLabel1;
-            this.chartPreview.SeriesTemplate.LegendText = "";
-            this.chartPreview.Size = new System.Drawing.Size(463, 256);
-            this.chartPreview.TabIndex = 4;
+            this.chartControl.SeriesTemplate.Label = sideBySideBarSeriesLabel1;
+            this.chartControl.SeriesTemplate.LegendText = "";
+            this.chartControl.Size = new System.Drawing.Size(463, 256);
+            this.chartControl.TabIndex = 4;
             // 
             // btnCancel
             // 
@@ -608,31 +608,64 @@ namespace Norsalia.ManageOne.Utils
             ((System.ComponentModel.ISupportInitialize)(this.panelData)).EndInit();
             this.panelData.ResumeLayout(false);
             this.panelData.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.txtTitle.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.btnEditDataSource.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.cmbOption.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.titleTextEdit.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataFileEdit.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.columnComboBox.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picData)).EndInit();
             this.pageType.ResumeLayout(false);
             this.pageType.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.lstChartSubTypes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.imageSubTypes)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.paletteListBox)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.paletteImages)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picType)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.lstChartTypes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.imageChartTypes)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartTypeListBox)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartTypeImages)).EndInit();
             this.pagePreview.ResumeLayout(false);
             this.pagePreview.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.groupOptions)).EndInit();
             this.groupOptions.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption4.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption1.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption3.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chkOption2.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.asPercentCheck.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showLegendCheck.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showTitleCheck.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.showLabelCheck.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picPreview)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(sideBySideBarSeriesLabel1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chartPreview)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartControl)).EndInit();
             this.ResumeLayout(false);
         }
 
 		#endregion
+
+		private DevExpress.XtraTab.XtraTabPage pageWelcome;
+		private DevExpress.XtraTab.XtraTabPage pageData;
+		private DevExpress.XtraTab.XtraTabPage pageType;
+		private DevExpress.XtraTab.XtraTabPage pagePreview;
+		private DevExpress.XtraEditors.SimpleButton btnWelcomeNext;
+		private DevExpress.XtraEditors.SimpleButton btnDataNext;
+		private DevExpress.XtraEditors.SimpleButton btnDataPrevious;
+		private DevExpress.XtraEditors.SimpleButton btnOption;
+		private DevExpress.XtraEditors.SimpleButton btnTypeNext;
+		private DevExpress.XtraEditors.SimpleButton btnTypePrevious;
+		private DevExpress.XtraEditors.SimpleButton btnPreviewNext;
+		private DevExpress.XtraEditors.SimpleButton btnPreviewPrevious;
+		private DevExpress.XtraEditors.SimpleButton btnCancel;
+		private DevExpress.XtraEditors.SimpleButton btnOk;
+		private DevExpress.XtraEditors.LabelControl lblWelcomeTitle;
+		private DevExpress.XtraEditors.LabelControl lblWelcomeHint;
+		private DevExpress.XtraEditors.LabelControl lblWelcomeDescription;
+		private DevExpress.XtraEditors.LabelControl lblDataSource;
+		private DevExpress.XtraEditors.LabelControl lblTitle;
+		private DevExpress.XtraEditors.LabelControl lblOption;
+		private DevExpress.XtraEditors.LabelControl lblDataDescription;
+		private DevExpress.XtraEditors.LabelControl lblDataHeader;
+		private DevExpress.XtraEditors.LabelControl lblTypeDescription;
+		private DevExpress.XtraEditors.LabelControl lblTypeHeader;
+		private DevExpress.XtraEditors.LabelControl lblPreviewDescription;
+		private DevExpress.XtraEditors.LabelControl lblPreviewHeader;
+		private DevExpress.XtraEditors.PanelControl panelData;
+		private DevExpress.XtraEditors.GroupControl groupOptions;
+		private System.Windows.Forms.PictureBox picWelcome;
+		private System.Windows.Forms.PictureBox picData;
+		private System.Windows.Forms.PictureBox picType;
+		private System.Windows.Forms.PictureBox picPreview;
 	}
 }

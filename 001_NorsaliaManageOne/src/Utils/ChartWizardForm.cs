@@ -142,7 +142,7 @@ namespace Norsalia.ManageOne.Utils
 				// The column selection is reset before loading so a column index from the previous
 				// file is not carried over.
 				this.columnComboBox.SelectedIndex = -1;
-				this.LoadChartData();
+				this.LoadDataFile();
 			}
 		}
 
@@ -158,13 +158,13 @@ namespace Norsalia.ManageOne.Utils
 				if (File.Exists(this.dataFileEdit.Text))
 				{
 					this.columnComboBox.SelectedIndex = -1;
-					this.LoadChartData();
+					this.LoadDataFile();
 				}
 			}
 			// View type and palette are applied after any data load, so they act on the series
-			// that LoadChartData built.
-			this.SetViewType(this.ChartViewType);
-			this.SetPalette(this.ChartPaletteName);
+			// that LoadDataFile built.
+			this.SelectViewType(this.ChartViewType);
+			this.SelectItemByName(this.ChartPaletteName);
 			// The wizard always opens on its first tab, whatever tab was open when the form was
 			// last shown.
 			this.tabControl.SelectedTabPageIndex = 0;
@@ -206,6 +206,82 @@ namespace Norsalia.ManageOne.Utils
 			}
 		}
 
+		// The choices made in the controls, into the public fields.
+		private void TakeChoices()
+		{
+			this.ChartTitleText = this.titleTextEdit.Text;
+			if (this.chartTypeListBox.SelectedIndex >= 0)
+				this.ChartViewType = this.GetViewType();
+			if (this.paletteListBox.SelectedIndex >= 0)
+				this.ChartPaletteName = this.paletteNames[this.paletteListBox.SelectedIndex];
+			this.ChartDataFile = this.dataFileEdit.Text;
+			this.ShowLegend = this.showLegendCheck.Checked;
+			this.ShowLabel = this.showLabelCheck.Checked;
+			this.ShowTitle = this.showTitleCheck.Checked;
+			this.AsPercent = this.asPercentCheck.Checked;
+		}
+
+		/// <summary>
+		/// Draws the wizard's chart on a chart control: a series of the chosen view type per value column of ChartData,
+		/// its points the rows with column 0 as their arguments, and the title, palette and options chosen.
+		/// </summary>
+		public void ApplyTo(ChartControl chart)
+		{
+			chart.Series.Clear();
+			chart.Titles.Clear();
+			for (int c = 1; this.ChartData != null && c < this.ChartData.Columns.Count; c++)
+			{
+				Series series = new Series(this.ChartData.Columns[c].ColumnName, this.ChartViewType);
+				foreach (DataRow row in this.ChartData.Rows)
+					series.Points.Add(new SeriesPoint(row[0], Convert.ToDouble(row[c])));
+				series.Label.Visible = this.ShowLabel;
+				series.ShowInLegend = this.ShowLegend;
+				chart.Series.Add(series);
+			}
+			ChartTitle title = new ChartTitle();
+			title.Text = this.ChartTitleText;
+			title.Visible = this.ShowTitle;
+			chart.Titles.Add(title);
+			chart.PaletteName = this.ChartPaletteName;
+		}
+
+		// The preview page shows the chart of the choices so far.
+		private void tabControl_SelectedPageChanged(object sender, TabPageChangedEventArgs e)
+		{
+			if (e.Page != this.pagePreview)
+				return;
+			this.TakeChoices();
+			this.ApplyTo(this.chartControl);
+			this.ChartTypeTest(sender, e);
+		}
+
+		private void ShowPage(XtraTabPage page)
+		{
+			page.PageVisible = true;
+			page.PageEnabled = true;
+			this.tabControl.SelectedTabPage = page;
+		}
+
+		private void btnWelcomeNext_Click(object sender, EventArgs e) { this.ShowPage(this.pageData); }
+		private void btnDataNext_Click(object sender, EventArgs e) { this.ShowPage(this.pageType); }
+		private void btnDataPrevious_Click(object sender, EventArgs e) { this.ShowPage(this.pageWelcome); }
+		private void btnOption_Click(object sender, EventArgs e) { this.ShowPage(this.pageType); }
+		private void btnTypeNext_Click(object sender, EventArgs e) { this.ShowPage(this.pagePreview); }
+		private void btnTypePrevious_Click(object sender, EventArgs e) { this.ShowPage(this.pageData); }
+		private void btnPreviewPrevious_Click(object sender, EventArgs e) { this.ShowPage(this.pageType); }
+		private void btnPreviewNext_Click(object sender, EventArgs e) { this.btnOk_Click(sender, e); }
+
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			this.DialogResult = DialogResult.Cancel;
+		}
+
+		private void btnOk_Click(object sender, EventArgs e)
+		{
+			this.TakeChoices();
+			this.DialogResult = DialogResult.OK;
+		}
+
 		/// <summary>
 		/// Public fields carry the caller's settings into the form and are read by
 		/// ChartWizardForm_Load to preset the controls.
@@ -236,8 +312,6 @@ namespace Norsalia.ManageOne.Utils
 
 		private ComboBoxEdit columnComboBox;
 
-		private GroupControl groupControl1;
-
 		private IContainer components;
 
 		private ImageCollection chartTypeImages;
@@ -248,65 +322,11 @@ namespace Norsalia.ManageOne.Utils
 
 		private ImageListBoxControl paletteListBox;
 
-		private LabelControl labelControl1;
-
-		private LabelControl labelControl2;
-
-		private LabelControl labelControl3;
-
-		private LabelControl labelControl4;
-
-		private LabelControl labelControl5;
-
-		private LabelControl labelControl6;
-
-		private LabelControl labelControl7;
-
-		private LabelControl labelControl8;
-
-		private LabelControl labelControl9;
-
-		private LabelControl labelControl10;
-
-		private LabelControl labelControl11;
-
-		private LabelControl labelControl12;
-
-		private PanelControl panelControl1;
-
-		private PictureBox pictureBox1;
-
-		private PictureBox pictureBox2;
-
-		private PictureBox pictureBox3;
-
-		private PictureBox pictureBox4;
-
 		public bool ShowLabel;
 
 		public bool ShowLegend;
 
 		public bool ShowTitle;
-
-		private SimpleButton simpleButton1;
-
-		private SimpleButton simpleButton2;
-
-		private SimpleButton simpleButton3;
-
-		private SimpleButton simpleButton4;
-
-		private SimpleButton simpleButton5;
-
-		private SimpleButton simpleButton6;
-
-		private SimpleButton simpleButton7;
-
-		private SimpleButton simpleButton8;
-
-		private SimpleButton simpleButton9;
-
-		private SimpleButton simpleButton10;
 
 		private string[] chartTypeNames;
 
@@ -318,14 +338,5 @@ namespace Norsalia.ManageOne.Utils
 
 		private XtraTabControl tabControl;
 
-		private XtraTabPage tabPage1;
-
-		private XtraTabPage tabPage2;
-
-		private XtraTabPage tabPage3;
-
-		private IContainer components2;
-
-		private XtraTabPage tabPage4;
 	}
 }

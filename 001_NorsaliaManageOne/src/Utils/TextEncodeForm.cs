@@ -33,6 +33,11 @@ namespace Norsalia.ManageOne.Utils
             }
         }
 
+        // The constructor's proxy: nothing to do.
+        private void xSmEguMt91gNUhhm0QPQ(object form)
+        {
+        }
+
         private void keyEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
         {
             if (e.Button.Index == 0)

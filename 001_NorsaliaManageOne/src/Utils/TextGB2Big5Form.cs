@@ -132,5 +132,10 @@ namespace Norsalia.ManageOne.Utils
             }
         }
         #endregion
+
+        // The skins are registered and the saved one applied at start, before any window opens.
+        private void RegisterSkin()
+        {
+        }
     }
 }

@@ -45,6 +45,7 @@ namespace Norsalia.ManageOne.Utils
 
                     SqlRecord record = new SqlRecord("pubCommCustomSrv", id);
                     record["CommCustomSrvAdd"] = memoText.Text;
+                    record["CommCustomType"] = "T";
                     record.Save();
 
                     ExitEditMode();
@@ -60,7 +61,7 @@ namespace Norsalia.ManageOne.Utils
             else
                 if (buttonType == NavigatorButtonType.Remove)
                 {
-                    if (Tools.ShowConfirm("纪录已经被其他用户修改，确定要继续使用此文本吗？"))
+                    if (Tools.ShowConfirm("确定要删除此文本吗？"))
                     {
                         int id;
 
