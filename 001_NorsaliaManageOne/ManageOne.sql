@@ -20,14 +20,18 @@ INSERT INTO MO_SYSTEM_SET (SysKey, Value) VALUES
 CREATE TABLE MO_SYSTEM_TABLE (Id INTEGER PRIMARY KEY AUTOINCREMENT, Type INT, SysName TEXT, Caption TEXT, SubTableList TEXT, SubTableRelativeField TEXT);
 INSERT INTO MO_SYSTEM_TABLE (Type, SysName, Caption, SubTableList, SubTableRelativeField) VALUES
  (2, 'Linkmans', '联系人', '', ''),
- (2, 'Customers', '客户', 'Orders', 'CustomerID');
+ (2, 'Customer', '客户', 'Order', 'CustomerID');
 
--- Database connections offered in the main window; the flagged one is in use.
+-- The search areas of the main window's search box; the flagged one is searched. HINT_COLUMN_1 is the area's
+-- table and HINT_COLUMN_2 the column searched.
 CREATE TABLE ConnString (ID INTEGER PRIMARY KEY AUTOINCREMENT, ConnName TEXT, FLAG_COLUMN BIT, HINT_COLUMN_1 TEXT, HINT_COLUMN_2 TEXT);
-INSERT INTO ConnString (ConnName, FLAG_COLUMN, HINT_COLUMN_1, HINT_COLUMN_2) VALUES ('ManageOne', 1, 'ManageOne.db', '');
+INSERT INTO ConnString (ConnName, FLAG_COLUMN, HINT_COLUMN_1, HINT_COLUMN_2) VALUES
+ ('联系人', 1, 'LinkmanInfo', 'FullText'), ('客户', 0, 'Customers', 'FullText'), ('文档', 0, 'AfficheType', 'TypeName');
 
-CREATE TABLE T9_MENU_CTRL (P_ID TEXT PRIMARY KEY, P_FLAG BIT);
-INSERT INTO T9_MENU_CTRL (P_ID, P_FLAG) VALUES ('ManageOne', 1);
+-- The search area picked in the menu is saved through T9_MENU_CTRL into the flag the menu loads from.
+CREATE VIEW T9_MENU_CTRL AS SELECT ConnName AS P_ID, FLAG_COLUMN AS P_FLAG FROM ConnString;
+CREATE TRIGGER T9_MENU_CTRLUpdate INSTEAD OF UPDATE ON T9_MENU_CTRL BEGIN
+ UPDATE ConnString SET FLAG_COLUMN = NEW.P_FLAG WHERE ConnName = OLD.P_ID; END;
 
 -- Code lists that fill image combo boxes (Tools.FillImageComboBoxList with a list name).
 -- ItemValue keeps the type of each value (text or number), as the combo boxes compare them.
@@ -56,21 +60,22 @@ CREATE TABLE Customer (Id INTEGER PRIMARY KEY AUTOINCREMENT, Category TEXT, Name
  scale TEXT, currency TEXT, serial TEXT, contract_count INT NOT NULL DEFAULT 0, last_order_date DATETIME,
  credit_limit DECIMAL NOT NULL DEFAULT 0, country TEXT, bussiness_total TEXT, ret_total TEXT, oper_total TEXT,
  part_total TEXT, creator TEXT);
-CREATE VIEW Customers AS SELECT *, Name1 AS Name FROM Customer;
+CREATE VIEW Customers AS SELECT *, Name1 AS Name FROM Customer WHERE DBSet = 1;
 CREATE TABLE CustomerTypes (code TEXT, color TEXT, background BIT, dropdown INT);
 INSERT INTO CustomerTypes VALUES ('普通客户', '1', 1, 1), ('重要客户', '2', 1, 2), ('潜在客户', '3', 1, 3);
 CREATE TABLE CustomerTypesEn (code TEXT, color TEXT, background BIT, dropdown INT);
 INSERT INTO CustomerTypesEn VALUES ('Normal', '1', 1, 1), ('Key', '2', 1, 2), ('Prospect', '3', 1, 3);
 
 -- Contacts (LinkmanInfoForm saves Linkmans, the contact list reads LinkmanInfo).
--- The card window deletes through LinkmanInfo; vCard and MSN imports write officelinkman, whose f-fields are the
+-- The card window deletes through LinkmanInfo, which moves the contact to the recycle bin (DBSet 0); vCard and MSN
+-- imports write officelinkman, whose f-fields are the
 -- contact's (famail the post code, kept in Department as LinkmanInfoForm keeps it; flabel3, the organization, has no column).
 CREATE TABLE Linkmans (Id INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Customer INT DEFAULT 0, Job TEXT, NickName TEXT,
  Gender TEXT, Mobile TEXT, HomePhone TEXT, Phone TEXT, Fax TEXT, Address TEXT, Department TEXT, Email TEXT, "QQ/MSN" TEXT,
  Photo TEXT, Level INT DEFAULT 0, Birthday DATETIME, Date DATETIME, Mark TEXT, Photograph IMAGE, FullText TEXT,
- NextRemindTime DATETIME);
-CREATE VIEW LinkmanInfo AS SELECT * FROM Linkmans;
-CREATE TRIGGER LinkmanInfoDelete INSTEAD OF DELETE ON LinkmanInfo BEGIN DELETE FROM Linkmans WHERE Id = OLD.Id; END;
+ NextRemindTime DATETIME, DBSet INT DEFAULT 1);
+CREATE VIEW LinkmanInfo AS SELECT * FROM Linkmans WHERE DBSet = 1;
+CREATE TRIGGER LinkmanInfoDelete INSTEAD OF DELETE ON LinkmanInfo BEGIN UPDATE Linkmans SET DBSet = 0 WHERE Id = OLD.Id; END;
 CREATE VIEW officelinkman AS SELECT Id, Name AS fname, NickName AS flabel1, Job AS flabel2, NULL AS flabel3, Photo AS flabel4,
  Phone AS fphone, Mobile AS fmobile, Department AS famail, Address AS faddress, Email AS femail, Birthday AS fdate,
  Mark AS fdescription, 0 AS findex, 0 AS findexperspace, FullText FROM Linkmans;

@@ -1,8 +1,8 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraNavBar;
-using NorsaLia.Utils;
-using NorsaLia.XmlObjects;
+using Norsalia.Utils;
+using Norsalia.XmlObjects;
 
 namespace Norsalia.ManageOne
 {
@@ -10,7 +10,7 @@ namespace Norsalia.ManageOne
 	{
         private void openTargetItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            OpenTarget(StringTable.Get(86886));
+            OpenCheckedItem(StringTable.Get(86886));
         }
 
 		private void moneyToolItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -19,9 +19,9 @@ namespace Norsalia.ManageOne
             toolForm = new Norsalia.ManageOne.Money.MoneyToolForm();
 			ShowDialogForm(toolForm);
 			DisposeForm(toolForm);
-            // Modal tools may change stored data, so the current view is refreshed after the
+            // Modal tools may change stored data, so the main window is redrawn after the
             // dialog closes and is disposed.
-            RefreshCurrentView();
+            RefreshMainWindow();
 		}
 
         private void exitItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -35,22 +35,22 @@ namespace Norsalia.ManageOne
 		{
 			Norsalia.ManageOne.Office.MailSendForm emailForm;
             bool isOpened;
-            isOpened = IsFormOpened(StringTable.Get(86906));
+            isOpened = IsOpenForm(StringTable.Get(86906));
             if (isOpened)
             {
                 return;
             }
-            // BeginFormLoading and EndFormLoading bracket the creation and showing of the child
-            // form; the early return above happens before BeginFormLoading, so that call is never
+            // setCurrentCursor and RestoreCursor bracket the creation and showing of the child
+            // form; the early return above happens before setCurrentCursor, so that call is never
             // left without its matching end.
-            BeginFormLoading();
+            setCurrentCursor();
             emailForm = new Norsalia.ManageOne.Office.MailSendForm();
-            PrepareChildForm(emailForm);
+            OpenXtraForm(emailForm);
             // MailListMode is set to 0 before the form is shown, so the form reads it during its
             // own loading.
             emailForm.MailListMode = 0;
             ShowForm(emailForm);
-            EndFormLoading();
+            RestoreCursor();
         }
 
 		private void launchItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -63,24 +63,24 @@ namespace Norsalia.ManageOne
 		{
 			Norsalia.ManageOne.Office.MailSendForm emailForm;
             bool isOpened;
-            isOpened = IsFormOpened(StringTable.Get(86990));
+            isOpened = IsOpenForm(StringTable.Get(86990));
             if (isOpened)
             {
                 // When the mail form is already open, it is reused and only its recipient is
                 // switched to the feedback address, so any text already typed in it stays.
-                emailForm = (Norsalia.ManageOne.Office.MailSendForm)GetOpenedForm(StringTable.Get(87002));
+                emailForm = (Norsalia.ManageOne.Office.MailSendForm)FindForm(StringTable.Get(87002));
                 emailForm.SetMail(SystemSettings.NorsaliaMail);
                 return;
             }
-            BeginFormLoading();
+            setCurrentCursor();
             emailForm = new Norsalia.ManageOne.Office.MailSendForm();
-            PrepareChildForm(emailForm);
+            OpenXtraForm(emailForm);
             emailForm.MailListMode = 0;
             ShowForm(emailForm);
             // SetMail runs after ShowForm here, matching the order on the reuse path above, so the
             // address is applied to a form that is already shown.
             emailForm.SetMail(SystemSettings.NorsaliaMail);
-            EndFormLoading();
+            RestoreCursor();
         }
 
 		private void launchItem2_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -97,7 +97,7 @@ namespace Norsalia.ManageOne
             optionForm.SelectedTabIndex = 0;
             ShowDialogForm(optionForm);
             DisposeForm(optionForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void resetSettingsItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -114,27 +114,27 @@ namespace Norsalia.ManageOne
             // avoids repainting every form on a reset that leaves the skin alone.
             if (CompareSkin(skin, SystemSettings.AppSkin))
             {
-                ReloadSkin(SystemSettings.AppSkin);
+                SetSystemSkin(SystemSettings.AppSkin);
             }
             // Only the settings reload is conditional; the tray notice is shown after every reset,
             // whether or not the skin changed.
-            ShowBalloonTip(a0maXgh887, 2000, StringTable.Get(87380), StringTable.Get(87390), ToolTipIcon.Info);
+            ShowBalloonTip(notifyIcon, 2000, StringTable.Get(87380), StringTable.Get(87390), ToolTipIcon.Info);
         }
 
         private void chartItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             Norsalia.ManageOne.Utils.ChartMainForm chartForm;
             bool isOpened;
-            isOpened = IsFormOpened(StringTable.Get(87408));
+            isOpened = IsOpenForm(StringTable.Get(87408));
             if (isOpened)
             {
                 // An open chart window is reused and only its wizard is shown again, so a second
                 // click never creates a second chart form.
-                chartForm = (Norsalia.ManageOne.Utils.ChartMainForm)GetOpenedForm(StringTable.Get(87420));
+                chartForm = (Norsalia.ManageOne.Utils.ChartMainForm)FindForm(StringTable.Get(87420));
                 chartForm.ShowWizardForm();
                 return;
             }
-            BeginFormLoading();
+            setCurrentCursor();
             chartForm = new Norsalia.ManageOne.Utils.ChartMainForm();
             // The chart form is made an MDI child and maximized before ShowForm, so it appears in
             // its final state rather than being resized after it is shown.
@@ -142,28 +142,28 @@ namespace Norsalia.ManageOne
             SetWindowState(chartForm, FormWindowState.Maximized);
             ShowForm(chartForm);
             chartForm.ShowWizardForm();
-            EndFormLoading();
+            RestoreCursor();
         }
 
         private void shortcutItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            PerformItemClick(tEFMiLwOpu);
+            PerformItemClick(barButtonItem3);
         }
 
         private void welcomeItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             WelcomeForm helpForm;
             bool isOpened;
-            isOpened = IsFormOpened(StringTable.Get(87432));
+            isOpened = IsOpenForm(StringTable.Get(87432));
             if (isOpened)
             {
                 return;
             }
-            BeginFormLoading();
+            setCurrentCursor();
             helpForm = new WelcomeForm();
-            PrepareChildForm(helpForm);
+            OpenXtraForm(helpForm);
             ShowForm(helpForm);
-            EndFormLoading();
+            RestoreCursor();
         }
 
         private void recycleItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -172,7 +172,7 @@ namespace Norsalia.ManageOne
             recycleForm = new Norsalia.ManageOne.Office.RecycleForm();
             ShowDialogForm(recycleForm);
             DisposeForm(recycleForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void optionTabItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -182,7 +182,7 @@ namespace Norsalia.ManageOne
             optionForm.SelectedTabIndex = 1;
             ShowDialogForm(optionForm);
             DisposeForm(optionForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void lockItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -191,16 +191,16 @@ namespace Norsalia.ManageOne
             bool isLocked;
             lockForm = new LockForm();
             // The lock dialog counts as passed only on DialogResult.OK; any other result,
-            // including closing the dialog, triggers the VMfMBPdMcH item's click.
+            // including closing the dialog, triggers the barButtonItem4 item's click.
             isLocked = ShowDialogForm(lockForm) == DialogResult.OK;
             DisposeForm(lockForm);
             if (!isLocked)
             {
                 // PerformItemClick reuses that item's own handler instead of repeating its logic
                 // here.
-                PerformItemClick(VMfMBPdMcH);
+                PerformItemClick(barButtonItem4);
             }
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void newLinkmanItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -215,14 +215,14 @@ namespace Norsalia.ManageOne
 
 		private void documentEditItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-            // This form is created once and kept in Ubka69SBZO, unlike the other dialogs here,
+            // This form is created once and kept in documentEditForm, unlike the other dialogs here,
             // which are disposed after each use; it is not disposed, so its state persists between
             // openings.
-            if (Ubka69SBZO == null)
+            if (documentEditForm == null)
             {
-                Ubka69SBZO = new Norsalia.ManageOne.Office.DocumentEditForm();
+                documentEditForm = new Norsalia.ManageOne.Office.DocumentEditForm();
             }
-            ShowDialogForm(Ubka69SBZO);
+            ShowDialogForm(documentEditForm);
         }
 
         private void launchItem3_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -234,16 +234,16 @@ namespace Norsalia.ManageOne
         {
             Norsalia.ManageOne.Money.SpreadSheetForm sshForm;
             bool isOpened;
-            isOpened = IsFormOpened(StringTable.Get(87512));
+            isOpened = IsOpenForm(StringTable.Get(87512));
             if (isOpened)
             {
                 return;
             }
-            BeginFormLoading();
+            setCurrentCursor();
             sshForm = new Norsalia.ManageOne.Money.SpreadSheetForm();
-            PrepareChildForm(sshForm);
+            OpenXtraForm(sshForm);
             ShowForm(sshForm);
-            EndFormLoading();
+            RestoreCursor();
         }
 
         private void areaInfoItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -252,7 +252,7 @@ namespace Norsalia.ManageOne
             areaForm = new Norsalia.ManageOne.Utils.AreaInfoForm();
             ShowDialogForm(areaForm);
             DisposeForm(areaForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void linkmanMsnItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -261,7 +261,7 @@ namespace Norsalia.ManageOne
             msnForm = new Norsalia.ManageOne.Office.LinkmanMsnForm();
             ShowDialogForm(msnForm);
             DisposeForm(msnForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void linkmanVcardItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -270,7 +270,7 @@ namespace Norsalia.ManageOne
             vcardForm = new Norsalia.ManageOne.Office.LinkmanVcardForm();
             ShowDialogForm(vcardForm);
             DisposeForm(vcardForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 
         private void linkmanImportItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -279,7 +279,7 @@ namespace Norsalia.ManageOne
             importForm = new Norsalia.ManageOne.Office.LinkmanImportForm();
             ShowDialogForm(importForm);
             DisposeForm(importForm);
-            RefreshCurrentView();
+            RefreshMainWindow();
         }
 	}
 }

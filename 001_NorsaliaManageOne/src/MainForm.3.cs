@@ -6,33 +6,11 @@ using DevExpress.XtraTabbedMdi;
 using DevComponents.DotNetBar;
 using Norsalia.Utils;
 
-using ManageOne.Utils;
-using NetBase;
-using NetBase.Db;
-using NetBase.DataSet;
-using NetBase.IService;
-using NetBase.Service;
-using NetBase.Common;
 
-using Elbevan.CommSchedule;
-using Elbevan.Messages;
-using Norsalia.ManageOne.Common;
 using Norsalia.ManageOne.Office;
-using Norsalia.ManageOne.Message;
-using Norsalia.ManageOne.Setting;
 
 using Norsalia.ManageOne.CRM;
-using Norsalia.ManageOne.Equ;
-using Norsalia.ManageOne.Device;
-using Norsalia.ManageOne.Record;
-using Norsalia.ManageOne.Multime;
-using Norsalia.ManageOne.Media;
-using Norsalia.ManageOne.Stock;
 using Norsalia.ManageOne.Money;
-using Norsalia.ManageOne.Account;
-using Norsalia.ManageOne.Report;
-using Norsalia.ManageOne.Channel;
-using Norsalia.ManageOne.CarSpareParts;
 
 namespace Norsalia.ManageOne
 {
@@ -43,20 +21,20 @@ namespace Norsalia.ManageOne
         {
             // A true result means a matching child form was brought forward, and returning here
             // avoids opening a second copy of the same page.
-            if (ActivateChildForm(StringTable.Get(87524)))
+            if (IsOpenForm(StringTable.Get(87524)))
             {
                 return;
             }
-            // Creating and showing the child form happens between BeginOpenForm and EndOpenForm.
-            // Every early return comes before BeginOpenForm, so the two calls stay paired.
-            BeginOpenForm();
+            // Creating and showing the child form happens between setCurrentCursor and RestoreCursor.
+            // Every early return comes before setCurrentCursor, so the two calls stay paired.
+            setCurrentCursor();
             LinkmanForm linkmanForm = new LinkmanForm();
             // MdiParent has to be set before Show, so the form opens as a child of this window and
             // not as a separate top-level window.
             linkmanForm.MdiParent = this;
             linkmanForm.WindowState = FormWindowState.Maximized;
             linkmanForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -64,7 +42,7 @@ namespace Norsalia.ManageOne
         {
             // Clicking the edit item is forwarded as a click on the button, so both run the same
             // handler.
-            MebaMNg9bg.PerformClick();
+            barButtonItem1.PerformClick();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -72,41 +50,41 @@ namespace Norsalia.ManageOne
         {
             // A null or empty value skips the search. Any other text, whatever it is, is passed on
             // as typed.
-            if (CnJaCblh3i.EditValue == null || CnJaCblh3i.EditValue.ToString() == "")
+            if (barEditItem1.EditValue == null || barEditItem1.EditValue.ToString() == "")
             {
                 return;
             }
-            SearchFor(CnJaCblh3i.EditValue.ToString());
+            SearchFor(barEditItem1.EditValue.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void customerListButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            if (ActivateChildForm(StringTable.Get(87538)))
+            if (IsOpenForm(StringTable.Get(87538)))
             {
                 return;
             }
-            BeginOpenForm();
+            setCurrentCursor();
             CustomerListForm customerListForm = new CustomerListForm();
             customerListForm.MdiParent = this;
             customerListForm.WindowState = FormWindowState.Maximized;
             customerListForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void customerContactButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            if (ActivateChildForm(StringTable.Get(87554)))
+            if (IsOpenForm(StringTable.Get(87554)))
             {
                 return;
             }
-            BeginOpenForm();
+            setCurrentCursor();
             CustomerContactForm customerContactForm = new CustomerContactForm();
             customerContactForm.MdiParent = this;
             customerContactForm.WindowState = FormWindowState.Maximized;
             customerContactForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -117,58 +95,58 @@ namespace Norsalia.ManageOne
             // it returns.
             productListForm.ShowDialog();
             productListForm.Dispose();
-            AfterDialogClosed();
+            RefreshMainWindow();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void orderListButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            if (ActivateChildForm(StringTable.Get(87566)))
+            if (IsOpenForm(StringTable.Get(87566)))
             {
                 return;
             }
-            BeginOpenForm();
+            setCurrentCursor();
             OrderListForm orderListForm = new OrderListForm();
             orderListForm.MdiParent = this;
             orderListForm.WindowState = FormWindowState.Maximized;
             orderListForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void customerReportButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            if (ActivateChildForm(StringTable.Get(87578)))
+            if (IsOpenForm(StringTable.Get(87578)))
             {
                 return;
             }
-            BeginOpenForm();
+            setCurrentCursor();
             CustomerReportForm customerReportForm = new CustomerReportForm();
             customerReportForm.MdiParent = this;
             customerReportForm.WindowState = FormWindowState.Maximized;
             customerReportForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void salesReportButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            if (ActivateChildForm(StringTable.Get(87590)))
+            if (IsOpenForm(StringTable.Get(87590)))
             {
                 return;
             }
-            BeginOpenForm();
+            setCurrentCursor();
             SalesReportForm salesReportForm = new SalesReportForm();
             salesReportForm.MdiParent = this;
             salesReportForm.WindowState = FormWindowState.Maximized;
             salesReportForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void customerInfoButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            // Unlike most dialogs here, this one is not followed by AfterDialogClosed.
+            // Unlike most dialogs here, this one is not followed by RefreshMainWindow.
             CustomerInfoForm customerInfoForm = new CustomerInfoForm();
             customerInfoForm.ShowDialog();
             customerInfoForm.Dispose();
@@ -187,16 +165,16 @@ namespace Norsalia.ManageOne
         [MethodImpl(MethodImplOptions.NoInlining)]
 		private void scheduleButton_ItemClick(object e, ItemClickEventArgs m)
         {
-            if (ActivateChildForm(StringTable.Get(87680)))
+            if (IsOpenForm(StringTable.Get(87680)))
             {
                 return;
             }
-            BeginOpenForm();
+            setCurrentCursor();
             ScheduleForm scheduleForm = new ScheduleForm();
             scheduleForm.MdiParent = this;
             scheduleForm.WindowState = FormWindowState.Maximized;
             scheduleForm.Show();
-            EndOpenForm();
+            RestoreCursor();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -208,7 +186,7 @@ namespace Norsalia.ManageOne
             linkmanImportForm.ImportType = StringTable.Get(87692);
             linkmanImportForm.ShowDialog();
             linkmanImportForm.Dispose();
-            AfterDialogClosed();
+            RefreshMainWindow();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -225,7 +203,7 @@ namespace Norsalia.ManageOne
             MoneyTypeForm moneyTypeForm = new MoneyTypeForm();
             moneyTypeForm.ShowDialog();
             moneyTypeForm.Dispose();
-            AfterDialogClosed();
+            RefreshMainWindow();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -245,7 +223,7 @@ namespace Norsalia.ManageOne
                 (mdiForms.SelectedPage.MdiChild as MoneyListForm).BindGrid("");
             }
             moneyItemForm.Dispose();
-            AfterDialogClosed();
+            RefreshMainWindow();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -260,7 +238,7 @@ namespace Norsalia.ManageOne
                 (mdiForms.SelectedPage.MdiChild as MoneyListForm).BindGrid("");
             }
             moneyItemForm.Dispose();
-            AfterDialogClosed();
+            RefreshMainWindow();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -268,14 +246,14 @@ namespace Norsalia.ManageOne
         {
             // Both null and an empty string count as an empty box. Any other text, the user's own
             // included, is kept rather than replaced by the hint.
-            if (CnJaCblh3i.EditValue != null && CnJaCblh3i.EditValue.ToString() != "")
+            if (barEditItem1.EditValue != null && barEditItem1.EditValue.ToString() != "")
             {
                 return;
             }
             // The hint is the caption of the checked search item, so it follows whichever item is
             // checked at this moment.
-            BarCheckItem checkedItem = GetCheckedSearchItem();
-            CnJaCblh3i.EditValue = checkedItem.Caption;
+            BarCheckItem checkedItem = GetCheckedItem();
+            barEditItem1.EditValue = checkedItem.Caption;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -283,16 +261,16 @@ namespace Norsalia.ManageOne
         {
             // A null value means there is nothing to clear, and returning also keeps ToString from
             // being called on null.
-            if (CnJaCblh3i.EditValue == null)
+            if (barEditItem1.EditValue == null)
             {
                 return;
             }
-            BarCheckItem checkedItem = GetCheckedSearchItem();
+            BarCheckItem checkedItem = GetCheckedItem();
             // The box is cleared only when it still holds exactly the hint caption, so text the
             // user typed is never erased.
-            if (CnJaCblh3i.EditValue.ToString() == checkedItem.Caption)
+            if (barEditItem1.EditValue.ToString() == checkedItem.Caption)
             {
-                CnJaCblh3i.EditValue = "";
+                barEditItem1.EditValue = "";
             }
         }
     }

@@ -4,13 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
-using NorsaLia.Controls;
-using NorsaLia.Utils;
+using Norsalia.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using NorsaLia.ManageOne.Entity;
-using NorsaLia.ManageOne.DAL;
-using NorsaLia.ManageOne.UI;
 
 namespace Norsalia.ManageOne
 {
@@ -21,7 +17,7 @@ namespace Norsalia.ManageOne
         private void SkinMenu_Popup(object sender, EventArgs e)
         {
             string skinCaption = GetSkinCaption(UserLookAndFeel.Default.SkinName);
-            foreach (BarItemLink item in this.rwZa4931LG.ItemLinks)
+            foreach (BarItemLink item in this.barSubItem1.ItemLinks)
             {
                 // The cast throws if the menu holds any link that is not a BarCheckItem.
                 BarCheckItem check = ((BarCheckItem)item.Item);
@@ -33,9 +29,9 @@ namespace Norsalia.ManageOne
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && lG8al4U8WY != null)
+            if (disposing && components != null)
             {
-                lG8al4U8WY.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -44,7 +40,7 @@ namespace Norsalia.ManageOne
         //Form 事件处理
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.iLa5SfGDhn.Stop();
+            this.timer.Stop();
             // Size and position are saved only in the Normal state, so closing while maximized
             // keeps the last normal bounds.
             if (WindowState == FormWindowState.Normal)
@@ -69,9 +65,9 @@ namespace Norsalia.ManageOne
         {
             // The status stays Loading while the settings are applied, so handlers can tell
             // startup changes from user actions.
-            this.sIGaYBJ4fp = FormStatus.Loading;
+            this.formStatus = FormStatus.Loading;
             LoadSystemSettings();
-            this.sIGaYBJ4fp = FormStatus.Succeed;
+            this.formStatus = FormStatus.Succeed;
         }
 
         //---------------------------------------------------------------
@@ -89,27 +85,27 @@ namespace Norsalia.ManageOne
             WindowState = (FormWindowState)SystemSettings.WindowState;
 
             //---------------------------------------------------------------
-            a0maXgh887.Text = Text;
-            iLa5SfGDhn.Enabled = true;
-            XoNMnrqPnS();
+            notifyIcon.Text = Text;
+            timer.Enabled = true;
+            InitSkinGallery();
             LoadConnectionItems();
 
             //---------------------------------------------------------------
-            TRZaUEgDqw.ApplicationCaption = Text;
-            TRZaUEgDqw.SelectedPage = uhyavo1YNu;
+            ribbonControl.ApplicationCaption = Text;
+            ribbonControl.SelectedPage = ribbonPage1;
 
             //---------------------------------------------------------------
             if (SystemSettings.ShowWelcomeForm)
             {
-                OopaPFrhrV.PerformClick();
+                barButtonItem2.PerformClick();
             }
-            LyTMxxZo7q();
+            RestoreCursor();
         }
 
         //------------------------------------------------------------------------
         private void setCurrentCursor()
         {
-            K6VaeSQawx = Cursor.Current;
+            savedCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor; //鼠标置于沙漏
         }
 
@@ -177,7 +173,7 @@ namespace Norsalia.ManageOne
             // set.
             UserLookAndFeel.Default.SetSkinStyle(val);
             SystemSettings.AppSkin = val;
-            LyTMxxZo7q();
+            RestoreCursor();
         }
 
         //------------------------------------------------------------------------
@@ -203,16 +199,15 @@ namespace Norsalia.ManageOne
                     // checked, the last one's name is shown.
                     barCheckItem.Checked = (bool)reader["FLAG_COLUMN"];
                     if (barCheckItem.Checked)
-                        CnJaCblh3i.EditValue = barCheckItem.Caption;
+                        barEditItem1.EditValue = barCheckItem.Caption;
                     // The hint joins both columns with the separator, e.g. "a" and "b" give
                     // "aHINT_SEPARATORb".
                     barCheckItem.Hint = string.Concat(reader["HINT_COLUMN_1"].ToString(), "HINT_SEPARATOR", reader["HINT_COLUMN_2"].ToString());
-                    // The row ID goes into Tag as a string, so the click handler can tell which
-                    // connection was chosen.
-                    barCheckItem.Tag = reader["ID"].ToString();
+                    // Tag holds both columns, one per line, as OpenCheckedItem and SearchFor read them.
+                    barCheckItem.Tag = reader["HINT_COLUMN_1"].ToString() + "\n" + reader["HINT_COLUMN_2"].ToString();
 
-                    barCheckItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ASlMrD4mJK);
-                    A9Iao7tl0R.AddItem(barCheckItem);
+                    barCheckItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(MenuCheckItem_ItemClick);
+                    barSubItem2.AddItem(barCheckItem);
                 }
             }
         }

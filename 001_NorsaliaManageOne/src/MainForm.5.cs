@@ -3,8 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Data;
-using NorsaLia.Controls;
-using NorsaLia.Talvorix;
 using DevComponents.DotNetBar;
 using DevExpress.XtraBars;
 using Norsalia.ManageOne.Utils;
@@ -25,9 +23,9 @@ namespace Norsalia.ManageOne
             // Radio-style behaviour: clear every item in the sub-menu first so the clicked one
             // ends up the only checked item. The cast assumes every link holds a BarCheckItem; any
             // other item type would throw here.
-            for (int index = 0; index < A9Iao7tl0R.ItemLinks.Count; index++)
+            for (int index = 0; index < barSubItem2.ItemLinks.Count; index++)
             {
-                (A9Iao7tl0R.ItemLinks[index].Item as BarCheckItem).Checked = false;
+                (barSubItem2.ItemLinks[index].Item as BarCheckItem).Checked = false;
             }
             (e.Item as BarCheckItem).Checked = true;
 
@@ -39,17 +37,17 @@ namespace Norsalia.ManageOne
 
             // An empty edit field always takes the clicked caption. Otherwise it is replaced only
             // when its current text matches a P_ID row in T9_MENU_CTRL.
-            if (CnJaCblh3i.EditValue == null || CnJaCblh3i.EditValue.ToString() == "")
+            if (barEditItem1.EditValue == null || barEditItem1.EditValue.ToString() == "")
             {
-                CnJaCblh3i.EditValue = e.Item.Caption;
+                barEditItem1.EditValue = e.Item.Caption;
                 return;
             }
-            int count = (int)AppObjects.AccessDB.GetValue(string.Format("SELECT COUNT(*) FROM T9_MENU_CTRL WHERE P_ID = '{0}'", CnJaCblh3i.EditValue.ToString().Replace("'", "''")));
+            int count = (int)AppObjects.AccessDB.GetValue(string.Format("SELECT COUNT(*) FROM T9_MENU_CTRL WHERE P_ID = '{0}'", barEditItem1.EditValue.ToString().Replace("'", "''")));
             if (count <= 0)
             {
                 return;
             }
-            CnJaCblh3i.EditValue = e.Item.Caption;
+            barEditItem1.EditValue = e.Item.Caption;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,18 +65,18 @@ namespace Norsalia.ManageOne
         [MethodImpl(MethodImplOptions.NoInlining)]
         private BarCheckItem GetCheckedItem()
         {
-            for (int i = 0; i < A9Iao7tl0R.ItemLinks.Count; i++)
+            for (int i = 0; i < barSubItem2.ItemLinks.Count; i++)
             {
-                if ((A9Iao7tl0R.ItemLinks[i].Item as BarCheckItem).Checked)
+                if ((barSubItem2.ItemLinks[i].Item as BarCheckItem).Checked)
                 {
-                    return A9Iao7tl0R.ItemLinks[i].Item as BarCheckItem;
+                    return barSubItem2.ItemLinks[i].Item as BarCheckItem;
                 }
             }
             // When nothing is checked, the first item is checked as a fallback. The method returns
             // null only when the sub-menu is empty.
-            if (A9Iao7tl0R.ItemLinks.Count > 0)
+            if (barSubItem2.ItemLinks.Count > 0)
             {
-                var item2 = A9Iao7tl0R.ItemLinks[0].Item as BarCheckItem;
+                var item2 = barSubItem2.ItemLinks[0].Item as BarCheckItem;
                 item2.Checked = true;
                 return item2;
             }
@@ -107,7 +105,7 @@ namespace Norsalia.ManageOne
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RestoreCursor()
         {
-            Cursor.Current = K6VaeSQawx;
+            Cursor.Current = savedCursor;
         }
     }
 }

@@ -7,7 +7,6 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraBars.Docking;
 using DevExpress.Skins;
 
 using DevExpress.XtraTabbedMdi;
@@ -100,22 +99,22 @@ namespace Norsalia.ManageOne
             foreach (SkinContainer skin in SkinManager.Default.Skins)
             {
                 GalleryItem item = new GalleryItem();
-                this.jUYa3G5L2k.Gallery.Groups[0].Items.Add(item);
+                this.ribbonGalleryBarItem1.Gallery.Groups[0].Items.Add(item);
                 button.LookAndFeel.SetSkinStyle(skin.SkinName);
                 // The small image is 32x17 and the hover image is 70x36, the same size the
                 // drop-down gallery uses.
-                item.Image = YSuMHhf4e7(button, 32, 17, 2);
-                item.HoverImage = YSuMHhf4e7(button, 70, 36, 5);
-                string caption = KDCMchNK87(skin.SkinName);
+                item.Image = CreateImageButtonImage(button, 32, 17, 2);
+                item.HoverImage = CreateImageButtonImage(button, 70, 36, 5);
+                string caption = GetSkinCaption(skin.SkinName);
                 item.Caption = caption;
                 item.Hint = TranslateSkinName(skin.SkinName);
                 // The skin name is kept in Tag because the click handler reads it back from there;
                 // the caption may differ from the name.
                 item.Tag = skin.SkinName;
-                BarCheckItem chkItem = this.TRZaUEgDqw.Items.CreateCheckItem(caption, false);
+                BarCheckItem chkItem = this.ribbonControl.Items.CreateCheckItem(caption, false);
                 chkItem.Tag = skin.SkinName;
-                chkItem.ItemClick += Th7MSPgsAf;
-                this.rwZa4931LG.ItemLinks.Add(chkItem);
+                chkItem.ItemClick += SkinItem_ItemClick;
+                this.barSubItem1.ItemLinks.Add(chkItem);
             }
         }
 
@@ -161,7 +160,7 @@ namespace Norsalia.ManageOne
             this.ShowInTaskbar = true;
             // Restores the state recorded in OnResize rather than always Normal, so a window that
             // was maximized comes back maximized.
-            WindowState = XfZaENPeSP;
+            WindowState = lastWindowState;
         }
 
         /// <summary>
@@ -175,7 +174,7 @@ namespace Norsalia.ManageOne
             {
                 // Only non-minimized states are recorded, so the saved value is the state to
                 // return to when the window is restored from the tray.
-                XfZaENPeSP = WindowState;
+                lastWindowState = WindowState;
             }
             else
             {
@@ -202,7 +201,7 @@ namespace Norsalia.ManageOne
             // An empty box does nothing on Enter; text made only of spaces is still searched.
             if (textEdit.Text != "")
             {
-                ilaMFqi5NQ(textEdit.Text);
+                SearchFor(textEdit.Text);
             }
         }
 
@@ -213,7 +212,7 @@ namespace Norsalia.ManageOne
         /// <param name="e"></param>
         private void SkinGallery_InitDropDownGallery(object sender, InplaceGalleryEventArgs e)
         {
-            e.PopupGallery.CreateFrom(this.jUYa3G5L2k.Gallery);
+            e.PopupGallery.CreateFrom(this.ribbonGalleryBarItem1.Gallery);
             e.PopupGallery.AllowFilter = false;
             e.PopupGallery.ShowItemText = true;
             e.PopupGallery.ShowGroupCaption = true;
@@ -240,7 +239,7 @@ namespace Norsalia.ManageOne
         {
             // Every gallery item has a skin name in Tag, set in InitSkinGallery; an item without a
             // Tag would throw here.
-            HNIMyDM545(e.Item.Tag.ToString());
+            SetSystemSkin(e.Item.Tag.ToString());
         }
     }
 }

@@ -162,7 +162,7 @@ namespace Norsalia.ManageOne
         /// <param name="dwFlags">表示声音是与同步或异步</param>
         /// <returns></returns>
         [DllImport("winmm.dll", EntryPoint = "PlaySound")]
-        public static extern long PlaySound(String lpszName, int hModule, int dwFlags);
+        public static extern bool PlaySound(String lpszName, IntPtr hModule, int dwFlags);
 
         /// <summary>
         /// 主窗口
@@ -182,25 +182,25 @@ namespace Norsalia.ManageOne
             MailSendForm sendForm = null;
             // If a mail form is already open it is reused rather than duplicated, and the contact
             // dialog is reopened on it instead of creating a second window.
-            bool notOpened = !ActivateExistingForm(StringTable.Get(86698));
+            bool notOpened = !IsOpenForm(StringTable.Get(86698));
 
             if (notOpened)
             {
-                BeginWaitCursor();
+                setCurrentCursor();
                 sendForm = new MailSendForm();
-                AddForm(sendForm);
-                // MailSendForm receives mode 1 (contacts) after AddForm but before Show, so the
+                OpenXtraForm(sendForm);
+                // MailSendForm receives mode 1 (contacts) after OpenXtraForm but before Show, so the
                 // form knows its list mode when it first appears.
                 sendForm.MailListMode = 1;
                 sendForm.Show();
-                EndWaitCursor();
+                RestoreCursor();
             }
             else
             {
-                // The lookup key here differs from the one passed to ActivateExistingForm above,
+                // The lookup key here differs from the one passed to IsOpenForm above,
                 // so the cast only succeeds if both keys resolve to the same open MailSendForm;
                 // otherwise GetForm's result is cast and dereferenced as is.
-                sendForm = (MailSendForm)GetForm(StringTable.Get(86710));
+                sendForm = (MailSendForm)FindForm(StringTable.Get(86710));
                 sendForm.ShowLinkmanMailDialog();
             }
         }
@@ -213,24 +213,24 @@ namespace Norsalia.ManageOne
         private void newListMailItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             MailSendForm sendForm = null;
-            bool notOpened = !ActivateExistingForm(StringTable.Get(86722));
+            bool notOpened = !IsOpenForm(StringTable.Get(86722));
 
             if (notOpened)
             {
-                BeginWaitCursor();
+                setCurrentCursor();
                 sendForm = new MailSendForm();
-                AddForm(sendForm);
+                OpenXtraForm(sendForm);
                 // Mode 2 selects mailing-list sending; it is set before Show, matching the contact
                 // handler which uses mode 1.
                 sendForm.MailListMode = 2;
                 sendForm.Show();
-                EndWaitCursor();
+                RestoreCursor();
             }
             else
             {
                 // As in the contact handler, the key used to fetch the form differs from the one
                 // used to activate it; both must name the same open form for the cast to hold.
-                sendForm = (MailSendForm)GetForm(StringTable.Get(86734));
+                sendForm = (MailSendForm)FindForm(StringTable.Get(86734));
                 sendForm.ShowMailListDialog();
             }
         }
@@ -245,15 +245,15 @@ namespace Norsalia.ManageOne
             MoneyListForm moneyForm = null;
             // Only one money list window is kept; an existing one is brought forward and nothing
             // new is built.
-            if (ActivateExistingForm(StringTable.Get(86746))) return;
+            if (IsOpenForm(StringTable.Get(86746))) return;
 
             // The wait cursor spans construction and Show because building the form may take time;
-            // EndWaitCursor is skipped if either throws.
-            BeginWaitCursor();
+            // RestoreCursor is skipped if either throws.
+            setCurrentCursor();
             moneyForm = new MoneyListForm();
-            AddForm(moneyForm);
+            OpenXtraForm(moneyForm);
             moneyForm.Show();
-            EndWaitCursor();
+            RestoreCursor();
         }
 
         /// <summary>
@@ -264,13 +264,13 @@ namespace Norsalia.ManageOne
         private void moneyReportItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             MoneyReportForm reportForm = null;
-            if (ActivateExistingForm(StringTable.Get(86760))) return;
+            if (IsOpenForm(StringTable.Get(86760))) return;
 
-            BeginWaitCursor();
+            setCurrentCursor();
             reportForm = new MoneyReportForm();
-            AddForm(reportForm);
+            OpenXtraForm(reportForm);
             reportForm.Show();
-            EndWaitCursor();
+            RestoreCursor();
         }
 
         /// <summary>
@@ -301,6 +301,19 @@ namespace Norsalia.ManageOne
             encodeForm = new TextEncodeForm();
             encodeForm.ShowDialog();
             encodeForm.Dispose();
+            RefreshMainWindow();
+        }
+
+        /// <summary>
+        /// 打开常用文字窗口
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void tipItem_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            TipForm tipForm = new TipForm();
+            tipForm.ShowDialog();
+            tipForm.Dispose();
             RefreshMainWindow();
         }
 
@@ -342,27 +355,6 @@ namespace Norsalia.ManageOne
         }
 
         /// <summary>
-        /// 新建图表窗口
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void chartItem_ItemClick(object sender, ItemClickEventArgs e)
-        {
-            ChartMainForm chartForm = null;
-            if (ActivateExistingForm(StringTable.Get(86774))) return;
-
-            BeginWaitCursor();
-            chartForm = new ChartMainForm();
-            // Unlike the other child windows, the chart form is attached directly through
-            // MdiParent rather than AddForm, and is maximized here before Show so it opens filling
-            // the tabbed MDI area.
-            chartForm.MdiParent = this;
-            chartForm.WindowState = FormWindowState.Maximized;
-            chartForm.Show();
-            EndWaitCursor();
-        }
-
-        /// <summary>
         /// 新建文档窗口
         /// </summary>
         /// <param name="sender"></param>
@@ -371,13 +363,137 @@ namespace Norsalia.ManageOne
         {
             DocumentMainForm documentForm = null;
             // Only one document window is kept open; a second click activates the existing one.
-            if (ActivateExistingForm(StringTable.Get(86874))) return;
+            if (IsOpenForm(StringTable.Get(86874))) return;
 
-            BeginWaitCursor();
+            setCurrentCursor();
             documentForm = new DocumentMainForm();
-            AddForm(documentForm);
+            OpenXtraForm(documentForm);
             documentForm.Show();
-            EndWaitCursor();
+            RestoreCursor();
+        }
+
+        /// <summary>
+        /// 安排到时提醒：开始时间在本次计时前后半个间隔内的安排弹出提醒
+        /// </summary>
+        private void timer_Tick(object sender, EventArgs e)
+        {
+            if (!SystemSettings.EventNotify) return;
+
+            foreach (System.Data.DataRow row in AppObjects.AccessDB.GetDataTable("Appointment", "HasReminder=1").Rows)
+            {
+                if (!TimeInterval(DateTime.Now, (DateTime)row["StartTime"], timer.Interval / 2000)) continue;
+
+                ShowAlert(row["Subject"].ToString());
+                // SND_ALIAS | SND_ASYNC: the system's notification sound
+                if (SystemSettings.PlaySound) PlaySound("SystemNotification", IntPtr.Zero, 0x10001);
+            }
+        }
+
+        /// <summary>
+        /// 到了定时关机的时间时关机
+        /// </summary>
+        private void shutdownTimer_Tick(object sender, EventArgs e)
+        {
+            if (DateTime.Now < SystemSettings.ShutdownTime) return;
+
+            shutdownTimer.Enabled = false;
+            // EWX_SHUTDOWN | EWX_POWEROFF
+            Norsalia.Utils.Api.ExitWindowsEx(0x9, 0);
+        }
+
+        /// <summary>
+        /// 在选中的搜索范围（表和列）中查找，结果在新的子窗口中列出
+        /// </summary>
+        /// <param name="text"></param>
+        private void SearchFor(string text)
+        {
+            BarCheckItem area = GetCheckedItem();
+            if (area == null) return;
+
+            string[] parts = area.Tag.ToString().Split('\n');
+            System.Data.DataTable found = new System.Data.DataTable(parts[0]);
+            using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand(string.Format("SELECT * FROM [{0}] WHERE [{1}] LIKE @text", parts[0], parts[1])))
+            {
+                cmd.Parameters.AddWithValue("@text", "%" + text + "%");
+                using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
+                    found.Load(reader);
+            }
+
+            DevExpress.XtraEditors.XtraForm resultForm = new DevExpress.XtraEditors.XtraForm();
+            resultForm.Text = area.Caption + "：" + text;
+            DevExpress.XtraGrid.GridControl grid = new DevExpress.XtraGrid.GridControl();
+            grid.Dock = DockStyle.Fill;
+            grid.MainView = new DevExpress.XtraGrid.Views.Grid.GridView();
+            grid.DataSource = found;
+            resultForm.Controls.Add(grid);
+            OpenXtraForm(resultForm);
+            resultForm.Show();
+        }
+
+        private DialogResult ShowDialogForm(Form form)
+        {
+            return form.ShowDialog(this);
+        }
+
+        private void DisposeForm(Form form)
+        {
+            form.Dispose();
+        }
+
+        private void ShowForm(Form form)
+        {
+            form.Show();
+        }
+
+        private void CloseForm(Form form)
+        {
+            form.Close();
+        }
+
+        private void ExitApplication()
+        {
+            Application.Exit();
+        }
+
+        private IntPtr GetHandle(Form form)
+        {
+            return form.Handle;
+        }
+
+        private void SetMdiParent(Form form, Form parent)
+        {
+            form.MdiParent = parent;
+        }
+
+        private void SetWindowState(Form form, FormWindowState state)
+        {
+            form.WindowState = state;
+        }
+
+        private void PerformItemClick(BarItem item)
+        {
+            item.PerformClick();
+        }
+
+        /// <summary>
+        /// 两个皮肤名称不同时返回 true
+        /// </summary>
+        private bool CompareSkin(string skin1, string skin2)
+        {
+            return skin1 != skin2;
+        }
+
+        private void ShowBalloonTip(NotifyIcon icon, int timeout, string title, string text, ToolTipIcon tipIcon)
+        {
+            icon.ShowBalloonTip(timeout, title, text, tipIcon);
+        }
+
+        /// <summary>
+        /// 对话框关闭后重绘主窗口
+        /// </summary>
+        private void RefreshMainWindow()
+        {
+            Refresh();
         }
 	}
 }

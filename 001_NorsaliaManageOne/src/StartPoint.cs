@@ -27,7 +27,7 @@ namespace Norsalia.ManageOne
 
             UserLookAndFeel.Default.SetSkinStyle(skin);
 
-            // 主窗口 Application.Run(new MainForm()) 随 MainForm 加入构建
+            Application.Run(new MainForm());
         }
     }
 }

@@ -42,6 +42,9 @@ namespace Norsalia.Utils {
 		[DllImport("user32")]
 		public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
+		[DllImport("user32")]
+		public static extern bool ExitWindowsEx(int uFlags, int dwReason);
+
 		[DllImport("kernel32")]
 		public static extern int LCMapStringA(int Locale, int dwMapFlags, byte[] lpSrcStr, int cchSrc, byte[] lpDestStr, int cchDest);
 

@@ -26,6 +26,14 @@ namespace DevExpress.XtraEditors.Repository
         private bool _readOnly;
 
         internal event EventHandler Changed;
+        // Keys pressed in an editor of this item.
+        public event KeyEventHandler KeyDown;
+
+        internal void OnKeyDown(object editor, KeyEventArgs e)
+        {
+            if (KeyDown != null)
+                KeyDown(editor, e);
+        }
 
         public string Name { get; set; }
         public bool AutoHeight { get; set; }

@@ -259,8 +259,8 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class GalleryItemGroup
     {
-        private readonly List<GalleryItem> _items = new List<GalleryItem>();
-        public List<GalleryItem> Items { get { return _items; } }
+        private readonly NotifyingCollection<GalleryItem> _items = new NotifyingCollection<GalleryItem>();
+        public NotifyingCollection<GalleryItem> Items { get { return _items; } }
         public string Caption { get; set; }
     }
 
@@ -286,7 +286,8 @@ namespace DevExpress.XtraBars.Ribbon
             foreach (GalleryItemGroup group in gallery.Groups)
             {
                 GalleryItemGroup copy = new GalleryItemGroup { Caption = group.Caption };
-                copy.Items.AddRange(group.Items);
+                foreach (GalleryItem item in group.Items)
+                    copy.Items.Add(item);
                 Groups.Add(copy);
             }
         }
@@ -308,7 +309,7 @@ namespace DevExpress.XtraBars.Ribbon
 
     public delegate void InplaceGalleryEventHandler(object sender, InplaceGalleryEventArgs e);
 
-    // A row of gallery items and a button that drops down all of them.
+    // A row of gallery items, following the items the groups get, and a button that drops down all of them.
     public class RibbonGalleryBarItem : BarItem
     {
         private readonly RibbonGallery _gallery = new RibbonGallery();
@@ -327,15 +328,6 @@ namespace DevExpress.XtraBars.Ribbon
         internal Control CreateView()
         {
             FlowLayoutPanel row = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
-            foreach (GalleryItemGroup group in _gallery.Groups)
-                foreach (GalleryItem item in group.Items)
-                {
-                    GalleryItem i = item;
-                    Button button = new Button { Image = item.Image, Size = new Size(40, 28) };
-                    new ToolTip().SetToolTip(button, item.Caption);
-                    button.Click += delegate { OnGalleryItemClick(i); };
-                    row.Controls.Add(button);
-                }
             Button more = new Button { Text = "▼", Size = new Size(24, 28) };
             more.Click += delegate
             {
@@ -352,7 +344,23 @@ namespace DevExpress.XtraBars.Ribbon
                     }
                 menu.Show(more, new Point(0, more.Height));
             };
-            row.Controls.Add(more);
+            EventHandler fill = delegate
+            {
+                row.Controls.Clear();
+                foreach (GalleryItemGroup group in _gallery.Groups)
+                    foreach (GalleryItem item in group.Items)
+                    {
+                        GalleryItem i = item;
+                        Button button = new Button { Image = item.Image, Size = new Size(40, 28) };
+                        new ToolTip().SetToolTip(button, item.Caption);
+                        button.Click += delegate { OnGalleryItemClick(i); };
+                        row.Controls.Add(button);
+                    }
+                row.Controls.Add(more);
+            };
+            foreach (GalleryItemGroup group in _gallery.Groups)
+                group.Items.Changed += fill;
+            fill(null, EventArgs.Empty);
             return row;
         }
     }

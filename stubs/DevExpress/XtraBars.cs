@@ -119,10 +119,18 @@ namespace DevExpress.XtraBars
         public StringAlignment TextAlignment { get; set; }
     }
 
-    // An item that opens the menu of its links.
+    // An item that opens the menu of its links, raising Popup first.
     public class BarSubItem : BarItem
     {
         private readonly BarItemLinkCollection _itemLinks = new BarItemLinkCollection();
+
+        public event EventHandler Popup;
+
+        internal void OnPopup()
+        {
+            if (Popup != null)
+                Popup(this, EventArgs.Empty);
+        }
 
         public BarItemLinkCollection ItemLinks { get { return _itemLinks; } }
         public LinkPersistInfoCollection LinksPersistInfo { get { return new LinkPersistInfoCollection(_itemLinks); } }
@@ -141,6 +149,16 @@ namespace DevExpress.XtraBars
         private object _editValue;
 
         public event EventHandler EditValueChanged;
+        // The editor gets and loses the focus.
+        public event ItemClickEventHandler ShownEditor;
+        public event ItemClickEventHandler HiddenEditor;
+
+        internal void OnEditor(bool shown)
+        {
+            ItemClickEventHandler handler = shown ? ShownEditor : HiddenEditor;
+            if (handler != null)
+                handler(this, new ItemClickEventArgs(this, null));
+        }
 
         public RepositoryItem Edit { get; set; }
         public bool CanOpenEdit { get; set; }
@@ -325,7 +343,16 @@ namespace DevExpress.XtraBars
                 if (link.Item is BarCheckItem)
                     entry.Checked = ((BarCheckItem)link.Item).Checked;
                 if (link.Item is BarSubItem)
-                    AddEntries(entry.DropDownItems, ((BarSubItem)link.Item).ItemLinks);
+                {
+                    BarSubItem sub = (BarSubItem)link.Item;
+                    entry.DropDownOpening += delegate
+                    {
+                        sub.OnPopup();
+                        entry.DropDownItems.Clear();
+                        AddEntries(entry.DropDownItems, sub.ItemLinks);
+                    };
+                    AddEntries(entry.DropDownItems, sub.ItemLinks);
+                }
                 else
                     entry.Click += delegate { l.Item.Click(l); };
                 entries.Add(entry);
@@ -345,6 +372,8 @@ namespace DevExpress.XtraBars
                 BaseEdit editor = BaseEdit.Create(edit.Edit);
                 editor.EditValue = edit.EditValue;
                 editor.EditValueChanged += delegate { edit.EditValue = editor.EditValue; };
+                editor.Enter += delegate { edit.OnEditor(true); };
+                editor.Leave += delegate { edit.OnEditor(false); };
                 editor.Width = item.Width > 0 ? item.Width : 120;
                 item.Changed += delegate { editor.EditValue = edit.EditValue; };
                 control = editor;
@@ -379,7 +408,7 @@ namespace DevExpress.XtraBars
                     button.TextImageRelation = TextImageRelation.ImageBeforeText;
                 }
                 if (item is BarSubItem)
-                    button.Click += delegate { Menu(((BarSubItem)item).ItemLinks).Show(button, new Point(0, button.Height)); };
+                    button.Click += delegate { ((BarSubItem)item).OnPopup(); Menu(((BarSubItem)item).ItemLinks).Show(button, new Point(0, button.Height)); };
                 else
                     button.Click += delegate { item.Click(link); };
                 item.Changed += delegate { button.Text = item.Caption; };

@@ -173,6 +173,7 @@ namespace DevExpress.XtraEditors
         {
             Host(Box);
             Box.TextChanged += delegate { TakeValue(Box.Text); OnTextChanged(EventArgs.Empty); };
+            Box.KeyDown += (sender, e) => { OnKeyDown(e); Properties.OnKeyDown(this, e); };
         }
 
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }

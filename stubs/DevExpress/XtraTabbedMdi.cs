@@ -25,6 +25,7 @@ namespace DevExpress.XtraTabbedMdi
         {
             _tabs.Dock = DockStyle.Top;
             _tabs.Height = 24;
+            _tabs.Visible = false;
             _tabs.SelectedIndexChanged += delegate
             {
                 if (!_showing && SelectedPage != null)

@@ -6,7 +6,7 @@
  *   kana are mapped here. The A form takes the text in the ANSI code page of its locale.
  * - ShellExecute hands the file or address to xdg-open.
  * - The clipboard-viewer, GDI screen-copy, sound and ARP functions answer as Windows does when
- *   there is nothing to do.
+ *   there is nothing to do; ExitWindowsEx as it does for a user without the shutdown right.
  */
 #include <iconv.h>
 #include <locale.h>
@@ -193,6 +193,9 @@ void *SelectObject(void *hdc, void *obj) { return NULL; }
 int BitBlt(void *dest, int x, int y, int w, int h, void *src, int sx, int sy, int rop) { return 0; }
 int DeleteDC(void *hdc) { return 0; }
 int GetDeviceCaps(void *hdc, int index) { return 0; }
+
+/* The user has no shutdown right: FALSE, and nothing is shut down. */
+int ExitWindowsEx(int flags, int reason) { return 0; }
 
 /* No sound device. */
 int PlaySound(const char *sound, void *module, int flags) { return 0; }

@@ -107,11 +107,11 @@ namespace ManageOne.Tests.Core
         [Fact]
         public void RecycleTablesAreReadFromTheSystemTable()
         {
-            RecycleTable customers = RecycleTables.Get("Customers");
-            Assert.Equal(new[] { "Orders" }, customers.SubTableList);
+            RecycleTable customers = RecycleTables.Get("Customer");
+            Assert.Equal(new[] { "Order" }, customers.SubTableList);
             Assert.Equal("CustomerID", customers.SubTableRelativeField);
             Assert.Null(RecycleTables.Get("Linkmans").SubTableList);
-            Assert.Null(RecycleTables.Get("customers"));
+            Assert.Null(RecycleTables.Get("customer"));
         }
     }
 }

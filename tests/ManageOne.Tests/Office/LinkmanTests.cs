@@ -72,7 +72,7 @@ namespace ManageOne.Tests.Office
 
             string asked = Assert.Single(Dialogs.Answer(() => Click(cards, "barButtonItem4"), DialogResult.Yes, null));
             Assert.Contains("赵钓鱼", asked);
-            Assert.Equal(0, Value("SELECT COUNT(*) FROM Linkmans WHERE Id = " + id));
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM LinkmanInfo WHERE Id = " + id));
             Assert.Equal(before, view.RowCount);
             cards.Dispose();
         }
@@ -113,8 +113,8 @@ namespace ManageOne.Tests.Office
                 // the button asks first, in a message box of its own
                 window.BeginInvoke((Action)(() => Dialogs.Field<SimpleButton>(window, "okButton").PerformClick()));
             });
-            Assert.Equal(0, Value("SELECT COUNT(*) FROM Linkmans WHERE Id IN (" + drop1 + "," + drop2 + ")"));
-            Assert.Equal(1, Value("SELECT COUNT(*) FROM Linkmans WHERE Id = " + keep));
+            Assert.Equal(0, Value("SELECT COUNT(*) FROM LinkmanInfo WHERE Id IN (" + drop1 + "," + drop2 + ")"));
+            Assert.Equal(1, Value("SELECT COUNT(*) FROM LinkmanInfo WHERE Id = " + keep));
         }
 
         [Fact]

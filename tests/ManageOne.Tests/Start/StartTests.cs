@@ -23,14 +23,22 @@ namespace ManageOne.Tests.Start
         {
             Counter = "rewind0";
             string shown = null;
+            MainForm main = null;
             Dialogs.Answer(StartPoint.mI1me1Ninb, DialogResult.OK, delegate(Form window)
             {
+                if (window is MainForm)
+                {
+                    // Continue leads to the main window; it is closed as its exit item closes it
+                    main = (MainForm)window;
+                    main.Close();
+                }
                 if (!(window is UnregisteredForm))
                     return;
                 shown = window.Controls["labelProtectionText"].Text;
                 Dialogs.Click(window, "buttonOK");
             });
             Assert.Equal("未注册，您还可以试用99次。", shown);
+            Assert.True(main.IsDisposed);
             Assert.Equal("rewind1", Counter);
 
             Form open = new Form();

@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+
+namespace Norsalia.ManageOne
+{
+    /// <summary>
+    /// 提醒气泡：右下角弹出的一段文字
+    /// </summary>
+    public class AlertCustom : DevComponents.DotNetBar.Balloon
+    {
+        // The alert's text.
+        internal Label WP3mai23PT;
+
+        public AlertCustom()
+        {
+            WP3mai23PT = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
+            Controls.Add(WP3mai23PT);
+            Size = new System.Drawing.Size(240, 90);
+        }
+    }
+}
