@@ -10,11 +10,13 @@
  */
 #include <iconv.h>
 #include <locale.h>
+#include <pthread.h>
 #include <spawn.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
 #include <wctype.h>
+#include <sys/wait.h>
 #include <opencc/opencc.h>
 
 extern char **environ;
@@ -170,13 +172,25 @@ int LCMapStringA(int locale, int flags, const char *src, int cbSrc, char *dest, 
     return map_encoded(ansi_codepage(locale), src, cbSrc, flags, dest, cbDest);
 }
 
-/* Returns a value above 32 when xdg-open was started, SE_ERR_FNF (2) otherwise. */
+static void *reap(void *pid)
+{
+    waitpid((pid_t)(intptr_t)pid, NULL, 0);
+    return NULL;
+}
+
+/*
+ * Returns a value above 32 when xdg-open was started, SE_ERR_FNF (2) otherwise. A thread waits for
+ * xdg-open to end, so that no defunct child is left.
+ */
 intptr_t ShellExecute(void *hwnd, const char *operation, const char *file, const char *parameters, const char *directory, int show)
 {
     pid_t pid;
+    pthread_t waiter;
     char *argv[] = { "xdg-open", (char *)file, NULL };
     if (!file || posix_spawnp(&pid, "xdg-open", NULL, NULL, argv, environ) != 0)
         return 2;
+    if (pthread_create(&waiter, NULL, reap, (void *)(intptr_t)pid) == 0)
+        pthread_detach(waiter);
     return 42;
 }
 
