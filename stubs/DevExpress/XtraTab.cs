@@ -80,12 +80,21 @@ namespace DevExpress.XtraTab
             set { SelectedTab = _pages[value]; }
         }
 
+        // Only the pages whose visibility changed are added or removed: clearing all would take away the page
+        // that holds the focus, and Mono then paints the empty tab control and throws.
         internal void ShowPages()
         {
-            base.TabPages.Clear();
+            int index = 0;
             foreach (XtraTabPage page in _pages)
+            {
+                bool shown = base.TabPages.Contains(page);
+                if (!page.PageVisible && shown)
+                    base.TabPages.Remove(page);
+                else if (page.PageVisible && !shown)
+                    base.TabPages.Insert(index, page);
                 if (page.PageVisible)
-                    base.TabPages.Add(page);
+                    index++;
+            }
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)

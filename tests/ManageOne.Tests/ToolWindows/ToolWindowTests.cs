@@ -103,12 +103,16 @@ namespace ManageOne.Tests.ToolWindows
             {
                 if (!(window is ChartWizardForm))
                     return;
+                // 下一步 from each page, the focus on it as a user's click leaves it; a hidden page's button does not click.
+                Next(window, "btnWelcomeNext");
                 ButtonEdit data = Field<ButtonEdit>(window, "dataFileEdit");
                 data.Text = file;
                 window.GetType().GetMethod("LoadDataFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(window, null);
                 Field<TextEdit>(window, "titleTextEdit").Text = "区域销量";
+                Next(window, "btnDataNext");
                 Field<ImageListBoxControl>(window, "chartTypeListBox").SelectedIndex = 4;
-                Field<SimpleButton>(window, "btnOk").PerformClick();
+                Next(window, "btnTypeNext");
+                Next(window, "btnPreviewNext");
             });
             ChartControl control = Field<ChartControl>(chart, "chartControl");
             Assert.Equal(new[] { "华北", "华南" }, control.Series.Select(s => s.Name).ToArray());
@@ -117,6 +121,14 @@ namespace ManageOne.Tests.ToolWindows
             Assert.Equal("区域销量", control.Titles.Single().Text);
             main.Close();
             File.Delete(file);
+        }
+
+        static void Next(Form wizard, string button)
+        {
+            SimpleButton next = Field<SimpleButton>(wizard, button);
+            next.Focus();
+            next.PerformClick();
+            Application.DoEvents();
         }
 
         [Fact]
