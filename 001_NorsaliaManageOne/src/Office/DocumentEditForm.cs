@@ -314,6 +314,8 @@ namespace Norsalia.ManageOne.Office
         {
             SqlRecord doc = new SqlRecord(AppTable.AfficheType, Id);
             Saved = false;
+            // Mono's RichTextBox keeps a find's selection when its text is replaced, and SelectionFont then fails.
+            richTextBox.Select(0, 0);
             if (Id == 0)
             {
                 edName.EditValue = "";

@@ -45,12 +45,16 @@ namespace ManageOne.Tests.Office
                 Dialogs.Field<RichTextBox>(editor, "richTextBox").Text = "第二版";
                 Click(editor, "newItem");
                 saved = (int)Dialogs.Field<BarEditItem>(editor, "edId").EditValue;
+                Click(editor, "findItem");
+                Form find = Dialogs.Field<Form>(editor, "dialogFind");
+                find.Controls["textFind"].Text = "二版";
+                Dialogs.Click(find, "buttonFind");
                 editor.Close();
             });
             Assert.Equal(1, AppObjects.AccessDB.GetValue("SELECT COUNT(*) FROM AfficheType WHERE TypeName = '报价单'"));
             Assert.Equal(AppObjects.AccessDB.GetValue("SELECT COUNT(*) FROM AfficheType"), Dialogs.Field<GridView>(documents, "gridView1").RowCount);
 
-            // the window reuses its editor: a new document starts blank
+            // the window reuses its editor: a new document starts blank, the find's selection gone
             Dialogs.Answer(() => Click(documents, "DocNewButton"), DialogResult.OK, delegate(Form editor)
             {
                 if (!(editor is DocumentEditForm))
