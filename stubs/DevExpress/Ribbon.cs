@@ -188,7 +188,7 @@ namespace DevExpress.XtraBars.Ribbon
                 foreach (RibbonPageGroup group in page.Groups)
                 {
                     GroupBox box = new GroupBox { Text = group.Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, MinimumSize = new Size(60, 80) };
-                    FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = true, MaximumSize = new Size(600, 100) };
+                    FlowLayoutPanel items = new FlowLayoutPanel { Location = box.DisplayRectangle.Location, AutoSize = true, WrapContents = true, MaximumSize = new Size(600, 100) };
                     foreach (BarItemLink link in group.ItemLinks)
                         items.Controls.Add(BarViews.Control(link, Images));
                     if (group.ShowCaptionButton)
@@ -360,6 +360,8 @@ namespace DevExpress.XtraBars.Ribbon
             };
             foreach (GalleryItemGroup group in _gallery.Groups)
                 group.Items.Changed += fill;
+            // An item's image may be set after it is added: the row is made again when it is shown.
+            row.VisibleChanged += fill;
             fill(null, EventArgs.Empty);
             return row;
         }
