@@ -79,13 +79,30 @@ namespace Norsalia.ManageOne
             DataTable dt = new DataTable(tableName);
             using (DbDataReader reader = GetDataReader(sql))
             {
-                // Whole-number columns come as Integer (Int32), as JetValue gives them.
+                // Whole-number columns come as Integer (Int32), as JetValue gives them. A computed column has no
+                // declared type and SQLite types each of its values alone, so it is typed below by all of them.
                 for (int i = 0; i < reader.FieldCount; i++)
                     if (!dt.Columns.Contains(reader.GetName(i)))
-                        dt.Columns.Add(reader.GetName(i), reader.GetFieldType(i) == typeof(long) ? typeof(int) : reader.GetFieldType(i));
+                        dt.Columns.Add(reader.GetName(i), string.IsNullOrEmpty(reader.GetDataTypeName(i)) ? typeof(object)
+                            : reader.GetFieldType(i) == typeof(long) ? typeof(int) : reader.GetFieldType(i));
                 dt.Load(reader);
             }
-            return dt;
+            DataTable typed = dt.Clone();
+            foreach (DataColumn column in typed.Columns)
+                if (column.DataType == typeof(object))
+                    column.DataType = ValuesType(dt, column.ColumnName);
+            typed.Load(dt.CreateDataReader());
+            return typed;
+        }
+
+        // A column with a decimal or a text value holds decimals or text; with whole numbers only, Integer.
+        private static Type ValuesType(DataTable dt, string column)
+        {
+            Type type = typeof(object);
+            foreach (DataRow row in dt.Rows)
+                if (!row.IsNull(column) && type != typeof(double) && type != typeof(string))
+                    type = row[column] is long ? typeof(int) : row[column].GetType();
+            return type;
         }
 
         public object GetValue(string sql)

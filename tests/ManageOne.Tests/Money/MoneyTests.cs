@@ -63,6 +63,22 @@ namespace ManageOne.Tests.Money
         }
 
         [Fact]
+        public void ReportKeepsDecimalsUnderAWholeFirstRow()
+        {
+            // the first row, an income type's, has a whole 支出 of 0
+            Enter(0, "销售收入", 1234.5m);
+            Enter(1, "差旅费用", 200.25m);
+            Enter(1, "差旅费用", 88.8m);
+            MoneyReportForm report = new MoneyReportForm();
+            Form main = Dialogs.ShowAsChild(report);
+            DataTable rows = Rows(report);
+            Assert.Equal(0, Convert.ToDouble(rows.Rows[0]["支出"]));
+            double spent = (double)rows.Select("分组 = '类别' AND 项目 = '差旅费用'").Single()["支出"];
+            Assert.Equal(0.05, Math.Round(spent % 1, 2));
+            main.Close();
+        }
+
+        [Fact]
         public void MoneyToolConvertsThroughTheServiceAndWritesAmountsInWords()
         {
             using (MoneyToolForm tool = new MoneyToolForm())
