@@ -48,7 +48,7 @@ namespace Norsalia.ManageOne.CRM
         private void OpenFocused()
         {
             object id = gridView.GetRowCellValue(gridView.FocusedRowHandle, keyField);
-            if (id != null)
+            if (id is int)
                 OpenRecord((int)id);
         }
 
@@ -56,13 +56,14 @@ namespace Norsalia.ManageOne.CRM
         private void OpenRecord(int id)
         {
             using (Form form = CreateRecordForm(id))
-                if (form.ShowDialog() == DialogResult.OK)
+                if (form != null && form.ShowDialog() == DialogResult.OK)
                     LoadRecords();
         }
 
+        // Lists edited in place and reports have no record window.
         protected virtual Form CreateRecordForm(int id)
         {
-            throw new NotSupportedException();
+            return null;
         }
     }
 
@@ -78,7 +79,11 @@ namespace Norsalia.ManageOne.CRM
 
     public class CustomerContactForm : RecordListForm
     {
-        public CustomerContactForm() : base("销售联系", "SELECT s.Id, c.Name1 AS 客户, s.ContactMode AS 联系方式, s.NextTime AS 下次联系, s.ContactContent AS 内容 FROM SalesContact s LEFT JOIN Customer c ON c.Id = s.CustomerID ORDER BY s.Id", "Id") { }
+        // A contact record is made from its customer's window, which hands its customer on.
+        public CustomerContactForm() : base("销售联系", "SELECT s.Id, c.Name1 AS 客户, s.ContactMode AS 联系方式, s.NextTime AS 下次联系, s.ContactContent AS 内容 FROM SalesContact s LEFT JOIN Customer c ON c.Id = s.CustomerID ORDER BY s.Id", "Id")
+        {
+            buttons.Controls.RemoveByKey("newButton");
+        }
 
         protected override Form CreateRecordForm(int id)
         {
@@ -88,7 +93,11 @@ namespace Norsalia.ManageOne.CRM
 
     public class OrderListForm : RecordListForm
     {
-        public OrderListForm() : base("订单列表", "SELECT o.OrderID, c.Name1 AS 客户, o.CarryDate AS 日期, o.Amount AS 金额, o.OrderMemo AS 备注 FROM Orders o LEFT JOIN Customer c ON c.Id = o.CustomerID ORDER BY o.OrderID", "OrderID") { }
+        // An order is made from its customer's window, which hands its customer on.
+        public OrderListForm() : base("订单列表", "SELECT o.OrderID, c.Name1 AS 客户, o.CarryDate AS 日期, o.Amount AS 金额, o.OrderMemo AS 备注 FROM Orders o LEFT JOIN Customer c ON c.Id = o.CustomerID ORDER BY o.OrderID", "OrderID")
+        {
+            buttons.Controls.RemoveByKey("newButton");
+        }
 
         protected override Form CreateRecordForm(int id)
         {
@@ -112,9 +121,19 @@ namespace Norsalia.ManageOne.CRM
             this.keyField = keyField;
             this.columns = columns;
             buttons.Controls.Clear();
+            AddButton("newButton", "新建", delegate { NewRow(); });
             AddButton("deleteButton", "删除", delegate { gridView.DeleteRow(gridView.FocusedRowHandle); });
             AddButton("saveButton", "保存", delegate { SaveRows(); });
             gridView.OptionsBehavior.Editable = true;
+        }
+
+        // A blank row at the end, focused for typing in; its key stays empty until 保存 inserts it.
+        private void NewRow()
+        {
+            DataTable rows = (DataTable)gridControl.DataSource;
+            rows.Columns[keyField].Unique = false;
+            rows.Rows.Add();
+            gridView.FocusedRowHandle = gridView.RowCount - 1;
         }
 
         private void SaveRows()

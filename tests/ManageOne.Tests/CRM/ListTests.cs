@@ -89,8 +89,11 @@ namespace ManageOne.Tests.CRM
                 {
                     if (!(window is ProductListForm))
                         return;
-                    DataTable rows = Rows(window);
-                    rows.Rows.Add(DBNull.Value, "角钢", "根", "50x50", 30m);
+                    foreach (string name in new[] { "角钢", "槽钢" })
+                    {
+                        Click(window, "newButton");
+                        Rows(window).Rows.Cast<DataRow>().Last().ItemArray = new object[] { DBNull.Value, name, "根", "50x50", 30m };
+                    }
                     Click(window, "saveButton");
                     DataRow saved = Rows(window).Select("ProductName = '角钢'").Single();
                     saved["Price"] = 32m;
@@ -99,6 +102,7 @@ namespace ManageOne.Tests.CRM
                 });
             }
             Assert.Equal(32m, Convert.ToDecimal(AppObjects.AccessDB.GetValue("SELECT Price FROM Product WHERE ProductName = '角钢'")));
+            Assert.Equal(1, AppObjects.AccessDB.GetValue("SELECT COUNT(*) FROM Product WHERE ProductName = '槽钢'"));
         }
     }
 }
