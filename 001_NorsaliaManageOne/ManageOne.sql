@@ -85,8 +85,10 @@ CREATE TRIGGER officelinkmanInsert INSTEAD OF INSERT ON officelinkman BEGIN
   NEW.fdate, NEW.fdescription, NEW.FullText); END;
 
 -- Sales contact records of a customer, with the staff, their contact modes and the reminders mailed for them.
+-- A type or method left empty is stored as 0, as Access gives a number field.
 CREATE TABLE SalesContact (Id INTEGER PRIMARY KEY AUTOINCREMENT, CustomerID INT DEFAULT 0, EmailTo TEXT, EmployeeID INT,
- ContactModeID INT, ContactMode TEXT, NextTime DATETIME, ContactType INT, ContactMethod INT, Urgency INT DEFAULT 0,
+ ContactModeID INT, ContactMode TEXT, NextTime DATETIME, ContactType INT NOT NULL ON CONFLICT REPLACE DEFAULT 0,
+ ContactMethod INT NOT NULL ON CONFLICT REPLACE DEFAULT 0, Urgency INT DEFAULT 0,
  ContactContent TEXT, DBSet INT DEFAULT 1);
 CREATE VIEW Contacts AS SELECT * FROM SalesContact;
 CREATE TABLE EmailReminder (Id INTEGER PRIMARY KEY AUTOINCREMENT, EmailTo TEXT, StartTime DATETIME, EndTime DATETIME,

@@ -114,7 +114,9 @@ namespace Norsalia.ManageOne.CRM
 
         private void _contactsButton_Click(object sender, System.EventArgs e)
         {
-            ShowNew(new Norsalia.ManageOne.Office.LinkmanInfoForm());
+            Norsalia.ManageOne.Office.LinkmanInfoForm form = new Norsalia.ManageOne.Office.LinkmanInfoForm();
+            form.CustomerID = CustomerID;
+            ShowNew(form);
         }
 
         private void _activitiesButton_Click(object sender, System.EventArgs e)

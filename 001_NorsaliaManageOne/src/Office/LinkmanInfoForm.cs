@@ -24,6 +24,8 @@ namespace Norsalia.ManageOne.Office
     private GroupControl otherGroup;
     private IContainer components;
     public int Id;
+    // The customer whose window makes a new contact.
+    internal int CustomerID;
     private ImageComboBoxEdit genderComboBox;
     private LabelControl jobLabel;
     private LabelControl nickNameLabel;
@@ -75,7 +77,7 @@ namespace Norsalia.ManageOne.Office
       // Column 0 is the Id column. It stays hidden, yet it remains the value member.
       this.customerLookUpEdit.Properties.Columns[0].Visible = false;
       // The first customer is preselected. LoadLinkman overwrites this choice for an existing
-      // contact.
+      // contact or one made from a customer's window.
       this.customerLookUpEdit.ItemIndex = 0;
     }
 
@@ -108,6 +110,8 @@ namespace Norsalia.ManageOne.Office
       {
         Tools.FillImageComboBoxList(this.genderComboBox, "LinkmanGender", "男");
         this.ShowPhoto(FileHelper.GetFileBytes(MyStrings.DefaultPhoto));
+        if (this.CustomerID != 0)
+          this.customerLookUpEdit.EditValue = (object) this.CustomerID;
         return;
       }
       SqlRecord sqlRecord = new SqlRecord("Linkmans", id);

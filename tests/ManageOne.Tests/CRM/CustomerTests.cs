@@ -1,6 +1,9 @@
 using System;
+using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using DevExpress.XtraTab;
 using ManageOne.Tests.Start;
 using Norsalia.ManageOne;
@@ -78,9 +81,9 @@ namespace ManageOne.Tests.CRM
         }
 
         [Fact]
-        public void OrderAndContactRecordAddedFromTheCustomerShowInItsStatistics()
+        public void OrderContactAndContactRecordAddedFromTheCustomerAreIts()
         {
-            AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO Customer (Name1) VALUES ('统计客户')");
+            AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO Customer (Name1) VALUES ('另一客户'), ('统计客户')");
             AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO Product (ProductName, Unit, Spec) VALUES ('钢板', '吨', '10mm'), ('螺栓', '件', 'M8')");
             int customer = (int)AppObjects.AccessDB.GetValue("SELECT Id FROM Customer WHERE Name1 = '统计客户'");
             using (CustomerInfoForm form = OpenCustomer(customer))
@@ -121,6 +124,23 @@ namespace ManageOne.Tests.CRM
                     Click(window, "okButton");
                 });
                 Assert.Equal(1, Count("EmailReminder WHERE EmailTo = 'wang@huabei.test'"));
+                // saved without a type or method, the record opens again
+                using (CustomerContactInfoForm record = new CustomerContactInfoForm())
+                {
+                    Dialogs.SetField(record, "salesContactId", AppObjects.AccessDB.GetValue("SELECT Id FROM SalesContact WHERE CustomerID = " + customer));
+                    record.Show();
+                    Assert.Equal("报价跟进", Field<MemoEdit>(record, "contentMemo").Text);
+                }
+
+                Dialogs.Answer(() => Click(form, "_contactsButton"), DialogResult.OK, delegate(Form window)
+                {
+                    if (!(window is LinkmanInfoForm))
+                        return;
+                    Field<TextEdit>(window, "nameEdit").Text = "统计联系人";
+                    Click(window, "saveButton");
+                });
+                ShowPage(form, "pageContacts");
+                Assert.Equal("统计联系人", ((DataTable)Field<GridControl>(form, "gridControl1").DataSource).Rows.Cast<DataRow>().Single()["Name"]);
 
                 ShowPage(form, "pageStat");
                 Assert.Equal("1", Field<LabelControl>(form, "labelOrderCount").Text);
