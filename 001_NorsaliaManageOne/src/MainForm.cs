@@ -199,7 +199,7 @@ namespace Norsalia.ManageOne
             {
                 // The lookup key here differs from the one passed to IsOpenForm above,
                 // so the cast only succeeds if both keys resolve to the same open MailSendForm;
-                // otherwise GetForm's result is cast and dereferenced as is.
+                // otherwise FindForm's result is cast and dereferenced as is.
                 sendForm = (MailSendForm)FindForm(StringTable.Get(86710));
                 sendForm.ShowLinkmanMailDialog();
             }

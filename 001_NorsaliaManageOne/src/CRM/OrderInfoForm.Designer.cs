@@ -416,7 +416,6 @@ namespace Norsalia.ManageOne.CRM
             this.Text = "原辅材料属性";
             this.Load += new System.EventHandler(this.OrderInfoForm_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OrderInfoForm_FormClosing);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OrderInfoForm_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.billNOedt.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.width.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CarryCost.Properties)).EndInit();
