@@ -1,7 +1,7 @@
 namespace Norsalia.ManageOne
 {
     /// <summary>
-    /// 待发送的邮件：发件人、收件人、主题、正文、优先级和附件（文件路径），由 Tools.SendMail 发出。
+    /// 待发送的邮件：发件人、收件人、主题、正文和优先级，由 Tools.SendMail 发出。
     /// </summary>
     public class Mail
     {
@@ -11,6 +11,5 @@ namespace Norsalia.ManageOne
         public string Subject = "";
         public string Body = "";
         public MailPriority Priority = MailPriority.Normal;
-        public System.Collections.Generic.List<string> Attachments = new System.Collections.Generic.List<string>();
     }
 }

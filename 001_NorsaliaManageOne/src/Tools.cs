@@ -138,8 +138,6 @@ namespace Norsalia.ManageOne
                 {
                     message.Subject = mail.Subject;
                     message.Body = mail.Body;
-                    foreach (string file in mail.Attachments)
-                        message.Attachments.Add(new Attachment(file));
                     message.Priority = mail.Priority == MailPriority.High ? System.Net.Mail.MailPriority.High
                         : mail.Priority == MailPriority.Low ? System.Net.Mail.MailPriority.Low : System.Net.Mail.MailPriority.Normal;
                     client.EnableSsl = ssl;

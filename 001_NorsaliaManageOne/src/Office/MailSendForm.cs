@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -8,16 +7,14 @@ using DevExpress.XtraEditors.Controls;
 namespace Norsalia.ManageOne.Office
 {
     /// <summary>
-    /// 写邮件：收件人、主题、正文、附件和优先级；一个收件人直接发送，多个收件人群发
+    /// 写邮件：收件人、主题、正文和优先级；一个收件人直接发送，多个收件人群发
     /// </summary>
     public class MailSendForm : XtraForm
     {
         private ButtonEdit toEdit;
         private TextEdit subjectEdit;
         private MemoEdit bodyEdit;
-        private ListBox attachmentList;
         private ImageComboBoxEdit priorityCombo;
-        private SimpleButton attachButton;
         private SimpleButton sendButton;
 
         /// <summary>
@@ -90,13 +87,6 @@ namespace Norsalia.ManageOne.Office
             ShowLinkmanMailDialog();
         }
 
-        private void attachButton_Click(object sender, EventArgs e)
-        {
-            using (OpenFileDialog dialog = new OpenFileDialog())
-                if (dialog.ShowDialog() == DialogResult.OK)
-                    attachmentList.Items.Add(dialog.FileName);
-        }
-
         private void sendButton_Click(object sender, EventArgs e)
         {
             string[] addresses = toEdit.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
@@ -106,8 +96,6 @@ namespace Norsalia.ManageOne.Office
                 return;
             }
             Mail mail = new Mail { From = SystemSettings.MailAddress, Subject = subjectEdit.Text, Body = bodyEdit.Text, Priority = (MailPriority)priorityCombo.EditValue };
-            foreach (string file in attachmentList.Items)
-                mail.Attachments.Add(file);
             if (addresses.Length > 1)
             {
                 using (MailSendThreadForm thread = new MailSendThreadForm { ThreadMail = mail, MailList = toEdit.Text })
@@ -126,16 +114,14 @@ namespace Norsalia.ManageOne.Office
             this.toEdit = new ButtonEdit();
             this.subjectEdit = new TextEdit();
             this.bodyEdit = new MemoEdit();
-            this.attachmentList = new ListBox();
             this.priorityCombo = new ImageComboBoxEdit();
-            this.attachButton = new SimpleButton();
             this.sendButton = new SimpleButton();
             this.SuspendLayout();
-            TableLayoutPanel header = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, Height = 120 };
+            TableLayoutPanel header = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, Height = 90 };
             header.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 70));
             header.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            string[] captions = { "收件人", "主题", "优先级", "附件" };
-            Control[] editors = { this.toEdit, this.subjectEdit, this.priorityCombo, this.attachmentList };
+            string[] captions = { "收件人", "主题", "优先级" };
+            Control[] editors = { this.toEdit, this.subjectEdit, this.priorityCombo };
             for (int i = 0; i < editors.Length; i++)
             {
                 header.Controls.Add(new LabelControl { Text = captions[i], Anchor = AnchorStyles.Left });
@@ -146,17 +132,13 @@ namespace Norsalia.ManageOne.Office
             this.toEdit.Properties.Buttons.Add(new EditorButton());
             this.toEdit.ButtonClick += new ButtonPressedEventHandler(this.toEdit_ButtonClick);
             this.subjectEdit.Name = "subjectEdit";
-            this.attachmentList.Name = "attachmentList";
             this.bodyEdit.Dock = DockStyle.Fill;
             this.bodyEdit.Name = "bodyEdit";
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
             buttons.Controls.Add(this.sendButton);
-            buttons.Controls.Add(this.attachButton);
             this.sendButton.Name = "sendButton";
             this.sendButton.Text = "发送";
             this.sendButton.Click += new EventHandler(this.sendButton_Click);
-            this.attachButton.Text = "添加附件";
-            this.attachButton.Click += new EventHandler(this.attachButton_Click);
             this.ClientSize = new System.Drawing.Size(600, 420);
             this.Controls.Add(this.bodyEdit);
             this.Controls.Add(header);

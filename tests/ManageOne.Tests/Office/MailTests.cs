@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ManageOne.Tests.Core;
@@ -23,7 +22,7 @@ namespace ManageOne.Tests.Office
         }
 
         [Fact]
-        public void MailToAContactPickedFromTheListReachesTheServerWithItsAttachment()
+        public void MailToAContactPickedFromTheListReachesTheServer()
         {
             AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO Linkmans (Name, Email) VALUES ('邮件联系人', 'lin@x.test')");
             MailSendForm form = new MailSendForm { MailListMode = 1 };
@@ -39,16 +38,12 @@ namespace ManageOne.Tests.Office
             });
             Assert.Equal("lin@x.test", form.Controls.Find("toEdit", true)[0].Text);
             form.Controls.Find("subjectEdit", true)[0].Text = "Quote 42";
-            form.Controls.Find("bodyEdit", true)[0].Text = "Please see the attachment";
-            string file = Path.Combine(Path.GetTempPath(), "quote.txt");
-            File.WriteAllText(file, "price list");
-            Dialogs.Field<ListBox>(form, "attachmentList").Items.Add(file);
+            form.Controls.Find("bodyEdit", true)[0].Text = "Please see the price list";
 
             string session = Send(form, 1, null);
             Assert.Contains("RCPT TO:<lin@x.test>", session);
             Assert.Contains("Subject: Quote 42", session);
-            Assert.Contains("Please see the attachment", session);
-            Assert.Contains("quote.txt", session);
+            Assert.Contains("Please see the price list", session);
             main.Close();
         }
 
