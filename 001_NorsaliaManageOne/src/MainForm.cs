@@ -411,13 +411,7 @@ namespace Norsalia.ManageOne
             if (area == null) return;
 
             string[] parts = area.Tag.ToString().Split('\n');
-            System.Data.DataTable found = new System.Data.DataTable(parts[0]);
-            using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand(string.Format("SELECT * FROM [{0}] WHERE [{1}] LIKE @text", parts[0], parts[1])))
-            {
-                cmd.Parameters.AddWithValue("@text", "%" + text + "%");
-                using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
-                    found.Load(reader);
-            }
+            System.Data.DataTable found = AppObjects.AccessDB.GetDataTable(string.Format("SELECT * FROM [{0}] WHERE [{1}] LIKE ?", parts[0], parts[1]), parts[0], "%" + text + "%");
 
             DevExpress.XtraEditors.XtraForm resultForm = new DevExpress.XtraEditors.XtraForm();
             resultForm.Text = area.Caption + "：" + text;

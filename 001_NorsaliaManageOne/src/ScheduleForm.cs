@@ -138,14 +138,8 @@ namespace Norsalia.ManageOne
 
         private void LoadReminders()
         {
-            using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand("SELECT Id, Subject AS 安排, StartTime AS 开始 FROM Appointment WHERE HasReminder = 1 AND StartTime <= @due ORDER BY StartTime"))
-            {
-                cmd.Parameters.AddWithValue("@due", DateTime.Now.AddMinutes(15));
-                DataTable due = new DataTable("Appointment");
-                using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
-                    due.Load(reader);
-                gridControl.DataSource = due;
-            }
+            gridControl.DataSource = AppObjects.AccessDB.GetDataTable("SELECT Id, Subject AS 安排, StartTime AS 开始 FROM Appointment WHERE HasReminder = 1 AND StartTime <= ? ORDER BY StartTime",
+                "Appointment", DateTime.Now.AddMinutes(15));
         }
 
         private void dismissButton_Click(object sender, EventArgs e)
@@ -153,7 +147,7 @@ namespace Norsalia.ManageOne
             object id = gridView.GetRowCellValue(gridView.FocusedRowHandle, "Id");
             if (id == null)
                 return;
-            AppObjects.AccessDB.Update("Appointment", "HasReminder", false, "Id=" + id);
+            AppObjects.AccessDB.ExecuteNoQuery("UPDATE Appointment SET HasReminder = ? WHERE Id = ?", false, id);
             LoadReminders();
         }
     }
@@ -180,15 +174,8 @@ namespace Norsalia.ManageOne.Office
             Text = "当天的安排";
             Load += delegate
             {
-                using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand("SELECT Subject AS 安排, StartTime AS 开始, EndTime AS 结束 FROM Appointment WHERE StartTime >= @day AND StartTime < @next ORDER BY StartTime"))
-                {
-                    cmd.Parameters.AddWithValue("@day", HistoryDate.Date);
-                    cmd.Parameters.AddWithValue("@next", HistoryDate.Date.AddDays(1));
-                    DataTable day = new DataTable("Appointment");
-                    using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
-                        day.Load(reader);
-                    gridControl.DataSource = day;
-                }
+                gridControl.DataSource = AppObjects.AccessDB.GetDataTable("SELECT Subject AS 安排, StartTime AS 开始, EndTime AS 结束 FROM Appointment WHERE StartTime >= ? AND StartTime < ? ORDER BY StartTime",
+                    "Appointment", HistoryDate.Date, HistoryDate.Date.AddDays(1));
             };
         }
     }

@@ -127,12 +127,7 @@ namespace Norsalia.ManageOne
             // or "False", which bool.Parse reads back in the getters.
             if (AppObjects.AccessDB.Update(GetReadTableName(), StringTypeConst.Value, NewValue, StringTypeConst.SysKey + "=" + Norsalia.Utils.StringHelper.SqlStr(Key)) == 0)
             {
-                using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand("INSERT INTO " + GetReadTableName() + " VALUES (@key, @value)"))
-                {
-                    cmd.Parameters.AddWithValue("@key", Key);
-                    cmd.Parameters.AddWithValue("@value", NewValue);
-                    cmd.ExecuteNonQuery();
-                }
+                AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO " + GetReadTableName() + " VALUES (?, ?)", Key, NewValue);
             }
         }
         #endregion

@@ -41,21 +41,6 @@ namespace Norsalia.ManageOne.CRM
         private GridControl llfdwFbjMS;
         private GridControl ScodBntOr0;
 
-        // A page of captioned fields in two columns.
-        private static TableLayoutPanel FieldPanel(Control page)
-        {
-            TableLayoutPanel panel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 4, AutoScroll = true, Padding = new Padding(6) };
-            page.Controls.Add(panel);
-            return panel;
-        }
-
-        private static void Field(TableLayoutPanel panel, string caption, Control editor)
-        {
-            panel.Controls.Add(new LabelControl { Text = caption, Anchor = AnchorStyles.Left });
-            editor.Width = 180;
-            panel.Controls.Add(editor);
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -163,49 +148,49 @@ namespace Norsalia.ManageOne.CRM
             // 
             // xtraTabPage1
             // 
-            TableLayoutPanel basic = FieldPanel(this.xtraTabPage1);
-            Field(basic, "客户名称", this._nameTextEdit);
-            Field(basic, "客户编号", this._customerNoTextEdit);
-            Field(basic, "简称", this._shortNameTextEdit);
-            Field(basic, "客户类别", this._customerKindCombo);
-            Field(basic, "客户类型", this._customerTypeCombo);
-            Field(basic, "客户来源", this._customerSourceCombo);
-            Field(basic, "客户价值", this._customerValueCombo);
-            Field(basic, "客户级别", this._customerLevelCombo);
-            Field(basic, "分支机构", this._branchCombo);
-            Field(basic, "行业", this._industryCombo);
-            Field(basic, "法人", this.comboBox_JURIDICALPERSON);
-            Field(basic, "组织类型", this.comboBox_ORGANIZATIONTYPE);
-            Field(basic, "信用等级", this._creditRatingCombo);
-            Field(basic, "共享", this._accessCombo);
-            Field(basic, "状态", this._statusCombo);
-            Field(basic, "活跃", this._activeCombo);
-            Field(basic, "规模", this._scaleCombo);
-            Field(basic, "币种", this._currencyCombo);
-            Field(basic, "国家", this._countryTextEdit);
-            Field(basic, "省份", this._provinceTextEdit);
-            Field(basic, "城市", this._cityTextEdit);
-            Field(basic, "地址", this._addressTextEdit);
-            Field(basic, "邮编", this._zipCodeTextEdit);
-            Field(basic, "电话", this._phoneTextEdit);
-            Field(basic, "传真", this._faxTextEdit);
-            Field(basic, "电子邮件", this._emailTextEdit);
-            Field(basic, "网址", this._webTextEdit);
-            Field(basic, "联系人", this._contactTextEdit);
-            Field(basic, "手机", this._mobileTextEdit);
-            Field(basic, "税号", this._vatNoTextEdit);
-            Field(basic, "开户银行", this._bankTextEdit);
-            Field(basic, "银行账号", this._accountTextEdit);
-            Field(basic, "信用额度", this._custCreditLimitEdit);
-            Field(basic, "合同数", this._contractCountEdit);
-            Field(basic, "最近订单", this._lastOrderDateEdit);
-            Field(basic, "业务总额", this._valueTotalActualCurrencyEdit);
-            Field(basic, "回款总额", this._valueTotalLCurrencyEdit);
-            Field(basic, "订单总额", this._valueOrderTotalCurrencyEdit);
-            Field(basic, "零星总额", this._valueTotalLadiesCurrencyEdit);
-            Field(basic, "客户经理", this._managerTextEdit);
-            Field(basic, "创建人", this._creatorTextEdit);
-            Field(basic, "备注", this._commentTextEdit);
+            TableLayoutPanel basic = UiUtils.FieldPanel(this.xtraTabPage1, 4);
+            UiUtils.Field(basic, "客户名称", this._nameTextEdit, 180);
+            UiUtils.Field(basic, "客户编号", this._customerNoTextEdit, 180);
+            UiUtils.Field(basic, "简称", this._shortNameTextEdit, 180);
+            UiUtils.Field(basic, "客户类别", this._customerKindCombo, 180);
+            UiUtils.Field(basic, "客户类型", this._customerTypeCombo, 180);
+            UiUtils.Field(basic, "客户来源", this._customerSourceCombo, 180);
+            UiUtils.Field(basic, "客户价值", this._customerValueCombo, 180);
+            UiUtils.Field(basic, "客户级别", this._customerLevelCombo, 180);
+            UiUtils.Field(basic, "分支机构", this._branchCombo, 180);
+            UiUtils.Field(basic, "行业", this._industryCombo, 180);
+            UiUtils.Field(basic, "法人", this.comboBox_JURIDICALPERSON, 180);
+            UiUtils.Field(basic, "组织类型", this.comboBox_ORGANIZATIONTYPE, 180);
+            UiUtils.Field(basic, "信用等级", this._creditRatingCombo, 180);
+            UiUtils.Field(basic, "共享", this._accessCombo, 180);
+            UiUtils.Field(basic, "状态", this._statusCombo, 180);
+            UiUtils.Field(basic, "活跃", this._activeCombo, 180);
+            UiUtils.Field(basic, "规模", this._scaleCombo, 180);
+            UiUtils.Field(basic, "币种", this._currencyCombo, 180);
+            UiUtils.Field(basic, "国家", this._countryTextEdit, 180);
+            UiUtils.Field(basic, "省份", this._provinceTextEdit, 180);
+            UiUtils.Field(basic, "城市", this._cityTextEdit, 180);
+            UiUtils.Field(basic, "地址", this._addressTextEdit, 180);
+            UiUtils.Field(basic, "邮编", this._zipCodeTextEdit, 180);
+            UiUtils.Field(basic, "电话", this._phoneTextEdit, 180);
+            UiUtils.Field(basic, "传真", this._faxTextEdit, 180);
+            UiUtils.Field(basic, "电子邮件", this._emailTextEdit, 180);
+            UiUtils.Field(basic, "网址", this._webTextEdit, 180);
+            UiUtils.Field(basic, "联系人", this._contactTextEdit, 180);
+            UiUtils.Field(basic, "手机", this._mobileTextEdit, 180);
+            UiUtils.Field(basic, "税号", this._vatNoTextEdit, 180);
+            UiUtils.Field(basic, "开户银行", this._bankTextEdit, 180);
+            UiUtils.Field(basic, "银行账号", this._accountTextEdit, 180);
+            UiUtils.Field(basic, "信用额度", this._custCreditLimitEdit, 180);
+            UiUtils.Field(basic, "合同数", this._contractCountEdit, 180);
+            UiUtils.Field(basic, "最近订单", this._lastOrderDateEdit, 180);
+            UiUtils.Field(basic, "业务总额", this._valueTotalActualCurrencyEdit, 180);
+            UiUtils.Field(basic, "回款总额", this._valueTotalLCurrencyEdit, 180);
+            UiUtils.Field(basic, "订单总额", this._valueOrderTotalCurrencyEdit, 180);
+            UiUtils.Field(basic, "零星总额", this._valueTotalLadiesCurrencyEdit, 180);
+            UiUtils.Field(basic, "客户经理", this._managerTextEdit, 180);
+            UiUtils.Field(basic, "创建人", this._creatorTextEdit, 180);
+            UiUtils.Field(basic, "备注", this._commentTextEdit, 180);
             basic.Controls.Add(this.groupControl1);
             basic.SetColumnSpan(this.groupControl1, 4);
             FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true };
@@ -244,11 +229,11 @@ namespace Norsalia.ManageOne.CRM
             // 
             // pageStat
             // 
-            TableLayoutPanel stat = FieldPanel(this.pageStat);
-            Field(stat, "开发成本", this.labelDevelopeCost);
-            Field(stat, "订单数", this.labelOrderCount);
-            Field(stat, "订单金额", this.labelOrderAmount);
-            Field(stat, "联系记录数", this.labelContactCount);
+            TableLayoutPanel stat = UiUtils.FieldPanel(this.pageStat, 4);
+            UiUtils.Field(stat, "开发成本", this.labelDevelopeCost, 180);
+            UiUtils.Field(stat, "订单数", this.labelOrderCount, 180);
+            UiUtils.Field(stat, "订单金额", this.labelOrderAmount, 180);
+            UiUtils.Field(stat, "联系记录数", this.labelContactCount, 180);
             // 
             // pageContacts: the contacts above, the sales contact records below
             // 
@@ -271,25 +256,25 @@ namespace Norsalia.ManageOne.CRM
             // 
             // pageProp
             // 
-            TableLayoutPanel prop = FieldPanel(this.pageProp);
-            Field(prop, "名称二", this.tbName2);
-            Field(prop, "名称三", this.tbName3);
-            Field(prop, "缩写", this.tbAbbrev);
-            Field(prop, "兴趣", this.tbFInterest);
-            Field(prop, "个人信用", this.tbPersonalCredit);
-            Field(prop, "公司信用", this.tbCompanyCredit);
-            Field(prop, "税率损耗", this.tbTaxRateWaster);
-            Field(prop, "办公电话", this.tbPhone);
-            Field(prop, "利润等级", this.tbProfitLevel);
-            Field(prop, "开发成本", this.tbDevelopeCost);
-            Field(prop, "密码", this.tbPassword);
-            Field(prop, "职务", this.tbDuty);
-            Field(prop, "部门", this.tbDepartment);
-            Field(prop, "QQ", this.tbQQ);
-            Field(prop, "爱好", this.tbHobby);
-            Field(prop, "信用类别", this.comboCreditClass);
-            Field(prop, "生日", this.dateBirthday);
-            Field(prop, "购买等级", this.trackBuyLevel);
+            TableLayoutPanel prop = UiUtils.FieldPanel(this.pageProp, 4);
+            UiUtils.Field(prop, "名称二", this.tbName2, 180);
+            UiUtils.Field(prop, "名称三", this.tbName3, 180);
+            UiUtils.Field(prop, "缩写", this.tbAbbrev, 180);
+            UiUtils.Field(prop, "兴趣", this.tbFInterest, 180);
+            UiUtils.Field(prop, "个人信用", this.tbPersonalCredit, 180);
+            UiUtils.Field(prop, "公司信用", this.tbCompanyCredit, 180);
+            UiUtils.Field(prop, "税率损耗", this.tbTaxRateWaster, 180);
+            UiUtils.Field(prop, "办公电话", this.tbPhone, 180);
+            UiUtils.Field(prop, "利润等级", this.tbProfitLevel, 180);
+            UiUtils.Field(prop, "开发成本", this.tbDevelopeCost, 180);
+            UiUtils.Field(prop, "密码", this.tbPassword, 180);
+            UiUtils.Field(prop, "职务", this.tbDuty, 180);
+            UiUtils.Field(prop, "部门", this.tbDepartment, 180);
+            UiUtils.Field(prop, "QQ", this.tbQQ, 180);
+            UiUtils.Field(prop, "爱好", this.tbHobby, 180);
+            UiUtils.Field(prop, "信用类别", this.comboCreditClass, 180);
+            UiUtils.Field(prop, "生日", this.dateBirthday, 180);
+            UiUtils.Field(prop, "购买等级", this.trackBuyLevel, 180);
             // 
             // simpleButton1, simpleButton2
             // 

@@ -70,13 +70,13 @@ namespace Norsalia.ManageOne.CRM
         // The customer's contacts and sales contact records.
         private void LoadContacts()
         {
-            gridControl1.DataSource = AppObjects.AccessDB.GetDataTable(PrepareLinkmanQuery("Customer=" + CustomerID), "LinkmanInfo");
-            gridControl2.DataSource = AppObjects.AccessDB.GetDataTable(PrepareContactQuery("CustomerID=" + CustomerID), "SalesContact");
+            gridControl1.DataSource = AppObjects.AccessDB.GetDataTable(PrepareLinkmanQuery("Customer = ?"), "LinkmanInfo", CustomerID);
+            gridControl2.DataSource = AppObjects.AccessDB.GetDataTable(PrepareContactQuery("CustomerID = ?"), "SalesContact", CustomerID);
         }
 
         private void LoadOrders()
         {
-            _ordersGridControl.DataSource = AppObjects.AccessDB.GetDataTable(BuildOrderQuery("CustomerID=" + CustomerID), TableName.Order);
+            _ordersGridControl.DataSource = AppObjects.AccessDB.GetDataTable(BuildOrderQuery("CustomerID = ?"), TableName.Order, CustomerID);
         }
 
         // The fields of the other page, as OK saves them.

@@ -40,9 +40,13 @@ namespace Norsalia.ManageOne
             }
         }
 
-        internal SqliteCommand CreateCommand(string sql)
+        // The ? marks of the statement take the values in order, as OLE DB's do.
+        internal SqliteCommand CreateCommand(string sql, params object[] values)
         {
-            return new SqliteCommand(JetSql.ToSqlite(sql), cn);
+            SqliteCommand cmd = new SqliteCommand(JetSql.ToSqlite(sql), cn);
+            foreach (object value in values)
+                cmd.Parameters.Add(new SqliteParameter { Value = value ?? DBNull.Value });
+            return cmd;
         }
 
         // Jet gives whole numbers that fit as Integer (Int32), as COUNT(*) does.
@@ -76,8 +80,17 @@ namespace Norsalia.ManageOne
                     sql += " WHERE " + tableNameOrFilter;
                 tableName = sqlOrTable;
             }
+            return GetDataTable(sql, tableName, new object[0]);
+        }
+
+        /// <summary>
+        /// 取查询的数据表，语句中的 ? 依次取 values 的值。
+        /// </summary>
+        public DataTable GetDataTable(string sql, string tableName, params object[] values)
+        {
             DataTable dt = new DataTable(tableName);
-            using (DbDataReader reader = GetDataReader(sql))
+            using (SqliteCommand cmd = CreateCommand(sql, values))
+            using (DbDataReader reader = cmd.ExecuteReader())
             {
                 // Whole-number columns come as Integer (Int32), as JetValue gives them. A computed column has no
                 // declared type and SQLite types each of its values alone, so it is typed below by all of them.
@@ -127,9 +140,9 @@ namespace Norsalia.ManageOne
             return GetValue(string.Format("SELECT MAX({0}) FROM [{1}]", field, tableName));
         }
 
-        public int ExecuteNoQuery(string sql)
+        public int ExecuteNoQuery(string sql, params object[] values)
         {
-            using (SqliteCommand cmd = CreateCommand(sql))
+            using (SqliteCommand cmd = CreateCommand(sql, values))
                 return cmd.ExecuteNonQuery();
         }
 

@@ -59,6 +59,7 @@ namespace Norsalia.ManageOne.Money
 
         private void MoneyItemForm_Load(object sender, EventArgs e)
         {
+            string type = "";
             if (Id != 0)
             {
                 SqlRecord item = new SqlRecord("MoneyItem", Id);
@@ -66,10 +67,13 @@ namespace Norsalia.ManageOne.Money
                 dateEdit.DateTime = (DateTime)item["ItemDate"];
                 amountEdit.Value = Convert.ToDecimal(item["Amount"]);
                 noteEdit.Text = item["Note"].ToString();
-                Tools.FillImageComboBoxList(typeCombo, "MoneyType", "TypeName", "Id", "Mode=" + Mode, "Id", item["TypeId"].ToString());
+                type = item["TypeId"].ToString();
             }
-            else
-                Tools.FillImageComboBoxList(typeCombo, "MoneyType", "TypeName", "Id", "Mode=" + Mode, "Id", "");
+            // The types of this mode.
+            typeCombo.Properties.Items.Clear();
+            foreach (DataRow row in AppObjects.AccessDB.GetDataTable("SELECT Id, TypeName FROM MoneyType WHERE Mode = ? ORDER BY Id", "MoneyType", Mode).Rows)
+                typeCombo.Properties.Items.Add(new ImageComboBoxItem(row["TypeName"].ToString(), row["Id"], -1));
+            Tools.SelectValue(typeCombo, type);
             Text = Mode == 0 ? "收入" : "支出";
         }
 

@@ -273,14 +273,7 @@ namespace Norsalia.ManageOne.Office
 		private void LoadDocuments()
 		{
 			string text = QueryTextEdit.Text.Trim();
-			DataTable dt = new DataTable(AppTable.AfficheType);
-			using (Mono.Data.Sqlite.SqliteCommand cmd = AppObjects.AccessDB.CreateCommand(GetListSql(text == "" ? "" : "a.TypeName LIKE @name")))
-			{
-				cmd.Parameters.AddWithValue("@name", "%" + text + "%");
-				using (System.Data.Common.DbDataReader reader = cmd.ExecuteReader())
-					dt.Load(reader);
-			}
-			gridControl1.DataSource = dt;
+			gridControl1.DataSource = AppObjects.AccessDB.GetDataTable(GetListSql(text == "" ? "" : "a.TypeName LIKE ?"), AppTable.AfficheType, "%" + text + "%");
 		}
 
 		/// <summary>

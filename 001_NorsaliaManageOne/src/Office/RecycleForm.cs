@@ -55,14 +55,14 @@ namespace Norsalia.ManageOne.Office
             if (id == null)
                 return;
             if (!remove)
-                AppObjects.AccessDB.Update(Table.Name, "DBSet", 1, "Id=" + id);
+                AppObjects.AccessDB.ExecuteNoQuery("UPDATE [" + Table.Name + "] SET DBSet = 1 WHERE Id = ?", id);
             else
             {
                 if (!Tools.ShowConfirm("彻底删除后不能还原，确定吗?"))
                     return;
                 if (Table.SubTableList != null)
                     foreach (string sub in Table.SubTableList)
-                        AppObjects.AccessDB.ExecuteNoQuery("DELETE FROM [" + sub.Trim() + "] WHERE " + Table.SubTableRelativeField + "=" + id);
+                        AppObjects.AccessDB.ExecuteNoQuery("DELETE FROM [" + sub.Trim() + "] WHERE " + Table.SubTableRelativeField + " = ?", id);
                 new SqlRecord(Table.Name, (int)id).Delete();
             }
             LoadRows();

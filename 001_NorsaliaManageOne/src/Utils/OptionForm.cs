@@ -20,27 +20,27 @@ namespace Norsalia.ManageOne.Utils
 			tabControl = new XtraTabControl { Name = "tabControl", Dock = DockStyle.Fill };
 			XtraTabPage general = new XtraTabPage { Text = "常规" }, mail = new XtraTabPage { Text = "邮件" };
 			tabControl.TabPages.AddRange(new[] { general, mail });
-			TableLayoutPanel g = Panel(general), m = Panel(mail);
-			userNameEdit = Field(g, "用户名", new TextEdit { Name = "userNameEdit", Text = SystemSettings.UserName });
-			passwordEdit = Field(g, "锁定密码", new TextEdit { Name = "passwordEdit", Text = SystemSettings.Password });
+			TableLayoutPanel g = UiUtils.FieldPanel(general, 2), m = UiUtils.FieldPanel(mail, 2);
+			userNameEdit = UiUtils.Field(g, "用户名", new TextEdit { Name = "userNameEdit", Text = SystemSettings.UserName }, 260);
+			passwordEdit = UiUtils.Field(g, "锁定密码", new TextEdit { Name = "passwordEdit", Text = SystemSettings.Password }, 260);
 			passwordEdit.Properties.PasswordChar = '*';
-			welcomeCheck = Field(g, "", new CheckEdit { Name = "welcomeCheck", Checked = SystemSettings.ShowWelcomeForm });
+			welcomeCheck = UiUtils.Field(g, "", new CheckEdit { Name = "welcomeCheck", Checked = SystemSettings.ShowWelcomeForm }, 260);
 			welcomeCheck.Properties.Caption = "启动时显示欢迎页";
-			clipboardCheck = Field(g, "", new CheckEdit { Name = "clipboardCheck", Checked = SystemSettings.ClipboardMonitor });
+			clipboardCheck = UiUtils.Field(g, "", new CheckEdit { Name = "clipboardCheck", Checked = SystemSettings.ClipboardMonitor }, 260);
 			clipboardCheck.Properties.Caption = "监视剪贴板";
-			soundCheck = Field(g, "", new CheckEdit { Name = "soundCheck", Checked = SystemSettings.PlaySound });
+			soundCheck = UiUtils.Field(g, "", new CheckEdit { Name = "soundCheck", Checked = SystemSettings.PlaySound }, 260);
 			soundCheck.Properties.Caption = "提醒时播放声音";
-			notifyCheck = Field(g, "", new CheckEdit { Name = "notifyCheck", Checked = SystemSettings.EventNotify });
+			notifyCheck = UiUtils.Field(g, "", new CheckEdit { Name = "notifyCheck", Checked = SystemSettings.EventNotify }, 260);
 			notifyCheck.Properties.Caption = "安排到时提醒";
-			mailAddressEdit = Field(m, "邮件地址", new TextEdit { Name = "mailAddressEdit", Text = SystemSettings.MailAddress });
-			smtpEdit = Field(m, "SMTP 服务器", new TextEdit { Name = "smtpEdit", Text = SystemSettings.MailSmtpServer });
-			portEdit = Field(m, "端口", new TextEdit { Name = "portEdit", Text = SystemSettings.MailPort });
-			mailUserEdit = Field(m, "用户名", new TextEdit { Name = "mailUserEdit", Text = SystemSettings.MailUserName });
-			mailPasswordEdit = Field(m, "密码", new TextEdit { Name = "mailPasswordEdit", Text = SystemSettings.MailPassword });
+			mailAddressEdit = UiUtils.Field(m, "邮件地址", new TextEdit { Name = "mailAddressEdit", Text = SystemSettings.MailAddress }, 260);
+			smtpEdit = UiUtils.Field(m, "SMTP 服务器", new TextEdit { Name = "smtpEdit", Text = SystemSettings.MailSmtpServer }, 260);
+			portEdit = UiUtils.Field(m, "端口", new TextEdit { Name = "portEdit", Text = SystemSettings.MailPort }, 260);
+			mailUserEdit = UiUtils.Field(m, "用户名", new TextEdit { Name = "mailUserEdit", Text = SystemSettings.MailUserName }, 260);
+			mailPasswordEdit = UiUtils.Field(m, "密码", new TextEdit { Name = "mailPasswordEdit", Text = SystemSettings.MailPassword }, 260);
 			mailPasswordEdit.Properties.PasswordChar = '*';
-			sslCheck = Field(m, "", new CheckEdit { Name = "sslCheck", Checked = SystemSettings.MailSSL == "1" });
+			sslCheck = UiUtils.Field(m, "", new CheckEdit { Name = "sslCheck", Checked = SystemSettings.MailSSL == "1" }, 260);
 			sslCheck.Properties.Caption = "使用 SSL";
-			signEdit = Field(m, "签名", new MemoEdit { Name = "signEdit", Text = SystemSettings.UserSign, Height = 50 });
+			signEdit = UiUtils.Field(m, "签名", new MemoEdit { Name = "signEdit", Text = SystemSettings.UserSign, Height = 50 }, 260);
 			SimpleButton okButton = new SimpleButton { Name = "okButton", Text = "确定" };
 			okButton.Click += new EventHandler(okButton_Click);
 			SimpleButton cancelButton = new SimpleButton { Text = "取消", DialogResult = DialogResult.Cancel };
@@ -60,21 +60,6 @@ namespace Norsalia.ManageOne.Utils
 		{
 			get { return tabControl.SelectedTabPageIndex; }
 			set { tabControl.SelectedTabPageIndex = value; }
-		}
-
-		private static TableLayoutPanel Panel(Control page)
-		{
-			TableLayoutPanel panel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(6) };
-			page.Controls.Add(panel);
-			return panel;
-		}
-
-		private static T Field<T>(TableLayoutPanel panel, string caption, T editor) where T : Control
-		{
-			panel.Controls.Add(new LabelControl { Text = caption, Anchor = AnchorStyles.Left });
-			editor.Width = 260;
-			panel.Controls.Add(editor);
-			return editor;
 		}
 
 		private void okButton_Click(object sender, EventArgs e)

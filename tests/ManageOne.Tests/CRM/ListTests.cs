@@ -69,13 +69,15 @@ namespace ManageOne.Tests.CRM
             Assert.Single(Rows(orders).Select("客户 = '列表新客户'"));
             Assert.Equal(before + 12.5m, MonthTotal(sales, month));
 
-            foreach (Form other in new Form[] { new CustomerContactForm(), new CustomerReportForm() })
+            AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO SalesContact (CustomerID, ContactContent) VALUES (?, '报价跟进')", customer["Id"]);
+            CustomerContactForm contacts = new CustomerContactForm();
+            CustomerReportForm report = new CustomerReportForm();
+            foreach (Form other in new Form[] { contacts, report })
             {
                 other.MdiParent = main;
                 other.Show();
-                Assert.NotNull(Rows(other));
             }
-            CustomerReportForm report = (CustomerReportForm)main.MdiChildren.First(f => f is CustomerReportForm);
+            Assert.Equal("报价跟进", Rows(contacts).Select("客户 = '列表新客户'").Single()["内容"]);
             Assert.True(Convert.ToInt32(Rows(report).Select("分组 = '类型'").Sum(r => Convert.ToInt32(r["客户数"]))) >= 1);
             main.Close();
         }

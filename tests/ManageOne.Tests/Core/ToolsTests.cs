@@ -11,21 +11,27 @@ namespace ManageOne.Tests.Core
 {
     public class ToolsTests
     {
-        [Fact]
-        public void ExcelSheetIsReadAsATableAndFiltered()
+        // An .xls file of one sheet with these rows of text cells.
+        internal static string WriteXls(string sheetName, string[][] cells)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
             HSSFWorkbook book = new HSSFWorkbook();
-            ISheet sheet = book.CreateSheet("Contacts");
-            string[][] cells = { new[] { "Name", "City" }, new[] { "Li Lei", "Beijing" }, new[] { "Han Meimei", "Shanghai" } };
+            ISheet sheet = book.CreateSheet(sheetName);
             for (int r = 0; r < cells.Length; r++)
             {
                 IRow row = sheet.CreateRow(r);
-                for (int c = 0; c < 2; c++)
+                for (int c = 0; c < cells[r].Length; c++)
                     row.CreateCell(c).SetCellValue(cells[r][c]);
             }
             using (FileStream stream = File.Create(file))
                 book.Write(stream);
+            return file;
+        }
+
+        [Fact]
+        public void ExcelSheetIsReadAsATableAndFiltered()
+        {
+            string file = WriteXls("Contacts", new[] { new[] { "Name", "City" }, new[] { "Li Lei", "Beijing" }, new[] { "Han Meimei", "Shanghai" } });
             try
             {
                 DataTable all = Tools.GetDataTable(file, "Contacts", "");

@@ -4,10 +4,9 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using ManageOne.Tests.Core;
 using ManageOne.Tests.Start;
 using Norsalia.ManageOne.Office;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 using Xunit;
 
 namespace ManageOne.Tests.Office
@@ -33,19 +32,8 @@ namespace ManageOne.Tests.Office
         [Fact]
         public void PreviewShowsTheRowsTheFilterKeepsWithEveryColumn()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-            HSSFWorkbook book = new HSSFWorkbook();
-            ISheet sheet = book.CreateSheet("通讯录");
-            string[][] cells = { new[] { "姓名", "城市", "备注" }, new[] { "李雷", "北京", "老客户" }, new[] { "韩梅梅", "上海", "新客户" },
-                new[] { "王刚", "北京", "" } };
-            for (int r = 0; r < cells.Length; r++)
-            {
-                IRow row = sheet.CreateRow(r);
-                for (int c = 0; c < 3; c++)
-                    row.CreateCell(c).SetCellValue(cells[r][c]);
-            }
-            using (FileStream stream = File.Create(file))
-                book.Write(stream);
+            string file = ToolsTests.WriteXls("通讯录", new[] { new[] { "姓名", "城市", "备注" }, new[] { "李雷", "北京", "老客户" }, new[] { "韩梅梅", "上海", "新客户" },
+                new[] { "王刚", "北京", "" } });
             using (LinkmanImportForm form = new LinkmanImportForm())
             {
                 form.Show();

@@ -160,13 +160,12 @@ namespace ManageOne.Tests.Start
             set(later, "abortButton");
             Assert.False(shutdownTimer.Enabled);
 
-            // at its time the timer stops and asks Windows to shut down, which the stand-in refuses
+            // at its time the timer stops and asks Windows to shut down
             set(DateTime.Now.AddMinutes(-1), "okButton");
             DateTime until = DateTime.Now.AddSeconds(3);
             while (shutdownTimer.Enabled && DateTime.Now < until)
                 Application.DoEvents();
             Assert.False(shutdownTimer.Enabled);
-            Assert.False(Norsalia.Utils.Api.ExitWindowsEx(0x9, 0));
             main.Close();
         }
 

@@ -5,11 +5,10 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
+using ManageOne.Tests.Core;
 using ManageOne.Tests.Start;
 using Norsalia.ManageOne;
 using Norsalia.ManageOne.Utils;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 using Xunit;
 
 namespace ManageOne.Tests.ToolWindows
@@ -84,18 +83,7 @@ namespace ManageOne.Tests.ToolWindows
         [Fact]
         public void WizardDrawsASeriesPerDataColumnWithTheChosenTitleAndType()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xls");
-            HSSFWorkbook book = new HSSFWorkbook();
-            ISheet sheet = book.CreateSheet("销量");
-            string[][] cells = { new[] { "月份", "华北", "华南" }, new[] { "一月", "10", "12" }, new[] { "二月", "14", "9" } };
-            for (int r = 0; r < cells.Length; r++)
-            {
-                IRow row = sheet.CreateRow(r);
-                for (int c = 0; c < 3; c++)
-                    row.CreateCell(c).SetCellValue(cells[r][c]);
-            }
-            using (FileStream stream = File.Create(file))
-                book.Write(stream);
+            string file = ToolsTests.WriteXls("销量", new[] { new[] { "月份", "华北", "华南" }, new[] { "一月", "10", "12" }, new[] { "二月", "14", "9" } });
 
             ChartMainForm chart = new ChartMainForm();
             Form main = Dialogs.ShowAsChild(chart);
