@@ -46,19 +46,13 @@ namespace Norsalia.ManageOne
             string selected = items[items.Length - 1];
             SqliteCommand cmd;
             if (items.Length == 2)
-            {
-                cmd = AppObjects.AccessDB.CreateCommand("SELECT ItemValue, ItemText, ImageIndex FROM MO_LIST WHERE ListName = @name ORDER BY Id");
-                cmd.Parameters.AddWithValue("@name", items[0]);
-            }
+                cmd = AppObjects.AccessDB.CreateCommand("SELECT ItemValue, ItemText, ImageIndex FROM MO_LIST WHERE ListName = ? ORDER BY Id", items[0]);
             else
             {
                 combo.Properties.Items.Clear();
-                using (SqliteCommand exists = AppObjects.AccessDB.CreateCommand("SELECT COUNT(*) FROM sqlite_master WHERE name = @name"))
-                {
-                    exists.Parameters.AddWithValue("@name", items[0]);
+                using (SqliteCommand exists = AppObjects.AccessDB.CreateCommand("SELECT COUNT(*) FROM sqlite_master WHERE name = ?", items[0]))
                     if (Convert.ToInt32(exists.ExecuteScalar()) == 0)
                         return;
-                }
                 string sql = string.Format("SELECT {0}, {1} FROM {2}", items[2], items[1], items[0]);
                 if (items.Length > 4 && items[3] != "")
                     sql += " WHERE " + items[3];
