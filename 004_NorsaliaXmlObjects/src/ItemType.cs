@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using System.Security;
 using System.Text;
 
 namespace Norsalia.XmlObjects 
@@ -201,7 +202,7 @@ namespace Norsalia.XmlObjects
 					Array a = (Array)value;
                     StringBuilder b = new StringBuilder();
 					for(int k = 0; k < a.Length; k++)
-						b.AppendFormat("<{0}>{1}</{0}>", aNameAttr.Name, a.GetValue(k).ToString()); 
+						b.AppendFormat("<{0}>{1}</{0}>", aNameAttr.Name, SecurityElement.Escape(Convert.ToString(a.GetValue(k)))); 
 					return b.ToString();
 				}
 			} 

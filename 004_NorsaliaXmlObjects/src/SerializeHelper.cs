@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 
@@ -7,13 +8,14 @@ namespace Norsalia.XmlObjects
 {
 	public class SerializeHelper
 	{
-		public static object DecodeToObject(byte[] bytes) 
+		public static object DecodeToObject(byte[] bytes, Type type) 
 		{
 			object o = new object();
 			if (bytes.Length <= 0)
 				return null;
 
 			BinaryFormatter b = new BinaryFormatter();
+			b.Binder = new MemberTypeBinder(type);
 			MemoryStream m = new MemoryStream();
 			m.Write(bytes, 0, bytes.Length);
 			m.Position = 0;
@@ -26,7 +28,7 @@ namespace Norsalia.XmlObjects
 			return o;
 		}
 
-		public static object DecodeToObject(string s) 
+		public static object DecodeToObject(string s, Type type) 
 		{
 			if (!s.StartsWith("Object:"))
 				return null;
@@ -40,7 +42,7 @@ namespace Norsalia.XmlObjects
 
 			Array.Clear(ss, 0, ss.Length);
 
-			return SerializeHelper.DecodeToObject(bytes);
+			return SerializeHelper.DecodeToObject(bytes, type);
 		}
 
 		public static byte[] EncodeToBytes(Object obj) 
@@ -86,6 +88,42 @@ namespace Norsalia.XmlObjects
 			}
 
 			return value;
+		}
+
+		/// <summary>
+		/// Admits only the type a member declares and the types it is made of (its element and generic
+		/// argument types), so stored bytes come back as what the member holds and as nothing else.
+		/// </summary>
+		private class MemberTypeBinder : SerializationBinder
+		{
+			private Type type;
+
+			public MemberTypeBinder(Type type)
+			{
+				this.type = type;
+			}
+
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type t = Type.GetType(typeName + ", " + assemblyName);
+				if (t == null || !Admits(type, t))
+					throw new SerializationException(typeName + " is not stored as " + type.FullName);
+				return t;
+			}
+
+			private static bool Admits(Type declared, Type t)
+			{
+				if (t.IsArray)
+					return Admits(declared, t.GetElementType());
+				if (declared.IsAssignableFrom(t))
+					return true;
+				if (declared.HasElementType)
+					return Admits(declared.GetElementType(), t);
+				foreach (Type argument in declared.GetGenericArguments())
+					if (Admits(argument, t))
+						return true;
+				return false;
+			}
 		}
 	}
 }

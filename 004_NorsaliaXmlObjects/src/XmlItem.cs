@@ -170,7 +170,7 @@ namespace Norsalia.XmlObjects
 			if (t == null)
 				return;
 			if (t != typeof(string) && value.StartsWith("Object:"))
-				itemType.SetValue(name, SerializeHelper.DecodeToObject(value));
+				itemType.SetValue(name, SerializeHelper.DecodeToObject(value, t));
 			else
 				itemType.SetValue(name, value);
 		}

@@ -40,7 +40,7 @@ namespace ManageOne.Tests.XmlObjects
         {
             Grid grid = new Grid();
             grid.Caption = "a<b";
-            grid.Columns.Add(new Column { Name = "ID", ColumnWidth = 40, Visible = true, Note = "key & id", Tags = new[] { "x", "y" }, Extra = new Version(1, 2) });
+            grid.Columns.Add(new Column { Name = "ID", ColumnWidth = 40, Visible = true, Note = "key & id", Tags = new[] { "x", "a&<b>", null }, Extra = new Version(1, 2) });
             grid.Columns.Add(new Column { Name = "Name", ColumnWidth = 120 });
             grid.Focused = new Column { Name = "Name" };
             return grid;
@@ -70,7 +70,7 @@ namespace ManageOne.Tests.XmlObjects
             Assert.Equal(40, id.ColumnWidth);
             Assert.True(id.Visible);
             Assert.Equal("key & id", id.Note);
-            Assert.Equal(new[] { "x", "y" }, id.Tags);
+            Assert.Equal(new[] { "x", "a&<b>", "" }, id.Tags);
             Assert.Equal(new Version(1, 2), id.Extra);
             Assert.Equal(120, ((Column)loaded.Columns[1]).ColumnWidth);
             Assert.Equal("Name", loaded.Focused.Name);
@@ -107,8 +107,10 @@ namespace ManageOne.Tests.XmlObjects
         {
             string s = SerializeHelper.EncodeToString(new Version(3, 4));
             Assert.StartsWith("Object:", s);
-            Assert.Equal(new Version(3, 4), SerializeHelper.DecodeToObject(s));
-            Assert.Null(SerializeHelper.DecodeToObject("3,4"));
+            Assert.Equal(new Version(3, 4), SerializeHelper.DecodeToObject(s, typeof(Version)));
+            Assert.Null(SerializeHelper.DecodeToObject("3,4", typeof(Version)));
+            // a value comes back only as the type its member declares
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => SerializeHelper.DecodeToObject(s, typeof(System.Collections.ArrayList)));
         }
     }
 }
