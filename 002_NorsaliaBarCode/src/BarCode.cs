@@ -737,6 +737,7 @@ public class BarEnumerator : IEnumerator {
 		return true;
 	}
 	public void Reset() {
+		_bcenum = _symbol.EnumerateBars();
 		_bEnumStart = true;
 		_currentValid = false;
 	}

@@ -88,8 +88,9 @@ namespace Norsalia.BarCode
 		}
 		protected override void Dispose( bool disposing )
 		{
-			// Nothing beyond the base is released. The BarCode object and the event subscription
-			// stay with this control.
+			// The BarCode object may live on elsewhere, so this control stops observing it.
+			if( disposing )
+				_barcode.BarCodeChanged -= new EventHandler(BarCode_BarCodeChanged);
 			base.Dispose( disposing );
 		}
 		#endregion

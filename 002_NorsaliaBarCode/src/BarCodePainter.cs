@@ -534,6 +534,7 @@ namespace Norsalia.BarCode
 
 
 			g.DrawString(s, font, brush, x, y+yd, sf);
+			sf.Dispose();
 
 		}
 
@@ -659,7 +660,7 @@ namespace Norsalia.BarCode
 				
 				if((style & BarCodeSpec.BCS_1WIDTHxHEIGHTS) != 0)
 				{
-					if(_barcode._type == BarCodeType.POSTNET)
+					if(_barcode._type == BarCodeType.POSTNET || _barcode._type == BarCodeType.PLANET)
 					{
 						// Postal symbols split the bar height into fixed fractions. Example: a
 						// 70-unit height gives a 40-unit delta, so short bars keep only the lower
@@ -769,7 +770,7 @@ namespace Norsalia.BarCode
 				prevWidth = Width;
 
 				// Bars are skipped when only size, only text or only background is asked for, and
-				// when the gaps together reach the width test.
+				// when the gaps together fill the height.
 				if(((_flags & BarCodeDrawFlags.CalculateSizeOnly) == 0) && ((_flags & BarCodeDrawFlags.DrawTextOnly) == 0) && ((_flags & BarCodeDrawFlags.DrawBackgroundOnly) == 0) && ((TopGap + BottomGap) < _vrcActualRect2.Height))
 				{
 					_g.FillRectangle(_brushText, barRect);
@@ -807,6 +808,14 @@ namespace Norsalia.BarCode
 		private void DrawEnd()
 		{
 			_barcode.SetActualRectangle(_vrcActualRect.X, _vrcActualRect.Y, _vrcActualRect.Width, _vrcActualRect.Height);
+			// A painter draws once, so the brushes and fonts it made are released here.
+			_brushText.Dispose();
+			if(_brushBack != null)
+				_brushBack.Dispose();
+			if(_UPCSmallFont != _fontNormal)
+				_UPCSmallFont.Dispose();
+			if(_fontNormal != _fontOld)
+				_fontNormal.Dispose();
 		}
 
 		private void DrawInit()

@@ -95,8 +95,8 @@ namespace Norsalia.BarCode
                             return aaABC[0][c - 'a' + 15];
                         } // asci lower or upper 
 
-                        // Punctuation from entry 41 on is searched linearly; the bound of 49 stays
-                        // one short of the last entry.
+                        // Punctuation from entry 41 on is searched linearly; the bound of 49 takes in
+                        // the last entry, '*', which ValidateData has already refused as data.
                         int index = 41;
                         while (index < 49)
                         {
