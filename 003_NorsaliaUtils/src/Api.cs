@@ -28,6 +28,9 @@ namespace Norsalia.Utils {
 		public static extern bool DeleteDC(IntPtr hdc);
 
 		[DllImport("gdi32")]
+		public static extern bool DeleteObject(IntPtr hObject);
+
+		[DllImport("gdi32")]
 		public static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
 
 		[DllImport("shell32")]

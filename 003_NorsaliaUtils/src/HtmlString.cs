@@ -75,12 +75,12 @@ namespace Norsalia.Utils {
                 Match m = regex2.Match(HtmlFragment);
                 if (m.Success) {
                     // The first MatchPattern match is replaced by the new attribute text. If there
-                    // is no match, the attribute is inserted instead.
+                    // is no match, the attribute is inserted at the end of the Tag's opening tag.
                     HtmlFragment = StringHelper.Replace(HtmlFragment, m.Index, m.Length, result);
 
                     return HtmlFragment;
                 } else {
-                    HtmlFragment = HtmlFragment.Insert(pos, result);
+                    HtmlFragment = HtmlFragment.Insert(HtmlFragment.IndexOf(">", regex1.Match(HtmlFragment).Index), result);
                 }
             }
 
@@ -94,7 +94,7 @@ namespace Norsalia.Utils {
             }
 
             // An existing target, quoted or bare, is replaced. Otherwise the target goes before
-            // the last character, which is taken to be '>'.
+            // the first '>', the end of the opening tag.
             string pattern2 = @"target\s*=\s*['""]\w+['""]|target\s*=\s*\w+";
             Regex regex2 = new Regex(pattern2, RegexOptions.IgnoreCase);
             Match m = regex2.Match(Anchor);
@@ -103,7 +103,7 @@ namespace Norsalia.Utils {
                 Anchor = StringHelper.Replace(Anchor, m.Index, m.Length, Target);
                 return Anchor;
             } else {
-                Anchor = Anchor.Substring(0, Anchor.Length - 1) + Target + ">";
+                Anchor = Anchor.Insert(Anchor.IndexOf(">"), Target);
                 return Anchor;
             }
         }

@@ -443,18 +443,18 @@ namespace Norsalia.Utils
 		/// <returns></returns>
 		public static string GetUrlFileExtension(string Url)
 		{
-			// Example: "/a/b.htm?x" gives slash 0, point 4 and end 8, so it returns "htm". A URL
-			// with no '.' returns "".
-			int slash=Url.IndexOf("/");
-			int point=Url.LastIndexOf(".");
+			// Only the last part of the path counts. Example: "/a/b.htm?x" gives slash 2, point 4 and
+			// end 8, so it returns "htm". A last part with no '.' returns "".
 			int end=Url.IndexOf("?");
 			
 			if(end<0)
 			{
 				end=Url.Length;
 			}
+			int slash=Url.Substring(0,end).LastIndexOf("/");
+			int point=Url.Substring(0,end).LastIndexOf(".");
 			
-			if(slash<=point && point>0)
+			if(slash<point)
 			{
 				return Url.Substring(point+1,end-point-1);
 			}
@@ -490,7 +490,7 @@ namespace Norsalia.Utils
 			
 			if(request.Url.Port!=80)
 			{
-				url=url+":"+request.Url.Port.ToString()+"/";
+				url=url+":"+request.Url.Port.ToString();
 			}
 			
 			if(request.ApplicationPath!="/")
@@ -515,7 +515,10 @@ namespace Norsalia.Utils
 			{
 				webRequest				= WebRequest.Create(sUrl);
 				webResponse			= webRequest.GetResponse();
-				bitmap              = new System.Drawing.Bitmap(webResponse.GetResponseStream());
+				// The bitmap reads its stream for as long as it lives, so it gets a copy that outlives the response.
+				MemoryStream image  = new MemoryStream();
+				webResponse.GetResponseStream().CopyTo(image);
+				bitmap              = new System.Drawing.Bitmap(image);
 				return  bitmap;
 			}
 				//在异常处理中返回一个空对象
@@ -739,8 +742,9 @@ namespace Norsalia.Utils
 				if(cookie==null)
 				{
 					cookie= new HttpCookie(nameCookie,value.ToString());
-					cookie.Expires = DateTime.MaxValue;
 				}
+				// A cookie read from the request carries no expiry, so it is set again to keep it.
+				cookie.Expires = DateTime.MaxValue;
 				// The slice is set as a subkey, and the whole cookie with all its subkeys is sent
 				// back in the response.
 				cookie.Values[nameSliced]=value.ToString();

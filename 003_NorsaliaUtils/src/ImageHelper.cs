@@ -130,7 +130,10 @@ namespace Norsalia.Utils {
 			Api.DeleteDC(hdc);
 			Api.DeleteDC(memDC);
 
-			return Image.FromHbitmap(hBitMap);
+			// FromHbitmap copies the GDI bitmap, whose handle is then deleted.
+			Bitmap screen = Image.FromHbitmap(hBitMap);
+			Api.DeleteObject(hBitMap);
+			return screen;
 		}
 		#endregion
 		#region 获取屏幕大小
@@ -170,7 +173,10 @@ namespace Norsalia.Utils {
 					new Image.GetThumbnailImageAbort(ThumbnailCallback);
 				int w = System.Convert.ToInt32(myImage.Width * Percent);
 				int h = System.Convert.ToInt32(myImage.Height * Percent);
-				return myImage.GetThumbnailImage(w, h, myCallBack, IntPtr.Zero);
+				// The thumbnail is a new image, so the file's image is released.
+				Image thumbnail = myImage.GetThumbnailImage(w, h, myCallBack, IntPtr.Zero);
+				myImage.Dispose();
+				return thumbnail;
 			}
 		}
 		/// <summary>
@@ -217,7 +223,9 @@ namespace Norsalia.Utils {
 				Image.GetThumbnailImageAbort myCallBack =
 					new Image.GetThumbnailImageAbort(ThumbnailCallback);
 				// Width and Height are used as given; the aspect ratio is not kept.
-				return myImage.GetThumbnailImage(Width, Height, myCallBack, IntPtr.Zero);
+				Image thumbnail = myImage.GetThumbnailImage(Width, Height, myCallBack, IntPtr.Zero);
+				myImage.Dispose();
+				return thumbnail;
 			}
 		}
 		/// <summary>
@@ -295,7 +303,8 @@ namespace Norsalia.Utils {
 			
 			//将大图赋给小图做完处理后赋给Image类
 			if (ww <= w && wh <= h) {
-				watermark = new Bitmap(watermark, ww, wh);
+				using (Bitmap original = watermark)
+					watermark = new Bitmap(original, ww, wh);
 				// x and y start at the top-left margin, which any location value not listed below
 				// also uses. s and c move to the centre. For example, w=1000, ww=180 and m=0.1
 				// give x=100 and s=310, so a centred mark starts at 410.
@@ -352,13 +361,15 @@ namespace Norsalia.Utils {
 						if (R+25 < 255) R += 25;
 						if (G+25 < 255) G += 25;
 						if (B+25 < 255) B += 25;
-						g.DrawEllipse(new Pen(new SolidBrush(Color.FromArgb(gg, R, G, B))), x+i, y+S, 1, 1);
+						using (Pen pen = new Pen(Color.FromArgb(gg, R, G, B)))
+							g.DrawEllipse(pen, x+i, y+S, 1, 1);
 					}
 				}
 				source = (Image) image;
 			
 				g.Dispose();
 			}
+			watermark.Dispose();
 			return source;
 		}
 		#endregion

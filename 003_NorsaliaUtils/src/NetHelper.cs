@@ -22,7 +22,8 @@ namespace Norsalia.Utils
                 {
                     ServerName = Dns.GetHostName();
                 }
-                byte[] addressBytes = GetIPHostEntry(ServerName).AddressList[0].GetAddressBytes();
+                // The first IPv4 address: an IPv6 one has no dotted form.
+                byte[] addressBytes = Array.Find(GetIPHostEntry(ServerName).AddressList, a => a.AddressFamily == AddressFamily.InterNetwork).GetAddressBytes();
                 string split = ".";
                 string[] values = new string[] { addressBytes[0].ToString(), addressBytes[1].ToString(), addressBytes[2].ToString(), addressBytes[3].ToString() };
                 return StringHelper.LinkString(split, values);
@@ -42,11 +43,12 @@ namespace Norsalia.Utils
         {
             try
             {
-                IPHostEntry entry = GetIPHostEntry(ServerName);
-                string[] strArray = new string[entry.AddressList.Length];
-                for (int i = 0; i < entry.AddressList.Length; i++)
+                // The IPv4 addresses, in dotted form.
+                IPAddress[] addressList = Array.FindAll(GetIPHostEntry(ServerName).AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
+                string[] strArray = new string[addressList.Length];
+                for (int i = 0; i < addressList.Length; i++)
                 {
-                    byte[] addressBytes = entry.AddressList[i].GetAddressBytes();
+                    byte[] addressBytes = addressList[i].GetAddressBytes();
                     strArray[i] = StringHelper.LinkString(".", new string[] { addressBytes[0].ToString(), addressBytes[1].ToString(), addressBytes[2].ToString(), addressBytes[3].ToString() });
                 }
                 return strArray;
@@ -110,8 +112,17 @@ namespace Norsalia.Utils
                 {
                     IPAddress address = addressList[i];
                     IPEndPoint remoteEP = new IPEndPoint(address, port);
-                    Socket socket3 = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    socket3.Connect(remoteEP);
+                    Socket socket3 = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                    try
+                    {
+                        socket3.Connect(remoteEP);
+                    }
+                    catch (SocketException)
+                    {
+                        // This address refuses or cannot be reached: its socket is closed and the next one tried.
+                        socket3.Close();
+                        continue;
+                    }
                     if (!socket3.Connected)
                     {
                         continue;

@@ -88,8 +88,10 @@ namespace Norsalia.Utils
 		public void Dispose()
 		{			
 			// Fields are set to null, so a second Dispose does nothing; errors from Shutdown or
-			// Close are ignored.
+			// Close are ignored. The event is set before it is closed, so a send waiting on it
+			// returns.
 			if(this.SenderDone != null){
+				this.SenderDone.Set();
 				this.SenderDone.Close();
 				this.SenderDone = null;
 			}
@@ -131,8 +133,10 @@ namespace Norsalia.Utils
 				// wait for timeout completed or callback executed
 				if(this.TimeOut > 0){
 					// After TimeOut milliseconds the wait ends whether or not the send has
-					// finished; BytesSent then still reads 0.
-					this.SenderDone.WaitOne(this.TimeOut,true);			
+					// finished; BytesSent then still reads 0, and the data is not sent again.
+					if(!this.SenderDone.WaitOne(this.TimeOut,true)){
+						this.Running = false;
+					}
 				}
 				else{
 					this.SenderDone.WaitOne();
@@ -174,7 +178,7 @@ namespace Norsalia.Utils
 			}
 			else{
 				this.Running = true;
-				// Only the callback or the empty-data path clears Running.
+				// Only the callback, a timed-out wait or the empty-data path clears Running.
 				while(this.Running){
 					this.Send();
 				}
@@ -188,15 +192,21 @@ namespace Norsalia.Utils
 		private void SendCallback(IAsyncResult ar)
 		{			
 			Socket s = ar.AsyncState as Socket;
+			// Cleared first, so a Sent handler that disposes this sender ends the blocking loop.
+			this.Running = false;
 			if(s != null){
 				// Sent is raised before the event is set, so in blocking mode the handler finishes
 				// before Send returns, unless the wait has already timed out.
-				this.bytesSent = s.EndSend(ar);
+				try{
+					this.bytesSent = s.EndSend(ar);
+				}
+				catch(SocketException){
+					// The peer reset the connection: Sent reports that nothing was sent.
+				}
 				// Raise Sent event
 				this.OnSent(this.bytesSent);
 			}
 
-			this.Running = false;
 			// Checked because a Sent handler may call Dispose, as in the class sample, which
 			// closes the event and sets it to null.
 			if(this.SenderDone != null){

@@ -609,8 +609,8 @@ namespace Norsalia.Utils
         {
             string SqlQuery;
             SqlQuery = @"USE {0};DBCC SHRINKFILE ({1}, TRUNCATEONLY);USE {2}";
-            SqlQuery = string.Format(SqlQuery, QuoteName(dbName), LogFile, QuoteName(Database));
-            return ExecuteNoQuery(SqlQuery) == 1;  // 使用1表示成功
+            SqlQuery = string.Format(SqlQuery, QuoteName(dbName), QuoteName(LogFile), QuoteName(Database));
+            return ExecuteNoQuery(SqlQuery) == -1;  // DBCC不影响行，成功时返回-1，失败时返回0
         }
         #endregion
 
@@ -757,6 +757,7 @@ namespace Norsalia.Utils
             try
             {
                 da = new SqlDataAdapter(Sql, cn);
+                da.SelectCommand.Transaction = Tran;
                 da.FillSchema(dt, SchemaType.Source);
 
                 return dt;
@@ -1152,7 +1153,7 @@ namespace Norsalia.Utils
             SqlQuery = "Select {0} From {1} Where {2}={3}";
             SqlQuery = string.Format(SqlQuery, BlobField, tableName, IdField, IdValue);
 
-            SqlCommand cmd = new SqlCommand(SqlQuery, cn);
+            SqlCommand cmd = new SqlCommand(SqlQuery, cn, Tran);
             SqlDataReader rd = cmd.ExecuteReader(CommandBehavior.SingleResult);
 
             bool rtn;
@@ -1171,6 +1172,7 @@ namespace Norsalia.Utils
                 rtn = false;
 
             rd.Close();
+            cmd.Dispose();
   
             return rtn;
         }
@@ -1203,7 +1205,7 @@ namespace Norsalia.Utils
             SqlCommand cmd = new SqlCommand(SqlQuery +
                 "Select @BlobId=SCOPE_IDENTITY();" +
                 string.Format("Select @BlobPointer=TEXTPTR({0}) From {1} Where {2}=@BlobId",BlobField,tableName, IdField),
-                cn);
+                cn, Tran);
 
             SqlParameter parmBlobId = cmd.Parameters.Add("@BlobId", SqlDbType.Int);
             parmBlobId.Direction = ParameterDirection.Output;
@@ -1232,7 +1234,7 @@ namespace Norsalia.Utils
             SqlQuery = "UPDATETEXT {0}.{1} @Pointer @Offset 0 @Bytes";
             SqlQuery = string.Format(SqlQuery, tableName, BlobField);
 
-            SqlCommand cmd = new SqlCommand(SqlQuery, cn);
+            SqlCommand cmd = new SqlCommand(SqlQuery, cn, Tran);
 
             SqlParameter parmPointer = cmd.Parameters.Add("@Pointer", SqlDbType.Binary, 16);
             parmPointer.Value = pointer;

@@ -39,10 +39,10 @@ namespace Norsalia.Utils
                     // Now, we create an array of byte to store the
                     // converted data.
                     byte[] bytes;
-                    // We need a default encoding to convert from Unicode
-                    // to multibyte.  We use the default system encoding,
-                    // which is determined by the locale.
-                    Encoding enc = Encoding.Default;
+                    // We need an encoding to convert from Unicode to
+                    // multibyte.  We use the ANSI code page of the locale,
+                    // as Chr does, which takes at most two bytes a character.
+                    Encoding enc = Encoding.GetEncoding(GetLocaleCodePage());
 
                     // Create the input string.
                     char[] str;
@@ -709,7 +709,7 @@ namespace Norsalia.Utils
             string result = "";
             if (start >= 0)
             {
-                start += StartWith.Length;
+                start += (StartWith ?? "").Length;
                 int end = StringHelper.IndexOf(s, EndWith, start);
                 // The text between the markers must be non-empty; adjacent markers or a missing
                 // end marker give "". With "[" and "]", "x[ab]y" gives "ab".
@@ -802,9 +802,10 @@ namespace Norsalia.Utils
                 string replacement = "";
                 if (ReservedLine)
                 {
+                    // The block's line breaks are kept, one fewer than its lines.
                     int lineCount = StringHelper.GetLineCount(theString);
                     string newLine = Environment.NewLine;
-                    for (int i = 0; i < lineCount; i++)
+                    for (int i = 1; i < lineCount; i++)
                     {
                         replacement += newLine;
                     }

@@ -206,6 +206,7 @@ void *CreateCompatibleBitmap(void *hdc, int width, int height) { return NULL; }
 void *SelectObject(void *hdc, void *obj) { return NULL; }
 int BitBlt(void *dest, int x, int y, int w, int h, void *src, int sx, int sy, int rop) { return 0; }
 int DeleteDC(void *hdc) { return 0; }
+int DeleteObject(void *obj) { return 0; }
 int GetDeviceCaps(void *hdc, int index) { return 0; }
 
 /* The user has no shutdown right: FALSE, and nothing is shut down. */

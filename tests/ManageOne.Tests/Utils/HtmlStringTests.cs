@@ -14,6 +14,7 @@ namespace ManageOne.Tests.Utils
             Assert.Contains("target='_blank'", link);
             Assert.DoesNotContain("main", link);
             Assert.Equal("<a href=x target='top'>", HtmlString.SetLinkTarget("<a href=x>", "top"));
+            Assert.Equal("<a href=x target='top'>go</a>", HtmlString.SetLinkTarget("<a href=x>go</a>", "top"));
             Assert.Equal("in", HtmlString.GetInnerHtml("<b class=c>in</b>", "b"));
         }
     }

@@ -56,6 +56,14 @@ namespace ManageOne.Tests.Utils
         }
 
         [Fact]
+        public void UrlFileExtensionIsThatOfTheLastPathPart()
+        {
+            Assert.Equal("htm", HttpHelper.GetUrlFileExtension("http://www.host.com/a/b.htm?x=1.5"));
+            Assert.Equal("", HttpHelper.GetUrlFileExtension("http://www.host.com/a/page"));
+            Assert.Equal("", HttpHelper.GetUrlFileExtension("/a/page?x=1.5"));
+        }
+
+        [Fact]
         public void LocalPageIsReadAgainInItsDeclaredCharset()
         {
             string file = Path.GetTempFileName();

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Norsalia.Utils;
 using Xunit;
 
@@ -15,6 +16,8 @@ namespace ManageOne.Tests.Utils
             Assert.True(NetHelper.IsIPAddress(NetHelper.GetLocalIp()));
             Assert.False(NetHelper.IsIPAddress("1.2.3"));
             Assert.Equal("", NetHelper.GetIp("no-such-host.invalid"));
+            // an IPv6 address has no dotted form
+            Assert.Equal("", NetHelper.GetIp("::1"));
         }
 
         [Fact]
@@ -53,6 +56,75 @@ namespace ManageOne.Tests.Utils
         public void GetSocketOfAClosedPortGivesNull()
         {
             Assert.Null(NetHelper.GetSocket("127.0.0.1", new TcpPort().Number));
+        }
+
+        [Fact]
+        public void GetSocketReachesAnIPv6Server()
+        {
+            TcpListener listener = new TcpListener(IPAddress.IPv6Loopback, 0);
+            listener.Start();
+            try
+            {
+                using (Socket socket = NetHelper.GetSocket("::1", ((IPEndPoint)listener.LocalEndpoint).Port))
+                    Assert.True(socket.Connected);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        // Sends in blocking mode on a thread, so that a send that never returns fails the test.
+        static bool SendReturns(SocketSender sender, byte[] data)
+        {
+            Thread send = new Thread(() => sender.Send(data));
+            send.IsBackground = true;
+            send.Start();
+            return send.Join(5000);
+        }
+
+        [Fact]
+        public void BlockingSendReturnsWhenItEndsOrTimesOut()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                // a Sent handler that disposes the sender, as the class sample does
+                Socket socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+                Socket peer = listener.AcceptSocket();
+                SocketSender sender = new SocketSender(socket);
+                sender.ThreadMode = false;
+                sender.Sent += (o, n) => ((SocketSender)o).Dispose();
+                Assert.True(SendReturns(sender, Encoding.ASCII.GetBytes("bye")));
+                peer.Close();
+
+                // a peer that has reset the connection
+                socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+                peer = listener.AcceptSocket();
+                peer.LingerState = new LingerOption(true, 0);
+                peer.Close();
+                Thread.Sleep(200);
+                sender = new SocketSender(socket);
+                sender.ThreadMode = false;
+                Assert.True(SendReturns(sender, Encoding.ASCII.GetBytes("lost")));
+                Assert.Equal(0, sender.BytesSent);
+                sender.Dispose();
+
+                // a peer that reads nothing: the send times out once and is not repeated
+                socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+                peer = listener.AcceptSocket();
+                sender = new SocketSender(socket);
+                sender.ThreadMode = false;
+                sender.TimeOut = 300;
+                Assert.True(SendReturns(sender, new byte[64 << 20]));
+                sender.Dispose();
+                peer.Close();
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
     }
 }

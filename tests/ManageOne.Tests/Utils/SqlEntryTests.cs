@@ -142,6 +142,14 @@ namespace ManageOne.Tests.Utils
                     Assert.Equal(data, File.ReadAllBytes(copy));
                     Assert.Equal("doc", entry.GetValue("SELECT Name FROM Files WHERE Id = 1"));
                     Assert.False(entry.LoadBlob("Files", "Data", "Id", 9, copy));
+
+                    // inside a transaction, whose commands the schema and blob calls join
+                    entry.StartTran();
+                    Assert.Equal("Id", entry.GetKeyField("Files"));
+                    int draft = entry.SaveBlob(file, "Files", "Id", "Data", new[] { "Name" }, new[] { SqlDbType.NVarChar }, new object[] { "draft" }, 1024);
+                    Assert.True(entry.LoadBlob("Files", "Data", "Id", draft, copy));
+                    Assert.Equal(data, File.ReadAllBytes(copy));
+                    entry.RollbackTran();
                 }
             }
             finally

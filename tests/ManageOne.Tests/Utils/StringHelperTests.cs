@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Threading;
 using Norsalia.Utils;
 using Xunit;
 
@@ -12,8 +15,22 @@ namespace ManageOne.Tests.Utils
             Assert.Equal('A', StringHelper.Chr(65));
             Assert.Equal("bc", StringHelper.Mid("abc", 1, 10));
             Assert.Equal("ab", StringHelper.Mid("x[ab]y", "[", "]"));
+            Assert.Equal("ab", StringHelper.Mid("ab]y", null, "]"));
             Assert.Equal("a-b.c", StringHelper.Replace("a.b.c", ".", "-", 0, 1, false));
             Assert.Equal(new[] { "ab", "cd", "e" }, StringHelper.Split("abcde", 2));
+
+            // a Chinese character's code is its two bytes in the locale's ANSI code page, as Chr reads it
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
+            try
+            {
+                Assert.Equal(unchecked((short)0xD6D0), StringHelper.Asc('中'));
+                Assert.Equal('中', StringHelper.Chr(StringHelper.Asc('中')));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -32,6 +49,9 @@ namespace ManageOne.Tests.Utils
             Assert.Equal("ac", StringHelper.Remove("a<x><y>c", "<", ">"));
             Assert.Equal("ac", StringHelper.Remove("a<x><y>c", "<", ">", false));
             Assert.Equal("a<x", StringHelper.Remove("a<x", "<", ">"));
+            // the lines are kept: a block's line breaks stay, and a block on one line leaves none
+            Assert.Equal("a" + Environment.NewLine + "c", StringHelper.Remove("a<x" + Environment.NewLine + "y>c", "<", ">", true));
+            Assert.Equal("ac", StringHelper.Remove("a<x>c", "<", ">", true));
         }
     }
 }

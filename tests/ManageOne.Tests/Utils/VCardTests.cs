@@ -19,6 +19,7 @@ namespace ManageOne.Tests.Utils
             card.PhoneNumbers.Add(PhoneNumberType_enum.Home, "2");
             card.PhoneNumbers.Add(PhoneNumberType_enum.Mobile, "3");
             card.PhoneNumbers.Add(PhoneNumberType_enum.Fax, "4");
+            card.PhoneNumbers.Add(PhoneNumberType_enum.Work, "5");
             card.Addresses.Add(DeliveryAddressType_enum.Work, "", "", "长安街1号", "", "", "100000", "");
             card.EmailAddresses.Add(EmailAddressType_enum.Preferred, "z@a.cn");
             card.BirthDate = new DateTime(1980, 1, 2);
@@ -35,12 +36,14 @@ namespace ManageOne.Tests.Utils
                 Assert.Equal("小张", read.NickName);
                 Assert.Equal("Acme", read.Organization);
                 Assert.Null(read.Title);
-                Assert.Equal(4, read.PhoneNumbers.Count);
+                Assert.Equal(5, read.PhoneNumbers.Count);
                 Assert.Equal(PhoneNumberType_enum.Voice, read.PhoneNumbers[0].NumberType);
                 Assert.Equal(PhoneNumberType_enum.Home, read.PhoneNumbers[1].NumberType);
                 Assert.Equal(PhoneNumberType_enum.Mobile, read.PhoneNumbers[2].NumberType);
                 Assert.Equal(PhoneNumberType_enum.Fax, read.PhoneNumbers[3].NumberType);
                 Assert.Equal("4", read.PhoneNumbers[3].Number);
+                Assert.Equal(PhoneNumberType_enum.Work, read.PhoneNumbers[4].NumberType);
+                Assert.NotEqual(read.PhoneNumbers[0].NumberType, read.PhoneNumbers[4].NumberType);
                 DeliveryAddress address = read.Addresses[0];
                 Assert.Equal("长安街1号", address.Street);
                 Assert.Equal("100000", address.PostalCode);

@@ -7,9 +7,9 @@ namespace Norsalia.Utils.Mime.vCard
 	/// </summary>
 	public class PhoneNumber
 	{
-		// TYPE names and their flags. WORK and VOICE share a flag, so VOICE is written.
+		// TYPE names and their flags.
 		internal static readonly string[] TypeNames = {"PREF","HOME","MSG","VOICE","WORK","FAX","CELL","VIDEO","PAGER","BBS","MODEM","CAR","ISDN","PCS"};
-		internal static readonly int[]    TypeFlags = {0x1,0x2,0x4,0x10,0x10,0x20,0x40,0x80,0x100,0x200,0x400,0x800,0x1000,0x2000};
+		internal static readonly int[]    TypeFlags = {0x1,0x2,0x4,0x10,0x8,0x20,0x40,0x80,0x100,0x200,0x400,0x800,0x1000,0x2000};
 
 		private PhoneNumberType_enum m_NumberType = PhoneNumberType_enum.Voice;
 		private string               m_Number     = "";

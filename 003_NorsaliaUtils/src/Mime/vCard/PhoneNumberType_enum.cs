@@ -20,8 +20,8 @@ namespace Norsalia.Utils.Mime.vCard {
         Video = 0x80,
         Voice = 0x10,
         /// <summary>
-        /// Same value as Voice, so the two cannot be told apart.
+        /// 0x18: the Work and Voice bits together, as Home holds the Home and Voice bits.
         /// </summary>
-        Work = 0x10
+        Work = 0x18
     }
 }
