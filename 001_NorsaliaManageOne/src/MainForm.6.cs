@@ -116,6 +116,7 @@ namespace Norsalia.ManageOne
                 chkItem.ItemClick += SkinItem_ItemClick;
                 this.barSubItem1.ItemLinks.Add(chkItem);
             }
+            button.Dispose();
         }
 
         /// <summary>

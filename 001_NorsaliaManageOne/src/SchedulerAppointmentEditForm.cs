@@ -76,7 +76,7 @@ namespace Norsalia.ManageOne
             if (IsIntervalValid())
                 controller.EndTime = timeEndEdit.Time.TimeOfDay;
             else
-                timeEndEdit.EditValue = controller.EndTime;
+                timeEndEdit.Time = DateTime.MinValue.AddTicks(controller.EndTime.Ticks);
         }
 
         void noticeTitleLabel_Click(object sender, EventArgs e)
@@ -187,8 +187,8 @@ namespace Norsalia.ManageOne
             {
                 dateStartEdit.EditValue = controller.StartDate;
                 dateEndEdit.EditValue = controller.EndDate;
-                timeStartEdit.EditValue = controller.StartTime;
-                timeEndEdit.EditValue = controller.EndTime;
+                timeStartEdit.Time = DateTime.MinValue.AddTicks(controller.StartTime.Ticks);
+                timeEndEdit.Time = DateTime.MinValue.AddTicks(controller.EndTime.Ticks);
                 dateStartEdit.Enabled = !controller.AllDay;
                 dateEndEdit.Enabled = !controller.AllDay;
                 timeStartEdit.Enabled = !controller.AllDay;

@@ -55,6 +55,10 @@ namespace Norsalia.ManageOne
             string StringList = IdField + " in (";
             int i;
 
+            // An empty list deletes nothing, so there is no statement.
+            if (IdList.Length == 0)
+                return "";
+
             for (i = 0; i < IdList.Length; i++)
             {
                 if (i > 0)
@@ -214,7 +218,8 @@ namespace Norsalia.ManageOne
             else if (Value is DateTime)
             {
                 aDate = (DateTime)Value;
-                Result = SqlStr(aDate.ToString());
+                // ISO 8601, which the server reads the same whatever its date format.
+                Result = SqlStr(aDate.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {

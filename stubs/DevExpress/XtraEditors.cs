@@ -529,17 +529,17 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)Item; } }
 
-        // A TimeSpan value is that time of day.
         public DateTime Time
         {
-            get { return EditValue is DateTime ? (DateTime)EditValue : EditValue is TimeSpan ? DateTime.MinValue + (TimeSpan)EditValue : Picker.Value; }
+            get { return EditValue is DateTime ? (DateTime)EditValue : Picker.Value; }
             set { EditValue = value; }
         }
 
+        // The time of day is shown, whatever the date.
         protected override void ShowValue()
         {
-            if (EditValue is TimeSpan)
-                Picker.Value = DateTime.Today + (TimeSpan)EditValue;
+            if (EditValue is DateTime)
+                Picker.Value = DateTime.Today + ((DateTime)EditValue).TimeOfDay;
             else
                 base.ShowValue();
         }

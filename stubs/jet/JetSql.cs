@@ -15,7 +15,7 @@ namespace JetStandIn
         };
 
         // #date# literals become 'yyyy-MM-dd HH:mm:ss' text, TOP n a LIMIT, True and False 1 and 0, Now() and Date() SQLite's
-        // date functions, and N'' literals plain ones.
+        // date functions, @@IDENTITY the last inserted row's key, and N'' literals plain ones.
         public static string ToSqlite(string sql)
         {
             StringBuilder result = new StringBuilder();
@@ -63,6 +63,7 @@ namespace JetStandIn
             code = Regex.Replace(code, @"\bfalse\b", "0", RegexOptions.IgnoreCase);
             code = Regex.Replace(code, @"\bnow\s*\(\s*\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
             code = Regex.Replace(code, @"\bdate\s*\(\s*\)", "date('now','localtime')", RegexOptions.IgnoreCase);
+            code = Regex.Replace(code, @"@@identity\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
             code = Regex.Replace(code, @"\bN$", "");
             return code;
         }

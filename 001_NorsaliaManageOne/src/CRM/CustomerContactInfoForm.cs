@@ -101,6 +101,7 @@ namespace Norsalia.ManageOne.CRM
                 contactMethodCombo.EditValue = (int)record["ContactMethod"];
                 urgencyTrackBar.Value = (int)record["Urgency"];
                 contentMemo.Text = record["ContactContent"].ToString();
+                record.Dispose();
             }
 			else if (employeeId != 0)
 			{

@@ -20,25 +20,30 @@ namespace Norsalia.ManageOne.CRM
 			OrderInfoForm lForm = new OrderInfoForm();
 			lForm.OrderID = lOrderID;
 
-			if (lForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			try
 			{
-				DataTable lOrderTable = (DataTable)_ordersGridControl.DataSource;
-				// Assumes the edited order is still in the bound table; Select returns an empty
-				// array if it is not, and [0] then throws IndexOutOfRangeException.
-				DataRow lOrderRow = lOrderTable.Select(SqlFunc.field_alias(TableName.Order, "id_rec") + "=" + lOrderID.ToString())[0];
-				SqlRecord lOrderRec = new SqlRecord(SqlFunc.table_id(TableName.Order), lOrderID);
-				// The same id filter is used for the query as for the row lookup, so the
-				// re-fetched values land on exactly the row that was shown.
-				string lOrderSql = BuildOrderQuery(SqlFunc.field_alias(TableName.Order, "id_rec") + "=" + lOrderID.ToString());
-				lOrderRec.FetchRow(lOrderRow, lOrderSql);
-				// FetchRow updates the DataRow in place; the grid view only repaints after this
-				// call.
-				_ordersGridView.RefreshData();
+				if (lForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+				{
+					DataTable lOrderTable = (DataTable)_ordersGridControl.DataSource;
+					// Assumes the edited order is still in the bound table; Select returns an empty
+					// array if it is not, and [0] then throws IndexOutOfRangeException.
+					DataRow lOrderRow = lOrderTable.Select(SqlFunc.field_alias(TableName.Order, "id_rec") + "=" + lOrderID.ToString())[0];
+					SqlRecord lOrderRec = new SqlRecord(SqlFunc.table_id(TableName.Order), lOrderID);
+					// The same id filter is used for the query as for the row lookup, so the
+					// re-fetched values land on exactly the row that was shown.
+					string lOrderSql = BuildOrderQuery(SqlFunc.field_alias(TableName.Order, "id_rec") + "=" + lOrderID.ToString());
+					lOrderRec.FetchRow(lOrderRow, lOrderSql);
+					// FetchRow updates the DataRow in place; the grid view only repaints after this
+					// call.
+					_ordersGridView.RefreshData();
+				}
 			}
-
-			// A modal form is not disposed on close, so it is released explicitly. This is skipped
-			// if the refresh above throws.
-			lForm.Dispose();
+			finally
+			{
+				// A modal form is not disposed on close, so it is released explicitly, also when
+				// the refresh above throws.
+				lForm.Dispose();
+			}
 		}
 
 		private void mg_HandleImageComboBoxFill(object sender, EventArgs e)
@@ -166,6 +171,7 @@ namespace Norsalia.ManageOne.CRM
 				_accountTextEdit.Text = "";
 				_custCreditLimitEdit.Text = "0";
 				_contactTextEdit.Text = "";
+				_mobileTextEdit.Text = "";
 				_countryTextEdit.Text = "";
 				_provinceTextEdit.Text = "";
 				_cityTextEdit.Text = "";

@@ -330,18 +330,18 @@ namespace Norsalia.ManageOne.Money
             decimal decDollar = BtnConvert.Value;
             try
             {
-                Norsalia.ManageOne.ManageOneService.ManageOneService wspro = new Norsalia.ManageOne.ManageOneService.ManageOneService();
-
-                // The service takes a single string: the amount, the source ID, the literal "RMB",
-                // then the target ID, with nothing between them. For example, 100 from ID 5 to ID
-                // 1 is sent as "1005RMB1".
-                string strResult = wspro.GetCurrency(decDollar.ToString() +
-                    lkpMoney1.EditValue.ToString().Trim() +
-                    "RMB" +
-                    lkpMoney2.EditValue.ToString().Trim()
-                    );
-                wspro.Dispose();
-                txtRMB.Text = strResult;
+                using (Norsalia.ManageOne.ManageOneService.ManageOneService wspro = new Norsalia.ManageOne.ManageOneService.ManageOneService())
+                {
+                    // The service takes a single string: the amount, the source ID, the literal "RMB",
+                    // then the target ID, with nothing between them. For example, 100 from ID 5 to ID
+                    // 1 is sent as "1005RMB1".
+                    string strResult = wspro.GetCurrency(decDollar.ToString() +
+                        lkpMoney1.EditValue.ToString().Trim() +
+                        "RMB" +
+                        lkpMoney2.EditValue.ToString().Trim()
+                        );
+                    txtRMB.Text = strResult;
+                }
             }
             catch
             {

@@ -136,13 +136,12 @@ namespace Norsalia.ManageOne.Office
             doc[AppTable.AfficheType_MakeUserId] = AppObjects.CurrentUser.ToString();
             doc.Save();
 
-            // An Id of zero means a new record. Once it is saved, Id becomes the table's largest
-            // AfficheType_Id, so a second save of the same window targets that row and adds no
-            // further record.
+            // An Id of zero means a new record. Once it is saved, Id becomes the key of the row
+            // this save inserted, so a second save of the same window targets that row and adds
+            // no further record.
             if (Id == 0)
             {
-                Id = (int)AppObjects.AccessDB.GetMaxValue(AppTable.AfficheType,
-                    AppTable.AfficheType_Id);
+                Id = (int)AppObjects.AccessDB.GetValue("SELECT @@IDENTITY");
             }
 
             UpdateText();
@@ -215,12 +214,21 @@ namespace Norsalia.ManageOne.Office
             openFileDialog1.Filter = "´«Í³ÎÄ±¾ÎÄµµ (*.doc)|*.doc|ËùÓÐÎÄ¼þ (*.*)|*.*";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                // The first two filter choices both load RichText. Only a filter index outside 1
-                // and 2 would load plain text, and this filter list offers only those two.
+                // A .doc is loaded as rich text, or as plain text when it is not rich text; any
+                // other file is loaded as plain text.
                 if (openFileDialog1.FilterIndex == 1)
-                    richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                {
+                    try
+                    {
+                        richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                    }
+                    catch (ArgumentException)
+                    {
+                        richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.PlainText);
+                    }
+                }
                 else if (openFileDialog1.FilterIndex == 2)
-                    richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                    richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.PlainText);
                 else
                     richTextBox.LoadFile(openFileDialog1.FileName, RichTextBoxStreamType.PlainText);
             }

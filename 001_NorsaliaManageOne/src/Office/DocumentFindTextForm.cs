@@ -27,6 +27,7 @@ namespace Norsalia.ManageOne.Office
             InitializeComponent();
             // Runs after InitializeComponent so Width is known. Example: rec.X=100, rec.Width=800,
             // Width=400 gives X=300.
+            StartPosition = FormStartPosition.Manual;
             Location = new Point(rec.X + (rec.Width - Width) / 2, rec.Y + (rec.Height - Height) / 2);
             // Disables Find while the search box is empty.
             TextChanged(null, null);

@@ -118,9 +118,10 @@ namespace Norsalia.ManageOne.Office
 
 			// Id 0 means a new entry: pick the first type so EditValue is set before save. Any
 			// other Id loads that row and its stored type overrides the default.
-			if (this.Id == 0 && this.typeEdit.Properties.Items.Count > 0)
+			if (this.Id == 0)
 			{
-				this.typeEdit.SelectedIndex = 0;
+				if (this.typeEdit.Properties.Items.Count > 0)
+					this.typeEdit.SelectedIndex = 0;
 			}
 			else
 			{

@@ -89,7 +89,7 @@ namespace Norsalia.ManageOne.Office
 				imageComboBoxEdit1.Properties.Items.Add(type_node.Caption);
 				SetButtonState();
 			}
-
+			app.Dispose();
 
 		}
 

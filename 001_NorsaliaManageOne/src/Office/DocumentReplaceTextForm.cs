@@ -22,6 +22,7 @@ namespace Norsalia.ManageOne.Office
             richText = r;
             richText.SelectionStart = 0;
             InitializeComponent();
+            StartPosition = FormStartPosition.Manual;
             Location = new Point(rec.X + (rec.Width - Width) / 2, rec.Y + (rec.Height - Height) / 2);
             TextChanged(null, null);
         }

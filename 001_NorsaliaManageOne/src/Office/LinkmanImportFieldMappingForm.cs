@@ -391,6 +391,8 @@ namespace Norsalia.ManageOne.Office
 
         private void btnExport_Click(object sender, System.EventArgs e)
         {
+            // Without a mapping InitFlow guesses the links from the names again.
+            this.MapFields = null;
             this.InitFlow();
         }
         #endregion

@@ -169,6 +169,7 @@ namespace Norsalia.ManageOne.Office
         return;
       MemoryStream memoryStream = new MemoryStream(bytesPhotograph, true);
       memoryStream.Write(bytesPhotograph, 0, bytesPhotograph.Length);
+      memoryStream.Position = 0L;
       this.photoPictureEdit.Image = (Image) new Bitmap((Stream) memoryStream);
     }
 

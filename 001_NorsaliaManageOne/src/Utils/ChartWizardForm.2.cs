@@ -79,7 +79,17 @@ public partial class ChartWizardForm : XtraForm
 	{
 		Cursor cursor1 = Cursor.Current;
 		Cursor.Current = Cursors.WaitCursor;
-		if (CheckDataBaseAvailable(dataFileEdit.Text))
+		// A file that cannot be opened or read is reported as unreadable.
+		bool available;
+		try
+		{
+			available = CheckDataBaseAvailable(dataFileEdit.Text);
+		}
+		catch (Exception)
+		{
+			available = false;
+		}
+		if (available)
 		{
 			// Selecting the first sheet or table fires the selection-change handler, which loads
 			// and validates that data.

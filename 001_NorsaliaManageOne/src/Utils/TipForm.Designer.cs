@@ -18,8 +18,8 @@ namespace Norsalia.ManageOne.Utils
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
-                components.Dispose();
+            if (disposing && (container != null))
+                container.Dispose();
 
             base.Dispose(disposing);
         }

@@ -78,6 +78,17 @@ namespace ManageOne.Tests.CRM
                 });
             }
             Assert.Equal(new[] { "华北机械", "北京市海淀区", "sales@huabei.test", "80001" }, new[] { name, address, email, qq });
+
+            // refreshed for a new customer, the window keeps nothing of the one it showed
+            AppObjects.AccessDB.ExecuteNoQuery("UPDATE Customer SET Mobile = '13900000000' WHERE Id = ?", customer);
+            using (CustomerInfoForm form = OpenCustomer(customer))
+            {
+                form.Show();
+                Assert.Equal("13900000000", Field<TextEdit>(form, "_mobileTextEdit").Text);
+                Dialogs.SetField(form, "CustomerID", 0);
+                form.GetType().GetMethod("RefreshData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null);
+                Assert.Equal("", Field<TextEdit>(form, "_mobileTextEdit").Text);
+            }
         }
 
         [Fact]

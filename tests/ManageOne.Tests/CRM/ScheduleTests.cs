@@ -72,6 +72,15 @@ namespace ManageOne.Tests.CRM
             Assert.Equal("三楼会议室", review.Description);
 
             ListBox list = (ListBox)Scheduler(schedule).Controls[0];
+            list.SelectedItem = review;
+            TimeSpan shownStart = TimeSpan.Zero, shownEnd = TimeSpan.Zero;
+            EditWith(schedule, "editButton", delegate(Form window)
+            {
+                shownStart = Dialogs.Field<TimeEdit>(window, "timeStartEdit").Time.TimeOfDay;
+                shownEnd = Dialogs.Field<TimeEdit>(window, "timeEndEdit").Time.TimeOfDay;
+            });
+            Assert.Equal(new[] { TimeSpan.FromHours(9), TimeSpan.FromHours(11) }, new[] { shownStart, shownEnd });
+
             list.SelectedItem = Find(schedule, "公司年会");
             bool shownAllDay = false, shownReminder = false;
             EditWith(schedule, "editButton", delegate(Form window)

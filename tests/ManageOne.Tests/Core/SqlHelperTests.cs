@@ -25,7 +25,7 @@ namespace ManageOne.Tests.Core
             Assert.Equal("NULL", SqlHelper.GetSqlValue("Null"));
             Assert.Equal("getdate()", SqlHelper.GetSqlValue("SQL:getdate()"));
             Assert.Equal("1", SqlHelper.GetSqlValue(true));
-            Assert.Equal("N'" + date + "'", SqlHelper.GetSqlValue(date));
+            Assert.Equal("N'2026-12-13T08:00:00'", SqlHelper.GetSqlValue(date));
             Assert.Equal("2.5", SqlHelper.GetSqlValue(2.5));
             Assert.Equal("N''", SqlHelper.SqlStr(""));
         }
@@ -42,7 +42,7 @@ namespace ManageOne.Tests.Core
             Assert.Equal("update T set Name=N'O''Neil',Amount=12,Note=NULL where Id=3", SqlHelper.GetUpdateSqlString("T", Fields(), "Id=3"));
             Assert.Equal("update T set Done = 0 where Id=3", SqlHelper.GetUpdateSqlString("T", "Done", false, "Id=3"));
             Assert.Equal("update T set Name = N'x'", SqlHelper.GetUpdateSqlString("T", "Name", "x", ""));
-            Assert.Equal("update T set Made = N'" + DateTime.Today + "'", SqlHelper.GetUpdateSqlString("T", "Made", DateTime.Today, ""));
+            Assert.Equal("update T set Made = N'" + DateTime.Today.ToString("yyyy-MM-ddTHH:mm:ss") + "'", SqlHelper.GetUpdateSqlString("T", "Made", DateTime.Today, ""));
             Assert.Equal("update T set Done = 1 where Id in (select top(2) Id from T order by Id desc)",
                 SqlHelper.GetUpdateSqlString("T", "Done", true, 2, "Id", true));
 

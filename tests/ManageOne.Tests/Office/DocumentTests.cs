@@ -1,4 +1,6 @@
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -74,6 +76,47 @@ namespace ManageOne.Tests.Office
             documents = new DocumentMainForm();
             Assert.Equal("合同", Assert.Single(Dialogs.Field<NavBarGroup>(documents, "LeftMngGroup").ItemLinks).Item.Caption);
             documents.Dispose();
+        }
+
+        [Fact]
+        public void DocumentSavedUnderItsCodeIsSavedAgainUnderIt()
+        {
+            AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO AfficheType (Id, TypeName, Content) VALUES (9001, '旧通知', '')");
+            using (DocumentEditForm editor = new DocumentEditForm())
+            {
+                editor.Show();
+                Dialogs.Field<BarEditItem>(editor, "edName").EditValue = "新通知";
+                Dialogs.Field<BarEditItem>(editor, "edId").EditValue = 9000;
+                Dialogs.Field<RichTextBox>(editor, "richTextBox").Text = "draft";
+                Click(editor, "newItem");
+                Dialogs.Field<RichTextBox>(editor, "richTextBox").Text = "final";
+                Click(editor, "newItem");
+            }
+            Assert.Equal("旧通知", AppObjects.AccessDB.GetValue("SELECT TypeName FROM AfficheType WHERE Id = 9001"));
+            Assert.Contains("final", (string)AppObjects.AccessDB.GetValue("SELECT Content FROM AfficheType WHERE Id = 9000"));
+        }
+
+        [Fact]
+        public void TextFileOpensInTheEditorWithItsLines()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "第一行\n第二行\n");
+            using (DocumentEditForm editor = new DocumentEditForm())
+            {
+                editor.Show();
+                // the file dialog's second file type, all files
+                Dialogs.Answer(() => Click(editor, "fileItem"), DialogResult.OK, delegate(Form window)
+                {
+                    ComboBox[] boxes = window.Controls.OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)).ToArray();
+                    if (boxes.Length != 2)
+                        return;
+                    boxes[0].SelectedIndex = 1;
+                    boxes[1].Text = file;
+                    window.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                });
+                Assert.Equal(new[] { "第一行", "第二行" }, Dialogs.Field<RichTextBox>(editor, "richTextBox").Lines.Take(2).ToArray());
+            }
+            File.Delete(file);
         }
 
         [Fact]

@@ -111,6 +111,19 @@ namespace ManageOne.Tests.ToolWindows
             File.Delete(file);
         }
 
+        [Fact]
+        public void WizardReportsADataFileItCannotRead()
+        {
+            string file = Path.GetTempFileName() + ".xls";
+            File.WriteAllText(file, "not a workbook");
+            using (ChartWizardForm wizard = new ChartWizardForm())
+            {
+                wizard.ChartDataFile = file;
+                Assert.Contains("无法读取数据文件", Assert.Single(Dialogs.Answer(() => wizard.Show(), DialogResult.OK, null)));
+            }
+            File.Delete(file);
+        }
+
         static void Next(Form wizard, string button)
         {
             SimpleButton next = Field<SimpleButton>(wizard, button);
