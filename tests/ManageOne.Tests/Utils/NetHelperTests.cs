@@ -74,13 +74,23 @@ namespace ManageOne.Tests.Utils
             }
         }
 
-        // Sends in blocking mode on a thread, so that a send that never returns fails the test.
+        // Sends on a thread, so that a send that never returns fails the test.
         static bool SendReturns(SocketSender sender, byte[] data)
         {
             Thread send = new Thread(() => sender.Send(data));
             send.IsBackground = true;
             send.Start();
             return send.Join(5000);
+        }
+
+        // A blocking sender on a new connection to the listener, and the peer's end of it.
+        static SocketSender BlockingSender(TcpListener listener, out Socket peer)
+        {
+            Socket socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            peer = listener.AcceptSocket();
+            SocketSender sender = new SocketSender(socket);
+            sender.ThreadMode = false;
+            return sender;
         }
 
         [Fact]
@@ -91,31 +101,23 @@ namespace ManageOne.Tests.Utils
             try
             {
                 // a Sent handler that disposes the sender, as the class sample does
-                Socket socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-                Socket peer = listener.AcceptSocket();
-                SocketSender sender = new SocketSender(socket);
-                sender.ThreadMode = false;
+                Socket peer;
+                SocketSender sender = BlockingSender(listener, out peer);
                 sender.Sent += (o, n) => ((SocketSender)o).Dispose();
                 Assert.True(SendReturns(sender, Encoding.ASCII.GetBytes("bye")));
                 peer.Close();
 
                 // a peer that has reset the connection
-                socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-                peer = listener.AcceptSocket();
+                sender = BlockingSender(listener, out peer);
                 peer.LingerState = new LingerOption(true, 0);
                 peer.Close();
                 Thread.Sleep(200);
-                sender = new SocketSender(socket);
-                sender.ThreadMode = false;
                 Assert.True(SendReturns(sender, Encoding.ASCII.GetBytes("lost")));
                 Assert.Equal(0, sender.BytesSent);
                 sender.Dispose();
 
                 // a peer that reads nothing: the send times out once and is not repeated
-                socket = NetHelper.GetSocket("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-                peer = listener.AcceptSocket();
-                sender = new SocketSender(socket);
-                sender.ThreadMode = false;
+                sender = BlockingSender(listener, out peer);
                 sender.TimeOut = 300;
                 Assert.True(SendReturns(sender, new byte[64 << 20]));
                 sender.Dispose();
