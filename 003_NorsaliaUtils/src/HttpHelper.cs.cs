@@ -451,8 +451,9 @@ namespace Norsalia.Utils
 			{
 				end=Url.Length;
 			}
-			int slash=Url.Substring(0,end).LastIndexOf("/");
-			int point=Url.Substring(0,end).LastIndexOf(".");
+			string path=Url.Substring(0,end);
+			int slash=path.LastIndexOf("/");
+			int point=path.LastIndexOf(".");
 			
 			if(slash<point)
 			{
