@@ -73,8 +73,7 @@ namespace Norsalia.XmlObjects
 
 		public string GetMappingName() 
 		{
-			string sName = GetMappingName(type);
-            return sName;
+			return GetMappingName(type);
 		}
 
 		public string GetMappingName(string MemberName) 
@@ -264,17 +263,13 @@ namespace Norsalia.XmlObjects
 
 		public bool IsDirectCollection() 
 		{
-			bool bIsDirectCollection = IsDirectCollection(type);
-
-			return bIsDirectCollection;
+			return IsDirectCollection(type);
 		}
 
 		public bool IsDirectCollection(Type type) 
 		{
 			object[] attr = type.GetCustomAttributes(typeof(CollectionNodeNameAttribute), true);
-            bool bIsDirectCollection = (attr != null && attr.Length > 0);
-
-			return bIsDirectCollection;
+			return attr != null && attr.Length > 0;
 		}
 
 		public bool IsMappingAsNode(MemberInfo mi) 
