@@ -23,67 +23,67 @@ namespace Norsalia.Utils
         public static int GetFitScalarValue(int MaxValue)
         {
             int length = MaxValue.ToString().Length;
-            int num2 = (int) Math.Pow(10.0, (double) (length - 1));
-            int num3 = ((MaxValue / num2) * num2) + num2;
-            if (num3 < 10)
+            int unit = (int) Math.Pow(10.0, length - 1);
+            int scalar = ((MaxValue / unit) * unit) + unit;
+            if (scalar < 10)
             {
                 return 10;
             }
-            return num3;
+            return scalar;
         }
 
         public static long GetFitScalarValue(long MaxValue)
         {
             int length = MaxValue.ToString().Length;
-            long num2 = (long) Math.Pow(10.0, (double) (length - 1));
-            long num3 = ((MaxValue / num2) * num2) + num2;
-            if (num3 < 10L)
+            long unit = (long) Math.Pow(10.0, length - 1);
+            long scalar = ((MaxValue / unit) * unit) + unit;
+            if (scalar < 10L)
             {
                 return 10L;
             }
-            return num3;
+            return scalar;
         }
 
         public static double GetPersonalIncomeTax(double IncomeMoney, double BasicMoney)
         {
-            double num = IncomeMoney - BasicMoney;
-            if (num > 0.0)
+            double taxable = IncomeMoney - BasicMoney;
+            if (taxable > 0.0)
             {
-                if ((num > 0.0) && (num <= 500.0))
+                if ((taxable > 0.0) && (taxable <= 500.0))
                 {
-                    return (num * 0.05);
+                    return (taxable * 0.05);
                 }
-                if ((num > 500.0) && (num <= 2000.0))
+                if ((taxable > 500.0) && (taxable <= 2000.0))
                 {
-                    return ((num * 0.1) - 25.0);
+                    return ((taxable * 0.1) - 25.0);
                 }
-                if ((num > 2000.0) && (num <= 5000.0))
+                if ((taxable > 2000.0) && (taxable <= 5000.0))
                 {
-                    return ((num * 0.15) - 125.0);
+                    return ((taxable * 0.15) - 125.0);
                 }
-                if ((num > 5000.0) && (num <= 20000.0))
+                if ((taxable > 5000.0) && (taxable <= 20000.0))
                 {
-                    return ((num * 0.2) - 375.0);
+                    return ((taxable * 0.2) - 375.0);
                 }
-                if ((num > 20000.0) && (num <= 40000.0))
+                if ((taxable > 20000.0) && (taxable <= 40000.0))
                 {
-                    return ((num * 0.25) - 1375.0);
+                    return ((taxable * 0.25) - 1375.0);
                 }
-                if ((num > 40000.0) && (num <= 60000.0))
+                if ((taxable > 40000.0) && (taxable <= 60000.0))
                 {
-                    return ((num * 0.3) - 3375.0);
+                    return ((taxable * 0.3) - 3375.0);
                 }
-                if ((num > 60000.0) && (num <= 80000.0))
+                if ((taxable > 60000.0) && (taxable <= 80000.0))
                 {
-                    return ((num * 0.35) - 6375.0);
+                    return ((taxable * 0.35) - 6375.0);
                 }
-                if ((num > 80000.0) && (num <= 100000.0))
+                if ((taxable > 80000.0) && (taxable <= 100000.0))
                 {
-                    return ((num * 0.4) - 10375.0);
+                    return ((taxable * 0.4) - 10375.0);
                 }
-                if (num > 100000.0)
+                if (taxable > 100000.0)
                 {
-                    return ((num * 0.45) - 15375.0);
+                    return ((taxable * 0.45) - 15375.0);
                 }
             }
             return 0.0;
@@ -109,10 +109,10 @@ namespace Norsalia.Utils
 
             public Arithmetic()
             {
-                char[] chArray = new char[] { '^', '*', '/', '+', '-', '(', ')', '\0' };
-                for (int i = 0; i < chArray.Length; i++)
+                char[] opChars = new char[] { '^', '*', '/', '+', '-', '(', ')', '\0' };
+                for (int i = 0; i < opChars.Length; i++)
                 {
-                    this.OpTable[i].OpChar = chArray[i];
+                    this.OpTable[i].OpChar = opChars[i];
                     this.OpTable[i].OpCode = i + 1;
                 }
                 this.NumStack = new Stack();
@@ -126,8 +126,8 @@ namespace Norsalia.Utils
 
             public double Eval(string Expr)
             {
-                double num2 = 0.0;
-                int num3 = 0;
+                double number = 0.0;
+                int code = 0;
                 if (Expr == "")
                 {
                     return double.NaN;
@@ -135,19 +135,19 @@ namespace Norsalia.Utils
                 Expr = this.AnalyFunction(Expr);
                 this.NumStack.Clear();
                 this.OpStack.Clear();
-                this.OpStack.Push(6);
+                this.OpStack.Push(Lp);
                 while (true)
                 {
-                    num3 = this.RefData(ref num2, ref Expr);
-                    if (num3 != 0)
+                    code = this.RefData(ref number, ref Expr);
+                    if (code != 0)
                     {
-                        if (num3 == -1)
+                        if (code == -1)
                         {
                             return double.NaN;
                         }
-                        if (this.OutPriority[num3 - 1] <= this.InPriority[((int) this.OpStack.Peek()) - 1])
+                        if (this.OutPriority[code - 1] <= this.InPriority[((int) this.OpStack.Peek()) - 1])
                         {
-                            while (this.OutPriority[num3 - 1] <= this.InPriority[((int) this.OpStack.Peek()) - 1])
+                            while (this.OutPriority[code - 1] <= this.InPriority[((int) this.OpStack.Peek()) - 1])
                             {
                                 if (((int) this.OpStack.Peek()) > 5)
                                 {
@@ -171,7 +171,7 @@ namespace Norsalia.Utils
                                 }
                                 this.NumStack.Push(x);
                             }
-                            if (num3 == 7)
+                            if (code == Rp)
                             {
                                 this.OpStack.Pop();
                                 if (this.OpStack.Count == 0)
@@ -181,19 +181,19 @@ namespace Norsalia.Utils
                             }
                             else
                             {
-                                this.OpStack.Push(num3);
+                                this.OpStack.Push(code);
                             }
                         }
                         else
                         {
-                            this.OpStack.Push(num3);
+                            this.OpStack.Push(code);
                         }
                     }
                     else
                     {
-                        this.NumStack.Push(num2);
+                        this.NumStack.Push(number);
                     }
-                    if (num3 == 8)
+                    if (code == End)
                     {
                         if (this.NumStack.Count == 0)
                         {
@@ -209,23 +209,23 @@ namespace Norsalia.Utils
             {
                 switch (OpCode)
                 {
-                    case 1:
+                    case Pow:
                         return Math.Pow(x, y);
 
-                    case 2:
+                    case Mul:
                         return (x * y);
 
-                    case 3:
+                    case Div:
                         if (Math.Abs(y) <= double.Epsilon)
                         {
                             return double.NaN;
                         }
                         return (x / y);
 
-                    case 4:
+                    case Add:
                         return (x + y);
 
-                    case 5:
+                    case Sub:
                         return (x - y);
                 }
                 return double.NaN;
@@ -235,56 +235,56 @@ namespace Norsalia.Utils
             {
                 if (s == "")
                 {
-                    return 8;
+                    return End;
                 }
-                int num = 0;
+                int pos = 0;
                 int length = s.Length;
-                char[] chArray = s.ToCharArray();
-                if ((chArray[0] >= '0') && (chArray[0] <= '9'))
+                char[] chars = s.ToCharArray();
+                if ((chars[0] >= '0') && (chars[0] <= '9'))
                 {
                     n = 0.0;
-                    while (num < length)
+                    while (pos < length)
                     {
-                        if (!char.IsNumber(chArray[num]))
+                        if (!char.IsNumber(chars[pos]))
                         {
                             break;
                         }
-                        n = (n * 10.0) + char.GetNumericValue(chArray[num]);
-                        num++;
+                        n = (n * Radix) + char.GetNumericValue(chars[pos]);
+                        pos++;
                     }
-                    if ((num < (length - 1)) && (chArray[num] == '.'))
+                    if ((pos < (length - 1)) && (chars[pos] == '.'))
                     {
-                        double num3 = 1.0;
-                        num++;
-                        while (num < length)
+                        double scale = 1.0;
+                        pos++;
+                        while (pos < length)
                         {
-                            if (!char.IsNumber(chArray[num]))
+                            if (!char.IsNumber(chars[pos]))
                             {
                                 break;
                             }
-                            num3 /= 10.0;
-                            n += char.GetNumericValue(chArray[num]) * num3;
-                            num++;
+                            scale /= Radix;
+                            n += char.GetNumericValue(chars[pos]) * scale;
+                            pos++;
                         }
                     }
-                    if (num < length)
+                    if (pos < length)
                     {
-                        s = s.Substring(num);
+                        s = s.Substring(pos);
                         return 0;
                     }
                     s = "";
                     return 0;
                 }
-                num = 0;
-                while (num <= 6)
+                pos = 0;
+                while (pos <= 6)
                 {
-                    if (chArray[0] == this.OpTable[num].OpChar)
+                    if (chars[0] == this.OpTable[pos].OpChar)
                     {
                         break;
                     }
-                    num++;
+                    pos++;
                 }
-                if (num > 6)
+                if (pos > 6)
                 {
                     return -1;
                 }
@@ -296,7 +296,7 @@ namespace Norsalia.Utils
                 {
                     s = "";
                 }
-                return this.OpTable[num].OpCode;
+                return this.OpTable[pos].OpCode;
             }
 
             public double Value
