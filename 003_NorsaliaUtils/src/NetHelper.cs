@@ -45,13 +45,13 @@ namespace Norsalia.Utils
             {
                 // The IPv4 addresses, in dotted form.
                 IPAddress[] addressList = Array.FindAll(GetIPHostEntry(ServerName).AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
-                string[] strArray = new string[addressList.Length];
+                string[] addresses = new string[addressList.Length];
                 for (int i = 0; i < addressList.Length; i++)
                 {
                     byte[] addressBytes = addressList[i].GetAddressBytes();
-                    strArray[i] = StringHelper.LinkString(".", new string[] { addressBytes[0].ToString(), addressBytes[1].ToString(), addressBytes[2].ToString(), addressBytes[3].ToString() });
+                    addresses[i] = StringHelper.LinkString(".", new string[] { addressBytes[0].ToString(), addressBytes[1].ToString(), addressBytes[2].ToString(), addressBytes[3].ToString() });
                 }
-                return strArray;
+                return addresses;
             }
             catch
             {
@@ -71,9 +71,9 @@ namespace Norsalia.Utils
 
         public static string GetLocalMacAddressByMO()
         {
-            string str = "";
-            ManagementClass class2 = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection instances = class2.GetInstances();
+            string macAddress = "";
+            ManagementClass adapterClass = new ManagementClass("Win32_NetworkAdapterConfiguration");
+            ManagementObjectCollection instances = adapterClass.GetInstances();
             using (ManagementObjectCollection.ManagementObjectEnumerator enumerator = instances.GetEnumerator())
             {
                 while (enumerator.MoveNext())
@@ -81,20 +81,19 @@ namespace Norsalia.Utils
                     ManagementObject current = (ManagementObject) enumerator.Current;
                     if ((bool) current["IPEnabled"])
                     {
-                        str = current["MACAddress"].ToString();
+                        macAddress = current["MACAddress"].ToString();
                         break;
                     }
                 }
             }
-            class2.Dispose();
+            adapterClass.Dispose();
             instances.Dispose();
-            return str;
+            return macAddress;
         }
 
         public static string GetMacAddress(string ipAddress)
         {
-            IPAddress ipv = null;
-            ipv = IPAddress.Parse(ipAddress);
+            IPAddress ipv = IPAddress.Parse(ipAddress);
             byte[] pMacAddr = new byte[6];
             int phyAddrLen = pMacAddr.Length;
             SendARP((int) ipv.Address, 0, pMacAddr, ref phyAddrLen);
@@ -104,7 +103,6 @@ namespace Norsalia.Utils
         public static Socket GetSocket(string server, int port)
         {
             Socket socket = null;
-            Socket socket2 = null;
             try
             {
                 IPAddress[] addressList = GetIPHostEntry(server).AddressList;
@@ -112,37 +110,35 @@ namespace Norsalia.Utils
                 {
                     IPAddress address = addressList[i];
                     IPEndPoint remoteEP = new IPEndPoint(address, port);
-                    Socket socket3 = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                    Socket candidate = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
                     try
                     {
-                        socket3.Connect(remoteEP);
+                        candidate.Connect(remoteEP);
                     }
                     catch (SocketException)
                     {
                         // This address refuses or cannot be reached: its socket is closed and the next one tried.
-                        socket3.Close();
+                        candidate.Close();
                         continue;
                     }
-                    if (!socket3.Connected)
+                    if (!candidate.Connected)
                     {
                         continue;
                     }
-                    socket = socket3;
+                    socket = candidate;
                     break;
                 }
                 return socket;
             }
             catch
             {
-                socket2 = null;
+                return null;
             }
-            return socket2;
         }
 
         public static string GetWebUserIP()
         {
-            string header = string.Empty;
-            header = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+            string header = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
             if ((header != null) && (header != string.Empty))
             {
                 if (header.IndexOf(".") == -1)
@@ -152,12 +148,12 @@ namespace Norsalia.Utils
                 else if (header.IndexOf(",") != -1)
                 {
                     header = header.Replace(" ", "").Replace("'", "");
-                    string[] strArray = header.Split(",;".ToCharArray());
-                    for (int i = 0; i < strArray.Length; i++)
+                    string[] forwarded = header.Split(",;".ToCharArray());
+                    for (int i = 0; i < forwarded.Length; i++)
                     {
-                        if (((IsIPAddress(strArray[i]) && (strArray[i].Substring(0, 3) != "10.")) && (strArray[i].Substring(0, 7) != "192.168")) && (strArray[i].Substring(0, 7) != "172.16."))
+                        if (((IsIPAddress(forwarded[i]) && (forwarded[i].Substring(0, 3) != "10.")) && (forwarded[i].Substring(0, 7) != "192.168")) && (forwarded[i].Substring(0, 7) != "172.16."))
                         {
-                            return strArray[i];
+                            return forwarded[i];
                         }
                     }
                 }
