@@ -27,15 +27,12 @@ namespace Norsalia.Utils {
 			double ll1;		//被缩放图长度
 			double ww1;		//被缩放图宽度
 
-			ll = (double) width;
-			ww = (double) height;
+			ll = width;
+			ww = height;
 			ll1=ll/width1;
 			ww1=ww/height1;
 
-			double c = width;
-			double d = height;
-
-			double s=c/d;
+			double s=ll/ww;
 
 			if ( ll1>ww1) {
 				height1=System.Convert.ToInt32(width1/s);
@@ -117,8 +114,8 @@ namespace Norsalia.Utils {
 			// pt2 is the far corner, so the size is pt2 minus pt1.
 			IntPtr hdc = Api.CreateDC("DISPLAY", null, null, 0);
 			IntPtr memDC = Api.CreateCompatibleDC(hdc);
-			int width = (int) (pt2.X - pt1.X);
-			int height = (int) (pt2.Y - pt1.Y);
+			int width = pt2.X - pt1.X;
+			int height = pt2.Y - pt1.Y;
 			IntPtr hBitMap = Api.CreateCompatibleBitmap(hdc, width, height);
 			IntPtr selectBitmap = Api.SelectObject(memDC, hBitMap);
 			Api.BitBlt(memDC, 0, 0, width, height, hdc,
@@ -283,7 +280,7 @@ namespace Norsalia.Utils {
 			Bitmap image = new Bitmap(source);
 			image.SetResolution(source.HorizontalResolution, source.VerticalResolution);
 			Bitmap watermark = (Bitmap) System.Drawing.Image.FromFile(path);
-			Graphics g = Graphics.FromImage((Image) image);
+			Graphics g = Graphics.FromImage(image);
 			int ww = watermark.Width;
 			int wh = watermark.Height;
 			// An explicit width wins over widthP. widthP is a share of the width left after one
@@ -365,7 +362,7 @@ namespace Norsalia.Utils {
 							g.DrawEllipse(pen, x+i, y+S, 1, 1);
 					}
 				}
-				source = (Image) image;
+				source = image;
 			
 				g.Dispose();
 			}
@@ -416,7 +413,7 @@ namespace Norsalia.Utils {
 			int w = source.Width;
 			int h = source.Height;
 			Bitmap img = new Bitmap(source);
-			Graphics g = Graphics.FromImage((Image) img);
+			Graphics g = Graphics.FromImage(img);
 			System.Drawing.Font f = new System.Drawing.Font(font, 12);
 			SizeF crSize = g.MeasureString(text, f);
 			// style is taken as a FontStyle flag value.
@@ -506,7 +503,7 @@ namespace Norsalia.Utils {
 			System.Drawing.SolidBrush br2 = new System.Drawing.SolidBrush(GetArgb(color, opacity));
 			g.DrawString(text, f, br2, x, y);
 			
-			source = (Image) img;
+			source = img;
 			g.Dispose();
 			return source;
 		}

@@ -25,7 +25,7 @@ namespace Norsalia.Utils
 		/// <returns></returns>
 		public static int Asc(char c)
 		{
-			int AscCode     = (int) Convert.ToInt32(c);
+			int AscCode     = Convert.ToInt32(c);
 			// Codes below 128 are used as their UTF-16 value directly, so no encoding lookup is
 			// needed.
 			if(AscCode < 128)
@@ -45,8 +45,7 @@ namespace Norsalia.Utils
                     Encoding enc = Encoding.GetEncoding(GetLocaleCodePage());
 
                     // Create the input string.
-                    char[] str;
-                    str = new char[]{c};
+                    char[] str = new char[]{c};
                     // The result of the conversion will be the number of
                     // bytes in the multibyte output buffer.
                     int nbytes;
@@ -221,7 +220,7 @@ namespace Norsalia.Utils
             // sourceString must not be null.
             for (int cIndex = 0; cIndex < sourceString.Length; cIndex++)
             {
-                int AppendedChar = (int)(sourceString[cIndex]);
+                int AppendedChar = sourceString[cIndex];
                 // Only codes 0..15 are dropped; 16..31 and 127 are kept.
                 if (AppendedChar >= 16)			// 16以下是不可见字符
                 {
@@ -261,10 +260,9 @@ namespace Norsalia.Utils
             {
                 return null;
             }
-            MatchCollection ms = null;
             // \d also matches non-ASCII Unicode digits. Each match is a maximal run, so "a12b3"
             // gives "12" and "3".
-            ms = Regex.Matches(str, @"(\d+)",RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            MatchCollection ms = Regex.Matches(str, @"(\d+)",RegexOptions.Singleline | RegexOptions.IgnoreCase);
             if (ms.Count == 0)
             {
                 // No match gives null, not an empty array.
@@ -404,26 +402,26 @@ namespace Norsalia.Utils
                     bool ARandBool = (ARandom.Next(0, 2) == 1) ? true : false;
                     if (!ARandBool)
                     {
-                        StartChar = (int)('a');
-                        EndChar = (int)('z');
+                        StartChar = 'a';
+                        EndChar = 'z';
                     }
                     else
                     {
-                        StartChar = (int)('A');
-                        EndChar = (int)('Z');
+                        StartChar = 'A';
+                        EndChar = 'Z';
                     }
                     break;
                 case CharacterType.UpperCase:			//大写字母
-                    StartChar = (int)('A');
-                    EndChar = (int)('Z');
+                    StartChar = 'A';
+                    EndChar = 'Z';
                     break;
                 case CharacterType.LowerCase:			//小写字母
-                    StartChar = (int)('a');
-                    EndChar = (int)('z');
+                    StartChar = 'a';
+                    EndChar = 'z';
                     break;
                 case CharacterType.Number:				//数字
-                    StartChar = (int)('0');
-                    EndChar = (int)('9');
+                    StartChar = '0';
+                    EndChar = '9';
                     break;
                 case CharacterType.LetterAndNumber:		//字母数字
                     // Digits are chosen half the time and each letter case a quarter of the time,
@@ -431,28 +429,28 @@ namespace Norsalia.Utils
                     ARandBool = ARandom.Next(0, 2) == 1;
                     if (!ARandBool)
                     {
-                        StartChar = (int)('0');
-                        EndChar = (int)('9');
+                        StartChar = '0';
+                        EndChar = '9';
                     }
                     else if (ARandom.Next(0, 2) != 1)
                     {
-                        StartChar = (int)('a');
-                        EndChar = (int)('z');
+                        StartChar = 'a';
+                        EndChar = 'z';
                     }
                     else
                     {
-                        StartChar = (int)('A');
-                        EndChar = (int)('Z');
+                        StartChar = 'A';
+                        EndChar = 'Z';
                     }
                     break;
                 // '!'..'~' is 33..126, every visible ASCII character; space is excluded.
                 case CharacterType.Ascii:				//Ascii码中文本可视字符
-                    StartChar = (int)('!');
-                    EndChar = (int)('~');
+                    StartChar = '!';
+                    EndChar = '~';
                     break;
                 default:
-                    StartChar = (int)('!');
-                    EndChar = (int)('~');
+                    StartChar = '!';
+                    EndChar = '~';
                     break;
             }
 			// The upper bound of Next is exclusive, hence the +1 so that 'z', 'Z', '9' or '~' can
