@@ -26,142 +26,142 @@ namespace Norsalia.BarCode
 
 		private void CalcActualRect()
 		{
-			RectangleF s1;
-			int s2;
-			PointF[] s3;
-			int s4;
-			PointF[] s5;
-			int s6;
-			int s7;
-			float s8;
-			float s9;
-			int s10;
-			int s11;
-			float s12;
-			float s13;
-			int s14;
-			int s16;
-			int s17;
+			RectangleF rect;
+			int span;
+			PointF[] corners;
+			int alignedSpan;
+			PointF[] origCorners;
+			int i;
+			int width;
+			float dyPerPixel;
+			float widthScale;
+			int pixelsPerModuleH;
+			int height;
+			float dxPerPixel;
+			float heightScale;
+			int pixelsPerModuleV;
+			int dx;
+			int dy;
 			if(((_flags & BarCodeDrawFlags.NotPixelAligned) != 0))
 			{
-				s1 = new RectangleF(_rectOrig.Location, _rectOrig.Size);
-				_vxUPM = s1.Width;
+				rect = new RectangleF(_rectOrig.Location, _rectOrig.Size);
+				_vxUPM = rect.Width;
 				_vxd = _iModuleNum;
 				_vyUPM = _vxUPM;
 				_vyd = _vxd;
-				_vrcActualRect = new RectangleF(s1.Location, s1.Size);
+				_vrcActualRect = new RectangleF(rect.Location, rect.Size);
 				_vrcActualRect2 = new RectangleF(_vrcActualRect.Location, _vrcActualRect.Size);
 				return;
 			}
-			s1 = new RectangleF(_rectOrig.Location, _rectOrig.Size);
+			rect = new RectangleF(_rectOrig.Location, _rectOrig.Size);
 			
-			s3 = new PointF[]{new PointF(s1.Left, s1.Top), new PointF(s1.Right, s1.Top), new PointF(s1.Right, s1.Bottom), new PointF(s1.Left, s1.Bottom)};
-			_g.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, s3);
-			for(s6 = 0; s6 < 4; s6++)
+			corners = new PointF[]{new PointF(rect.Left, rect.Top), new PointF(rect.Right, rect.Top), new PointF(rect.Right, rect.Bottom), new PointF(rect.Left, rect.Bottom)};
+			_g.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, corners);
+			for(i = 0; i < 4; i++)
 			{
 				// Device corners are rounded to whole pixels so every later step works on integer
 				// device coordinates.
-				s3[s6].X = (float)(int)(s3[s6].X + 0.5f);
-				s3[s6].Y = (float)(int)(s3[s6].Y + 0.5f);
+				corners[i].X = (int)(corners[i].X + 0.5f);
+				corners[i].Y = (int)(corners[i].Y + 0.5f);
 			}
-			s5 = (PointF[])s3.Clone();
+			origCorners = (PointF[])corners.Clone();
 			// The longer device axis of the top edge is treated as the bar direction; a rotated
 			// surface takes the second branch.
-			if(((float)System.Math.Abs((s3[1].X - s3[0].X)) >= (float)System.Math.Abs((s3[1].Y - s3[0].Y))))
+			if(((float)System.Math.Abs((corners[1].X - corners[0].X)) >= (float)System.Math.Abs((corners[1].Y - corners[0].Y))))
 			{
-				s7 = (int)((s3[1].X - s3[0].X) + 0.5f);
-				s2 = s7;
+				width = (int)((corners[1].X - corners[0].X) + 0.5f);
+				span = width;
 				// Integer division gives whole pixels per module, so every module spans the same
 				// pixel count. Example: 250 px across 95 modules gives 2 px per module, a 190 px
 				// barcode.
-				s10 = (s2) / _iModuleNum;
+				pixelsPerModuleH = (span) / _iModuleNum;
 				// A span narrower than the module count would give zero pixels per module; it is
 				// forced to one pixel, keeping the sign so mirrored transforms still work.
-				if((s10 == 0))
+				if((pixelsPerModuleH == 0))
 				{
-					if((s2 >= 0))
+					if((span >= 0))
 					{
-						s10 = 1;
+						pixelsPerModuleH = 1;
 					}
 					else
 					{
-						s10 = -1;
+						pixelsPerModuleH = -1;
 					}
 				}
-				s4 = (_iModuleNum) * (s10);
+				alignedSpan = (_iModuleNum) * (pixelsPerModuleH);
 				// Slope of the top edge per device pixel, used to keep the shortened edge on the
 				// same line. Zero width gives zero slope instead of dividing by zero.
-				s8 = (((s7) == 0) ? 0f : (((s3[1].Y - s3[0].Y)) / ((s7))));
-				s3[1].Y = (float)(int)(((s3[0].Y + ((s4) * (s8)))) + 0.5f);
-				s3[1].X = (float)(int)(((s3[0].X + s4)) + 0.5f);
-				s3[2].Y = (float)(int)(((s3[3].Y + ((s4) * (s8)))) + 0.5f);
-				s3[2].X = (float)(int)(((s3[3].X + s4)) + 0.5f);
+				dyPerPixel = (((width) == 0) ? 0f : (((corners[1].Y - corners[0].Y)) / ((width))));
+				corners[1].Y = (int)(((corners[0].Y + ((alignedSpan) * (dyPerPixel)))) + 0.5f);
+				corners[1].X = (int)(((corners[0].X + alignedSpan)) + 0.5f);
+				corners[2].Y = (int)(((corners[3].Y + ((alignedSpan) * (dyPerPixel)))) + 0.5f);
+				corners[2].X = (int)(((corners[3].X + alignedSpan)) + 0.5f);
 				// Height is scaled by the same factor as the width so the barcode keeps its shape
 				// after the width is cut down to whole modules.
 				if(((_flags & BarCodeDrawFlags.RetainAspectRatio) != 0))
 				{
-					s9 = (((s7) == 0) ? 0f : (((s3[1].X - s3[0].X)) / ((s7))));
-					s3[2].X = (float)(int)(((s3[1].X + (((s3[2].X - s3[1].X)) * (s9)))) + 0.5f);
-					s3[2].Y = (float)(int)(((s3[1].Y + (((s3[2].Y - s3[1].Y)) * (s9)))) + 0.5f);
-					s3[3].X = (float)(int)(((s3[0].X + (((s3[3].X - s3[0].X)) * (s9)))) + 0.5f);
-					s3[3].Y = (float)(int)(((s3[0].Y + (((s3[3].Y - s3[0].Y)) * (s9)))) + 0.5f);
+					widthScale = (((width) == 0) ? 0f : (((corners[1].X - corners[0].X)) / ((width))));
+					corners[2].X = (int)(((corners[1].X + (((corners[2].X - corners[1].X)) * (widthScale)))) + 0.5f);
+					corners[2].Y = (int)(((corners[1].Y + (((corners[2].Y - corners[1].Y)) * (widthScale)))) + 0.5f);
+					corners[3].X = (int)(((corners[0].X + (((corners[3].X - corners[0].X)) * (widthScale)))) + 0.5f);
+					corners[3].Y = (int)(((corners[0].Y + (((corners[3].Y - corners[0].Y)) * (widthScale)))) + 0.5f);
 				}
 			}
 			else
 			{
-				s11 = (int)((s3[1].Y - s3[0].Y) + 0.5f);
-				s2 = (int)((s3[1].Y - s3[0].Y) + 0.5f);
-				s14 = (s2) / _iModuleNum;
-				if((s14 == 0))
+				height = (int)((corners[1].Y - corners[0].Y) + 0.5f);
+				span = (int)((corners[1].Y - corners[0].Y) + 0.5f);
+				pixelsPerModuleV = (span) / _iModuleNum;
+				if((pixelsPerModuleV == 0))
 				{
-					if((s2 >= 0))
+					if((span >= 0))
 					{
-						s14 = 1;
+						pixelsPerModuleV = 1;
 					}
 					else
 					{
-						s14 = -1;
+						pixelsPerModuleV = -1;
 					}
 				}
-				s4 = (_iModuleNum) * (s14);
-				s12 = (((s11) == 0) ? 0f : (((s3[1].X - s3[0].X)) / ((s11))));
-				s3[1].X = (float)(int)(((s3[0].X + ((s4) * (s12)))) + 0.5f);
-				s3[1].Y = (float)(int)(((s3[0].Y + s4)) + 0.5f);
-				s3[2].X = (float)(int)(((s3[3].X + ((s4) * (s12)))) + 0.5f);
-				s3[2].Y = (float)(int)(((s3[3].Y + s4)) + 0.5f);
+				alignedSpan = (_iModuleNum) * (pixelsPerModuleV);
+				dxPerPixel = (((height) == 0) ? 0f : (((corners[1].X - corners[0].X)) / ((height))));
+				corners[1].X = (int)(((corners[0].X + ((alignedSpan) * (dxPerPixel)))) + 0.5f);
+				corners[1].Y = (int)(((corners[0].Y + alignedSpan)) + 0.5f);
+				corners[2].X = (int)(((corners[3].X + ((alignedSpan) * (dxPerPixel)))) + 0.5f);
+				corners[2].Y = (int)(((corners[3].Y + alignedSpan)) + 0.5f);
 				if(((_flags & BarCodeDrawFlags.RetainAspectRatio) != 0))
 				{
-					s13 = (((s11) == 0) ? 0f : (((s3[1].Y - s3[0].Y)) / ((s11))));
-					s3[2].X = (float)(int)(((s3[1].X + (((s3[2].X - s3[1].X)) * (s13)))) + 0.5f);
-					s3[2].Y = (float)(int)(((s3[1].Y + (((s3[2].Y - s3[1].Y)) * (s13)))) + 0.5f);
-					s3[3].X = (float)(int)(((s3[0].X + (((s3[3].X - s3[0].X)) * (s13)))) + 0.5f);
-					s3[3].Y = (float)(int)(((s3[0].Y + (((s3[3].Y - s3[0].Y)) * (s13)))) + 0.5f);
+					heightScale = (((height) == 0) ? 0f : (((corners[1].Y - corners[0].Y)) / ((height))));
+					corners[2].X = (int)(((corners[1].X + (((corners[2].X - corners[1].X)) * (heightScale)))) + 0.5f);
+					corners[2].Y = (int)(((corners[1].Y + (((corners[2].Y - corners[1].Y)) * (heightScale)))) + 0.5f);
+					corners[3].X = (int)(((corners[0].X + (((corners[3].X - corners[0].X)) * (heightScale)))) + 0.5f);
+					corners[3].Y = (int)(((corners[0].Y + (((corners[3].Y - corners[0].Y)) * (heightScale)))) + 0.5f);
 				}
 			}			
-			s16 = 0;
-			s17 = 0;
+			dx = 0;
+			dy = 0;
 			
 			// The width shrinks from the right end; Right moves the result back to the original
 			// right edge, Center splits the spare pixels, and otherwise the left edge stays put.
 			if(((_flags & BarCodeDrawFlags.Right) != 0))
 			{
-				s16 = (int)((s5[1].X - s3[1].X) + 0.5f);
-				s17 = (int)((s5[1].Y - s3[1].Y) + 0.5f);
+				dx = (int)((origCorners[1].X - corners[1].X) + 0.5f);
+				dy = (int)((origCorners[1].Y - corners[1].Y) + 0.5f);
 			}
 			else
 			{
 				if(((_flags & BarCodeDrawFlags.Center) != 0))
 				{
-					s16 = (int)((s5[1].X - s3[1].X)/2 + 0.5f);
-					s17 = (int)((s5[1].Y - s3[1].Y)/2 + 0.5f);
+					dx = (int)((origCorners[1].X - corners[1].X)/2 + 0.5f);
+					dy = (int)((origCorners[1].Y - corners[1].Y)/2 + 0.5f);
 				}				
 			}
-			if((s16 != 0) || (s17 != 0))
+			if((dx != 0) || (dy != 0))
 			{
-				for(s6 = 0; s6 < 4; s6++)
+				for(i = 0; i < 4; i++)
 				{
-					s3[s6].X = (float)(int)((s3[s6].X + s16) + 0.5f);
-					s3[s6].Y = (float)(int)((s3[s6].Y + s17) + 0.5f);
+					corners[i].X = (int)((corners[i].X + dx) + 0.5f);
+					corners[i].Y = (int)((corners[i].Y + dy) + 0.5f);
 				}
 			}
 			// Vertical alignment only matters when the height was scaled too; otherwise it still
@@ -170,49 +170,49 @@ namespace Norsalia.BarCode
 			{
 				if(((_flags & BarCodeDrawFlags.Right) != 0))
 				{
-					s16 = (int)((s5[2].X - s3[2].X) + 0.5f);
-					s17 = (int)((s5[2].Y - s3[2].Y) + 0.5f);
+					dx = (int)((origCorners[2].X - corners[2].X) + 0.5f);
+					dy = (int)((origCorners[2].Y - corners[2].Y) + 0.5f);
 				}
 				else
 				{
 					if(((_flags & BarCodeDrawFlags.Center) != 0))
 					{
-						s16 = (int)((((s5[2].X + s5[3].X)) / 2 - ((s3[2].X + s3[3].X))/2 + 0.5f));
-						s17 = (int)((((s5[2].Y + s5[3].Y)) / 2 - ((s3[2].Y + s3[3].Y))/2 + 0.5f));
+						dx = (int)((((origCorners[2].X + origCorners[3].X)) / 2 - ((corners[2].X + corners[3].X))/2 + 0.5f));
+						dy = (int)((((origCorners[2].Y + origCorners[3].Y)) / 2 - ((corners[2].Y + corners[3].Y))/2 + 0.5f));
 					}
 					else
 					{
-						s16 = (int)((s5[3].X - s3[3].X) + 0.5f);
-						s17 = (int)((s5[3].Y - s3[3].Y) + 0.5f);
+						dx = (int)((origCorners[3].X - corners[3].X) + 0.5f);
+						dy = (int)((origCorners[3].Y - corners[3].Y) + 0.5f);
 					}
 				}
 				if(((_flags & BarCodeDrawFlags.Middle) != 0))
 				{
 					// Middle uses half the offset that Bottom would use.
-					s16 /= 2;
-					s17 /= 2;
+					dx /= 2;
+					dy /= 2;
 				}
-				if((s16 != 0) || (s17 != 0))
+				if((dx != 0) || (dy != 0))
 				{
-					for(s6 = 0; s6 < 4; s6++)
+					for(i = 0; i < 4; i++)
 					{
-						s3[s6].X = (float)(int)((s3[s6].X + s16) + 0.5f);
-						s3[s6].Y = (float)(int)((s3[s6].Y + s17) + 0.5f);
+						corners[i].X = (int)((corners[i].X + dx) + 0.5f);
+						corners[i].Y = (int)((corners[i].Y + dy) + 0.5f);
 					}
 				}
 			}
 			// Points go back to world space so the actual rectangle and module size match the
 			// caller's units.
-			_g.TransformPoints(CoordinateSpace.World, CoordinateSpace.Device, s3);
+			_g.TransformPoints(CoordinateSpace.World, CoordinateSpace.Device, corners);
 			// Module width comes from the pixel-aligned width, so bar edges land on whole pixels.
 			// _vxd is 1 here; in the unaligned path it holds the module count instead.
-			_vxUPM = (s3[2].X - s3[0].X) / _iModuleNum;
+			_vxUPM = (corners[2].X - corners[0].X) / _iModuleNum;
 			_vxd = 1f;
 			_vyUPM = _vxUPM;
 
 			_vyd = 1f;
-			s1 = new RectangleF(s3[0].X, s3[0].Y, (s3[2].X - s3[0].X), (s3[2].Y - s3[0].Y));
-			_vrcActualRect = new RectangleF(s1.Location, s1.Size);
+			rect = new RectangleF(corners[0].X, corners[0].Y, (corners[2].X - corners[0].X), (corners[2].Y - corners[0].Y));
+			_vrcActualRect = new RectangleF(rect.Location, rect.Size);
 			_vrcActualRect2 = new RectangleF(_vrcActualRect.Location, _vrcActualRect.Size);
 		}
 
@@ -223,26 +223,26 @@ namespace Norsalia.BarCode
 		/// </summary>
 		private void CalcPositions()
 		{
-			BarCodeSymbol s1 = _barcode._symbol;
-			uint s2 = s1.GetStyle();
-			float s3 = s1.GetMargin(BarCodeClearArea.Top) * _iRef; // in UPM
-			float s4 = s1.GetMargin(BarCodeClearArea.Bottom) * _iRef; // in UPM
+			BarCodeSymbol symbol = _barcode._symbol;
+			uint style = symbol.GetStyle();
+			float topMargin = symbol.GetMargin(BarCodeClearArea.Top) * _iRef; // in UPM
+			float bottomMargin = symbol.GetMargin(BarCodeClearArea.Bottom) * _iRef; // in UPM
 			// Margins are in modules times the narrowest bar width; this turns them into world
 			// units along the vertical.
-			s3 = (s3) * _vyUPM / _vyd;
-			s4 = (s4) * _vyUPM / _vyd;
+			topMargin = (topMargin) * _vyUPM / _vyd;
+			bottomMargin = (bottomMargin) * _vyUPM / _vyd;
 			// Symbols with mixed bar heights, unless the caller asked for one bar height, get
 			// short bars that stop part way into the text band so digits can sit between the long
 			// guard bars.
-			if(((s2 & BarCodeSpec.BCS_2BARHEIGHTS) != 0) && ((_flags & BarCodeDrawFlags.UniBarHeight) == 0))
+			if(((style & BarCodeSpec.BCS_2BARHEIGHTS) != 0) && ((_flags & BarCodeDrawFlags.UniBarHeight) == 0))
 			{
 				if((_flags & BarCodeDrawFlags.HideMainText) != 0)
 				{
-					_iLongBarBottomGap = s4;
+					_iLongBarBottomGap = bottomMargin;
 					// Without main text, short bars still end half a text line above the long
 					// bars, keeping the guard bars visibly longer.
-					_iShortBarBottomGap = s4 + (_fm.tmHeight + _fm.InternalLeading - _fm.CellDescent)/2f;
-					_iTopGap = s3;
+					_iShortBarBottomGap = bottomMargin + (_fm.tmHeight + _fm.InternalLeading - _fm.CellDescent)/2f;
+					_iTopGap = topMargin;
 					if((_flags & BarCodeDrawFlags.HideAddOnText) != 0)
 					{
 						_iAddonBottomGap = _iLongBarBottomGap;
@@ -264,9 +264,9 @@ namespace Norsalia.BarCode
 				}
 				else if((_flags & BarCodeDrawFlags.MainTextAtTop) != 0)
 				{
-					_iTopGapForText = s3;
+					_iTopGapForText = topMargin;
 					_iTopGap = _iTopGapForText + _fm.tmHeight - _barcode._lowerTopTextBy;
-					_iLongBarBottomGap = s4;
+					_iLongBarBottomGap = bottomMargin;
 					_iShortBarBottomGap = _iLongBarBottomGap + _fm.InternalLeading + _fm.CellAscent/2f;
 					if((_flags & BarCodeDrawFlags.HideAddOnText) != 0)
 					{
@@ -290,8 +290,8 @@ namespace Norsalia.BarCode
 				else
 				{
 					_flags |= BarCodeDrawFlags.MainTextAtBottom;
-					_iBottomGapForText = s4;
-					_iTopGap = s3;
+					_iBottomGapForText = bottomMargin;
+					_iTopGap = topMargin;
 					// With a custom caption, long bars leave room for the full text line and short
 					// bars end above them. Otherwise the digits sit between the guard bars and
 					// only the short bars leave room for text.
@@ -341,27 +341,27 @@ namespace Norsalia.BarCode
 				{
 					if((_flags & BarCodeDrawFlags.HideAddOnText) != 0)
 					{
-						_iAddonBottomGap = s4;
-						_iAddonTopGap = s3;
-						_iLongBarBottomGap = s4;
-						_iShortBarBottomGap = s4;
-						_iTopGap = s3;
+						_iAddonBottomGap = bottomMargin;
+						_iAddonTopGap = topMargin;
+						_iLongBarBottomGap = bottomMargin;
+						_iShortBarBottomGap = bottomMargin;
+						_iTopGap = topMargin;
 					}
 					else if((_flags & BarCodeDrawFlags.AddOnTextAtBottom) != 0)
 					{
-						_iAddonBottomGapForText = s4;
+						_iAddonBottomGapForText = bottomMargin;
 						_iAddonBottomGap = _iAddonBottomGapForText + _fm.tmHeight - _barcode._raiseBottomTextBy;
-						_iAddonTopGap = s3;
+						_iAddonTopGap = topMargin;
 						_iLongBarBottomGap = _iAddonBottomGapForText;
 						_iShortBarBottomGap = _iLongBarBottomGap;
-						_iTopGap = s3;
+						_iTopGap = topMargin;
 					}
 					else
 					{
 						_flags |= BarCodeDrawFlags.AddOnTextAtTop;
-						_iAddonTopGapForText = s3;
+						_iAddonTopGapForText = topMargin;
 						_iAddonTopGap = _iAddonTopGapForText + _fm.tmHeight - _barcode._lowerTopTextBy;
-						_iAddonBottomGap = s4;
+						_iAddonBottomGap = bottomMargin;
 						_iLongBarBottomGap = _iAddonBottomGap;
 						_iShortBarBottomGap = _iAddonBottomGap;
 						_iTopGap = _iAddonTopGapForText;
@@ -371,18 +371,18 @@ namespace Norsalia.BarCode
 				{
 					if((_flags & BarCodeDrawFlags.HideAddOnText) != 0)
 					{
-						_iTopGapForText = s3;
+						_iTopGapForText = topMargin;
 						_iTopGap = _iTopGapForText + _fm.tmHeight - _barcode._lowerTopTextBy;
-						_iLongBarBottomGap = s4;
-						_iShortBarBottomGap = s4;
+						_iLongBarBottomGap = bottomMargin;
+						_iShortBarBottomGap = bottomMargin;
 						_iAddonBottomGap = _iLongBarBottomGap;
 						_iAddonTopGap = _iTopGap;
 					}
 					else if((_flags & BarCodeDrawFlags.AddOnTextAtBottom) != 0)
 					{
-						_iAddonBottomGapForText = s4;
+						_iAddonBottomGapForText = bottomMargin;
 						_iAddonBottomGap = _iAddonBottomGapForText + _fm.tmHeight - _barcode._raiseBottomTextBy;
-						_iTopGapForText = s3;
+						_iTopGapForText = topMargin;
 						_iTopGap = _iTopGapForText + _fm.tmHeight - _barcode._lowerTopTextBy;
 						_iLongBarBottomGap = _iAddonBottomGapForText;
 						_iShortBarBottomGap = _iLongBarBottomGap;
@@ -391,10 +391,10 @@ namespace Norsalia.BarCode
 					else
 					{
 						_flags |= BarCodeDrawFlags.AddOnTextAtTop;
-						_iTopGapForText = s3;
+						_iTopGapForText = topMargin;
 						_iTopGap = _iTopGapForText + _fm.tmHeight - _barcode._lowerTopTextBy;
-						_iLongBarBottomGap = s4;
-						_iShortBarBottomGap = s4;
+						_iLongBarBottomGap = bottomMargin;
+						_iShortBarBottomGap = bottomMargin;
 						_iAddonTopGapForText = _iTopGapForText;
 						_iAddonTopGap = _iTopGap;
 						_iAddonBottomGap = _iLongBarBottomGap;
@@ -405,19 +405,19 @@ namespace Norsalia.BarCode
 					_flags |= BarCodeDrawFlags.MainTextAtBottom;
 					if((_flags & BarCodeDrawFlags.HideAddOnText) != 0)
 					{
-						_iBottomGapForText = s4;
+						_iBottomGapForText = bottomMargin;
 						_iLongBarBottomGap = _iBottomGapForText + _fm.tmHeight - _barcode._raiseBottomTextBy;
 						_iShortBarBottomGap = _iLongBarBottomGap;
-						_iTopGap = s3;
+						_iTopGap = topMargin;
 						_iAddonTopGap = _iTopGap;
 						_iAddonBottomGap = _iLongBarBottomGap;
 					}
 					else if((_flags & BarCodeDrawFlags.AddOnTextAtBottom) != 0)
 					{
-						_iBottomGapForText = s4;
+						_iBottomGapForText = bottomMargin;
 						_iLongBarBottomGap = _iBottomGapForText + _fm.tmHeight - _barcode._raiseBottomTextBy;
 						_iShortBarBottomGap = _iLongBarBottomGap;
-						_iTopGap = s3;
+						_iTopGap = topMargin;
 						_iAddonBottomGapForText = _iBottomGapForText;
 						_iAddonTopGap = _iTopGap;
 						_iAddonBottomGap = _iLongBarBottomGap;
@@ -425,10 +425,10 @@ namespace Norsalia.BarCode
 					else
 					{
 						_flags |= BarCodeDrawFlags.AddOnTextAtTop;
-						_iBottomGapForText = s4;
+						_iBottomGapForText = bottomMargin;
 						_iLongBarBottomGap = _iBottomGapForText + _fm.tmHeight - _barcode._raiseBottomTextBy;
 						_iShortBarBottomGap = _iLongBarBottomGap;
-						_iAddonTopGapForText = s3;
+						_iAddonTopGapForText = topMargin;
 						_iAddonTopGap = _iAddonTopGapForText + _fm.tmHeight - _barcode._lowerTopTextBy;
 						_iTopGap = _iAddonTopGapForText;
 						_iAddonBottomGap = _iLongBarBottomGap;
@@ -797,7 +797,6 @@ namespace Norsalia.BarCode
 				_vrcActualRect2.Y + _iTopGap, 
 				_nMainBarEnd - _nMainBarStart, 
 				_vrcActualRect2.Y + _vrcActualRect2.Height - (_vrcActualRect2.Y + _iTopGap) - _iLongBarBottomGap);
-			RectangleF s1 = _barcode.ActualAddOnRectangle;
 			_barcode.SetActualAddOnRectangle(
 				_nAddOnStart, 
 				_vrcActualRect2.Y + _iAddonTopGap, 
@@ -1018,14 +1017,14 @@ namespace Norsalia.BarCode
 					// the rectangle's right edge.
 					if(caption.Length - offset - leftTextLen - rightTextLen > 0)
 					{
-						uint s1;
+						uint align;
 						if(bSmall)
 						{
-							s1 = TA_BASELINE | TA_CENTER;
+							align = TA_BASELINE | TA_CENTER;
 						}
 						else
 						{
-							s1 = TA_BASELINE | TA_RIGHT;
+							align = TA_BASELINE | TA_RIGHT;
 						}
 
 						textRect.X = _nMainBarEnd;
@@ -1048,7 +1047,7 @@ namespace Norsalia.BarCode
 			
 						y = textRect.Y + textRect.Height;
 						DrawAlignedChars(_g, caption, offset+leftTextLen+rightTextLen, 1, x, y, _UPCSmallFont, _fmUPCSmall, 
-							_brushText, s1);
+							_brushText, align);
 					}
 				}
 				else
