@@ -65,16 +65,16 @@ namespace Norsalia.BarCode
 			new CharDef(0, 0x00000000),	//Separator
 			new CharDef(0, 0x00000000),	//Convert
 
-			new CharDef(unchecked((int)'0'), _PLESSEYCODE( 0, 0, 0, 0)),
-			new CharDef(unchecked((int)'1'), _PLESSEYCODE( 0, 0, 0, 1)),
-			new CharDef(unchecked((int)'2'), _PLESSEYCODE( 0, 0, 1, 0)),
-			new CharDef(unchecked((int)'3'), _PLESSEYCODE( 0, 0, 1, 1)),
-			new CharDef(unchecked((int)'4'), _PLESSEYCODE( 0, 1, 0, 0)),
-			new CharDef(unchecked((int)'5'), _PLESSEYCODE( 0, 1, 0, 1)),
-			new CharDef(unchecked((int)'6'), _PLESSEYCODE( 0, 1, 1, 0)),
-			new CharDef(unchecked((int)'7'), _PLESSEYCODE( 0, 1, 1, 1)),
-			new CharDef(unchecked((int)'8'), _PLESSEYCODE( 1, 0, 0, 0)),
-			new CharDef(unchecked((int)'9'), _PLESSEYCODE( 1, 0, 0, 1)),
+			new CharDef('0', _PLESSEYCODE( 0, 0, 0, 0)),
+			new CharDef('1', _PLESSEYCODE( 0, 0, 0, 1)),
+			new CharDef('2', _PLESSEYCODE( 0, 0, 1, 0)),
+			new CharDef('3', _PLESSEYCODE( 0, 0, 1, 1)),
+			new CharDef('4', _PLESSEYCODE( 0, 1, 0, 0)),
+			new CharDef('5', _PLESSEYCODE( 0, 1, 0, 1)),
+			new CharDef('6', _PLESSEYCODE( 0, 1, 1, 0)),
+			new CharDef('7', _PLESSEYCODE( 0, 1, 1, 1)),
+			new CharDef('8', _PLESSEYCODE( 1, 0, 0, 0)),
+			new CharDef('9', _PLESSEYCODE( 1, 0, 0, 1)),
 		};
 
 		public static readonly string name = "MSI/Plessey";
