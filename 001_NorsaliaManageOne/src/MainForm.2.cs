@@ -3,6 +3,7 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraNavBar;
 using Norsalia.Utils;
 using Norsalia.XmlObjects;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne
 {

@@ -11,6 +11,7 @@ using Norsalia.ManageOne.Office;
 
 using Norsalia.ManageOne.CRM;
 using Norsalia.ManageOne.Money;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne
 {

@@ -10,6 +10,7 @@ using DevExpress.XtraNavBar;
 using DevExpress.Skins;
 
 using DevExpress.XtraTabbedMdi;
+using ManageOne.Runtime;
 
 
 
@@ -134,13 +135,13 @@ namespace Norsalia.ManageOne
                 // prevents a null key reaching TryGetValue, which would throw.
                 skinCaptions = new Dictionary<string, string>(7)
                 {
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(93964), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94110) },
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(93982), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94146) },
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94008), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94182) },
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94024), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94218) },
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94062), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94254) },
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94084), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94288) },
-                    { NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94098), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(94324) }
+                    { StringTable.Get(93964), StringTable.Get(94110) },
+                    { StringTable.Get(93982), StringTable.Get(94146) },
+                    { StringTable.Get(94008), StringTable.Get(94182) },
+                    { StringTable.Get(94024), StringTable.Get(94218) },
+                    { StringTable.Get(94062), StringTable.Get(94254) },
+                    { StringTable.Get(94084), StringTable.Get(94288) },
+                    { StringTable.Get(94098), StringTable.Get(94324) }
                 };
             }
 

@@ -12,6 +12,7 @@ using DevExpress.XtraEditors.Repository;
 using Norsalia.ManageOne.Utils;
 using Norsalia.ManageOne.Money;
 using Norsalia.ManageOne.Office;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using ManageOne.Runtime;
 
 		/// <summary>
 		/// 程序开始
@@ -16,8 +17,8 @@ using System.Runtime.CompilerServices;
                 // AlwaysFalse returns false, so this call always runs and repeats the
                 // InitPermissions call.
                 if (AlwaysFalse() == false)
-                    eNO8SGF8IhWRGfR9cd.kCuliMiWT5RjQ8fmj4.kLjw4iIsCLsZtxc4lksN0j();
-                xBKedsdZRSsqPnC2bx.vfFfQjZpfKGrxBfClv.lLHifFIsCLsZtjvFfN0i();
+                    Startup.InitPermissions();
+                Startup.InitVersion();
                 // Runs only after both init calls in Main.
                 Norsalia.ManageOne.StartPoint.mI1me1Ninb();
 			}
@@ -28,6 +29,6 @@ using System.Runtime.CompilerServices;
             /// when Main starts.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)] static Program() { InitPermissions(); InitVersion(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] internal static void InitPermissions() { eNO8SGF8IhWRGfR9cd.kCuliMiWT5RjQ8fmj4.kLjw4iIsCLsZtxc4lksN0j(); }
-            [MethodImpl(MethodImplOptions.NoInlining)] internal static void InitVersion() { xBKedsdZRSsqPnC2bx.vfFfQjZpfKGrxBfClv.lLHifFIsCLsZtjvFfN0i(); }
+            [MethodImpl(MethodImplOptions.NoInlining)] internal static void InitPermissions() { Startup.InitPermissions(); }
+            [MethodImpl(MethodImplOptions.NoInlining)] internal static void InitVersion() { Startup.InitVersion(); }
         }

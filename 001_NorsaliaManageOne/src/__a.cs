@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using ManageOne.Runtime;
 
 
 		class SnCache
@@ -39,7 +40,7 @@ namespace Norsalia.ManageOne
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeRuntime()
         {
-            lsj5N54AgXtBFjJG5Z.fhH30APpZnkgFRPdiV.vGFN9ojzAsZH1();
+            Startup.InitRuntime();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -11,6 +11,7 @@
   using DevComponents.DotNetBar;
 
   using System.Runtime.CompilerServices;
+  using ManageOne.Runtime;
 
   namespace Norsalia.ManageOne.CRM
   {
@@ -37,14 +38,14 @@
   			string strParentID = imageComboBoxEdit.EditValue.ToString().Replace("'", "''");
   			if (intLevel < 5)
   			{
-  				Tools.FillImageComboBoxList(comboBoxEditArray[intLevel], NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60844), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60866), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60878), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60886) + strParentID, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60908));
+  				Tools.FillImageComboBoxList(comboBoxEditArray[intLevel], StringTable.Get(60844), StringTable.Get(60866), StringTable.Get(60878), StringTable.Get(60886) + strParentID, StringTable.Get(60908));
   				return;
   			}
-  			System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60914) + strParentID);
+  			System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader(StringTable.Get(60914) + strParentID);
   			if (reader.Read())
   			{
-  				this._zipCodeTextEdit.Text = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(60984)].ToString();
-  				this._phoneTextEdit.Text = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(61008)].ToString();
+  				this._zipCodeTextEdit.Text = reader[StringTable.Get(60984)].ToString();
+  				this._phoneTextEdit.Text = reader[StringTable.Get(61008)].ToString();
   			}
   			reader.Close();
   		}
@@ -52,10 +53,10 @@
   		#region 合同信息方法
   		private string GetContractWhere(string sCustomerWhere)
   		{
-  			string strWhere = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63440);
+  			string strWhere = StringTable.Get(63440);
   			if (sCustomerWhere != "")
   			{
-  				strWhere = strWhere + NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63786) + sCustomerWhere;
+  				strWhere = strWhere + StringTable.Get(63786) + sCustomerWhere;
   			}
   			return strWhere;
   		}
@@ -64,20 +65,20 @@
 
   		private string GetInvoiceWhere(string sCustomerWhere)
   		{
-  			string strWhere = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(61030);
+  			string strWhere = StringTable.Get(61030);
   			if (!string.IsNullOrEmpty(sCustomerWhere))
   			{
-  				strWhere = strWhere + NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(62324) + sCustomerWhere;
+  				strWhere = strWhere + StringTable.Get(62324) + sCustomerWhere;
   			}
   			return strWhere;
   		}
 
   		private string GetSupporterWhere(string sCustomerWhere)
   		{
-  			string strWhere = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(62338);
+  			string strWhere = StringTable.Get(62338);
   			if (!string.IsNullOrEmpty(sCustomerWhere))
   			{
-  				strWhere = strWhere + NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63426) + sCustomerWhere;
+  				strWhere = strWhere + StringTable.Get(63426) + sCustomerWhere;
   			}
   			return strWhere;
   		}
@@ -85,22 +86,22 @@
 
   		private void GetInvoiceData()
   		{
-  			string strWhere = this.GetInvoiceWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63800) + this.CustomerID);
-  			DataTable dataTable = AppObjects.AccessDB.GetDataTable(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63826), strWhere);
+  			string strWhere = this.GetInvoiceWhere(StringTable.Get(63800) + this.CustomerID);
+  			DataTable dataTable = AppObjects.AccessDB.GetDataTable(StringTable.Get(63826), strWhere);
   			this.HgldU4e9uS.DataSource = dataTable;
   		}
 
   		private void GetContractData()
   		{
-  			string strWhere = this.GetContractWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63850) + this.CustomerID);
-  			DataTable dataTable = AppObjects.AccessDB.GetDataTable(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63876), strWhere);
+  			string strWhere = this.GetContractWhere(StringTable.Get(63850) + this.CustomerID);
+  			DataTable dataTable = AppObjects.AccessDB.GetDataTable(StringTable.Get(63876), strWhere);
   			this.llfdwFbjMS.DataSource = dataTable;
   		}
 
   		private void GetSupporterData()
   		{
-  			string strWhere = this.GetSupporterWhere(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63904) + this.CustomerID);
-  			DataTable dataTable = AppObjects.AccessDB.GetDataTable(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63930), strWhere);
+  			string strWhere = this.GetSupporterWhere(StringTable.Get(63904) + this.CustomerID);
+  			DataTable dataTable = AppObjects.AccessDB.GetDataTable(StringTable.Get(63930), strWhere);
   			this.ScodBntOr0.DataSource = dataTable;
   		}
 
@@ -109,7 +110,7 @@
   			int[] intSelectedRows = view.GetSelectedRows();
   			if (intSelectedRows.Length != 0 && !view.IsGroupRow(intSelectedRows[0]))
   			{
-  				return (int)view.GetFocusedRowCellValue(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(63976));
+  				return (int)view.GetFocusedRowCellValue(StringTable.Get(63976));
   			}
   			return 0;
   		}

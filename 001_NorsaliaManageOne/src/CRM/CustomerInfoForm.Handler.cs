@@ -13,7 +13,7 @@ using Norsalia.ManageOne;
 using Norsalia.ManageOne.CRM;
 using Norsalia.ManageOne.Office;
 using Norsalia.Utils;
-using StringTable = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.CRM
 {
@@ -172,79 +172,79 @@ namespace Norsalia.ManageOne.CRM
             // Each list is filled here in the constructor, right after InitializeComponent, so the
             // items exist before any value is bound or shown.
             Tools.FillImageComboBoxList(_customerValueCombo,
-                StringTable.jiDmRUbnRW(53668),
-                StringTable.jiDmRUbnRW(53710)
+                StringTable.Get(53668),
+                StringTable.Get(53710)
             );
 
             Tools.FillImageComboBoxList(_customerSourceCombo,
-                StringTable.jiDmRUbnRW(53868),
-                StringTable.jiDmRUbnRW(53908)
+                StringTable.Get(53868),
+                StringTable.Get(53908)
             );
 
             Tools.FillImageComboBoxList(_branchCombo,
-                StringTable.jiDmRUbnRW(53624),
-                StringTable.jiDmRUbnRW(53662)
+                StringTable.Get(53624),
+                StringTable.Get(53662)
             );
 
             Tools.FillImageComboBoxList(_regionCombo,
-                StringTable.jiDmRUbnRW(53526),
-                StringTable.jiDmRUbnRW(53574)
+                StringTable.Get(53526),
+                StringTable.Get(53574)
             );
 
             Tools.FillImageComboBoxList(comboBox_ORGANIZATIONTYPE,
-                StringTable.jiDmRUbnRW(53914),
-                StringTable.jiDmRUbnRW(53954)
+                StringTable.Get(53914),
+                StringTable.Get(53954)
             );
 
             Tools.FillImageComboBoxList(_statusCombo,
-                StringTable.jiDmRUbnRW(53580),
-                StringTable.jiDmRUbnRW(53618)
+                StringTable.Get(53580),
+                StringTable.Get(53618)
             );
 
             // These two items are added directly with values 0 and 1 and image index -1, meaning
             // no image, instead of going through FillImageComboBoxList.
             _customerKindCombo.Properties.Items.Add(new ImageComboBoxItem(
-                StringTable.jiDmRUbnRW(54100),
+                StringTable.Get(54100),
                 0,
                 -1
             ));
             _customerKindCombo.Properties.Items.Add(new ImageComboBoxItem(
-                StringTable.jiDmRUbnRW(54112),
+                StringTable.Get(54112),
                 1,
                 -1
             ));
 
             // The order of the strings passed here sets the order of the items in the list.
             Tools.FillImageComboBoxList(comboBox_JURIDICALPERSON,
-                StringTable.jiDmRUbnRW(54026),
-                StringTable.jiDmRUbnRW(54048),
-                StringTable.jiDmRUbnRW(54060),
-                StringTable.jiDmRUbnRW(54068),
-                StringTable.jiDmRUbnRW(54086),
-                StringTable.jiDmRUbnRW(54092)
+                StringTable.Get(54026),
+                StringTable.Get(54048),
+                StringTable.Get(54060),
+                StringTable.Get(54068),
+                StringTable.Get(54086),
+                StringTable.Get(54092)
             );
 
             Tools.FillImageComboBoxList(_industryCombo,
-                StringTable.jiDmRUbnRW(53774),
-                StringTable.jiDmRUbnRW(53814)
+                StringTable.Get(53774),
+                StringTable.Get(53814)
             );
 
             Tools.FillImageComboBoxList(_creditRatingCombo,
-                StringTable.jiDmRUbnRW(53960),
-                StringTable.jiDmRUbnRW(53982),
-                StringTable.jiDmRUbnRW(53994),
-                StringTable.jiDmRUbnRW(54002),
-                StringTable.jiDmRUbnRW(54020)
+                StringTable.Get(53960),
+                StringTable.Get(53982),
+                StringTable.Get(53994),
+                StringTable.Get(54002),
+                StringTable.Get(54020)
             );
 
             Tools.FillImageComboBoxList(_accessCombo,
-                StringTable.jiDmRUbnRW(53820),
-                StringTable.jiDmRUbnRW(53862)
+                StringTable.Get(53820),
+                StringTable.Get(53862)
             );
 
             Tools.FillImageComboBoxList(_customerLevelCombo,
-                StringTable.jiDmRUbnRW(53716),
-                StringTable.jiDmRUbnRW(53768)
+                StringTable.Get(53716),
+                StringTable.Get(53768)
             );
         }
 
@@ -267,7 +267,7 @@ namespace Norsalia.ManageOne.CRM
 
             // The last argument 1 is the show-window command passed to the shell for the launched
             // program.
-            Api.ShellExecute(Handle, StringTable.jiDmRUbnRW(54124), url, null, null, 1);
+            Api.ShellExecute(Handle, StringTable.Get(54124), url, null, null, 1);
         }
 
         private void buttonEdit2_ButtonPressed(Object e, ButtonPressedEventArgs m)
@@ -279,7 +279,7 @@ namespace Norsalia.ManageOne.CRM
 
             // The value is joined after a fixed prefix before it reaches the shell, so the shell
             // opens it through the handler registered for that link type.
-            Api.ShellExecute(Handle, StringTable.jiDmRUbnRW(54136), String.Concat(StringTable.jiDmRUbnRW(54148), ks), null, null, 1);
+            Api.ShellExecute(Handle, StringTable.Get(54136), String.Concat(StringTable.Get(54148), ks), null, null, 1);
         }
 
         private void OnEditChanged(Object e, EventArgs m)
@@ -318,13 +318,13 @@ namespace Norsalia.ManageOne.CRM
                 // The lookup is by the focused Id, so ds[0] assumes the row is still present in
                 // the bound DataTable; if Select returns no rows, indexing throws
                 // IndexOutOfRangeException.
-                var ds = t.Select(String.Format(StringTable.jiDmRUbnRW(54166), Id));
+                var ds = t.Select(String.Format(StringTable.Get(54166), Id));
                 var r0 = (DataRow)ds[0];
-                var r2 = new SqlRecord(StringTable.jiDmRUbnRW(54176), Id);
+                var r2 = new SqlRecord(StringTable.Get(54176), Id);
                 // FetchRow writes the freshly queried values into the existing DataRow in place
                 // rather than rebinding the table, so focus and other rows stay untouched;
                 // RefreshData then repaints the view.
-                r2.FetchRow(r0, PrepareLinkmanQuery(String.Format(StringTable.jiDmRUbnRW(54204), Id)));
+                r2.FetchRow(r0, PrepareLinkmanQuery(String.Format(StringTable.Get(54204), Id)));
                 gridView1.RefreshData();
             }
 
@@ -353,12 +353,12 @@ namespace Norsalia.ManageOne.CRM
                 var t = (DataTable)gridControl2.DataSource;
                 // ds[0] assumes the edited contact is still in the grid's DataTable; an empty
                 // result throws IndexOutOfRangeException.
-                var ds = t.Select(String.Format(StringTable.jiDmRUbnRW(54240), Id));
+                var ds = t.Select(String.Format(StringTable.Get(54240), Id));
                 var r0 = (DataRow)ds[0];
-                var r2 = new SqlRecord(StringTable.jiDmRUbnRW(54250), Id);
+                var r2 = new SqlRecord(StringTable.Get(54250), Id);
                 // The contact row is reloaded in place from its own query so the grid keeps its
                 // order and focus before RefreshData repaints it.
-                r2.FetchRow(r0, PrepareContactQuery(String.Format(StringTable.jiDmRUbnRW(54296), Id)));
+                r2.FetchRow(r0, PrepareContactQuery(String.Format(StringTable.Get(54296), Id)));
                 gridView2.RefreshData();
             }
 

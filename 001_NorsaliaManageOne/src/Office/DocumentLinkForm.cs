@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using Norsalia.Utils;
 using Norsalia.ManageOne.Office;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.Office
 {
@@ -42,7 +43,7 @@ namespace Norsalia.ManageOne.Office
 			if (e.Button.Index == 0)
 			{
 				dialog = new System.Windows.Forms.OpenFileDialog();
-				dialog.Filter = AppStrings.EYQbz3sK9vt("pI6dycz0guN");
+				dialog.Filter = AppStrings.Get("pI6dycz0guN");
 
 				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
@@ -59,7 +60,7 @@ namespace Norsalia.ManageOne.Office
 				// An empty or blank link is never passed to the shell.
 				if (url != "")
 				{
-					Norsalia.Utils.Api.ShellExecute(this.Handle, AppStrings.EYQbz3sK9vt("a5s3"), url, null, null, 1);
+					Norsalia.Utils.Api.ShellExecute(this.Handle, AppStrings.Get("a5s3"), url, null, null, 1);
 				}
 			}
 		}
@@ -99,17 +100,17 @@ namespace Norsalia.ManageOne.Office
 
 			this.typeEdit.Properties.Items.Clear();
 
-			dataReader = AppObjects.AccessDB.GetDataReader(AppStrings.EYQbz3sK9vt("bsJKZJNK8"));
+			dataReader = AppObjects.AccessDB.GetDataReader(AppStrings.Get("bsJKZJNK8"));
 
 			while (dataReader.Read())
 			{
 				item = new DevExpress.XtraEditors.Controls.ImageComboBoxItem();
 
-				item.Description = dataReader[AppStrings.EYQbz3sK9vt("bs098")].ToString();
+				item.Description = dataReader[AppStrings.Get("bs098")].ToString();
 				// Value and ImageIndex are unboxed with a direct int cast, so those columns must
 				// come back as Int32; a null or other numeric type throws here.
-				item.Value = (int)dataReader[AppStrings.EYQbz3sK9vt("cs09")];
-				item.ImageIndex = (int)dataReader[AppStrings.EYQbz3sK9vt("dsmaIx7")];
+				item.Value = (int)dataReader[AppStrings.Get("cs09")];
+				item.ImageIndex = (int)dataReader[AppStrings.Get("dsmaIx7")];
 
 				this.typeEdit.Properties.Items.Add(item);
 			}
@@ -125,12 +126,12 @@ namespace Norsalia.ManageOne.Office
 			}
 			else
 			{
-				record = new SqlRecord(AppStrings.EYQbz3sK9vt("dsmaf3Y3Ot"), this.Id);
+				record = new SqlRecord(AppStrings.Get("dsmaf3Y3Ot"), this.Id);
 				record.FetchValue();
 
-				this.titleEdit.Text = record[AppStrings.EYQbz3sK9vt("dsma0O4")].ToString();
-				this.linkEdit.Text = record[AppStrings.EYQbz3sK9vt("cQbsKsOOZ")].ToString();
-				this.typeEdit.EditValue = (int)record[AppStrings.EYQbz3sK9vt("bsmBdm")];
+				this.titleEdit.Text = record[AppStrings.Get("dsma0O4")].ToString();
+				this.linkEdit.Text = record[AppStrings.Get("cQbsKsOOZ")].ToString();
+				this.typeEdit.EditValue = (int)record[AppStrings.Get("bsmBdm")];
 
 				record.Dispose();
 			}
@@ -177,83 +178,83 @@ namespace Norsalia.ManageOne.Office
 			this.SuspendLayout();
 
 			this.titleLabel.Location = new System.Drawing.Point(14, 79);
-			this.titleLabel.Name = AppStrings.EYQbz3sK9vt("jck7jyrKbdP");
+			this.titleLabel.Name = AppStrings.Get("jck7jyrKbdP");
 			this.titleLabel.Size = new System.Drawing.Size(24, 14);
 			this.titleLabel.TabIndex = 2;
-			this.titleLabel.Text = AppStrings.EYQbz3sK9vt("nck3ABY9A");
+			this.titleLabel.Text = AppStrings.Get("nck3ABY9A");
 
 			this.titleEdit.Location = new System.Drawing.Point(49, 75);
-			this.titleEdit.Name = AppStrings.EYQbz3sK9vt("rW0ZZHyJqs1");
+			this.titleEdit.Name = AppStrings.Get("rW0ZZHyJqs1");
 			this.titleEdit.Size = new System.Drawing.Size(255, 20);
 			this.titleEdit.TabIndex = 3;
 
 			this.typeLabel.Location = new System.Drawing.Point(14, 112);
-			this.typeLabel.Name = AppStrings.EYQbz3sK9vt("bsOXaaqtTlp");
+			this.typeLabel.Name = AppStrings.Get("bsOXaaqtTlp");
 			this.typeLabel.Size = new System.Drawing.Size(24, 14);
 			this.typeLabel.TabIndex = 4;
-			this.typeLabel.Text = AppStrings.EYQbz3sK9vt("blOct5EXiKq3");
+			this.typeLabel.Text = AppStrings.Get("blOct5EXiKq3");
 
 			this.linkEdit.Location = new System.Drawing.Point(49, 142);
-			this.linkEdit.Name = AppStrings.EYQbz3sK9vt("bsWb9SoypvF");
-			toolTipTitleItem9.Text = AppStrings.EYQbz3sK9vt("aO52ixk0RIX");
+			this.linkEdit.Name = AppStrings.Get("bsWb9SoypvF");
+			toolTipTitleItem9.Text = AppStrings.Get("aO52ixk0RIX");
 			toolTipItem13.LeftIndent = 6;
-			toolTipItem13.Text = AppStrings.EYQbz3sK9vt("n5Jn05Kq");
+			toolTipItem13.Text = AppStrings.Get("n5Jn05Kq");
 			superTooltip5.Items.Add(toolTipTitleItem9);
 			superTooltip5.Items.Add(toolTipItem13);
-			toolTipTitleItem10.Text = AppStrings.EYQbz3sK9vt("gB7UFVJ0");
+			toolTipTitleItem10.Text = AppStrings.Get("gB7UFVJ0");
 			toolTipItem14.LeftIndent = 6;
-			toolTipItem14.Text = AppStrings.EYQbz3sK9vt("pi6pDIzq");
+			toolTipItem14.Text = AppStrings.Get("pi6pDIzq");
 			superTooltip6.Items.Add(toolTipTitleItem10);
 			superTooltip6.Items.Add(toolTipItem14);
 			this.linkEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis, "", -1, true, true, false, DevExpress.XtraEditors.ImageLocation.MiddleCenter, null, new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), appearanceObject14, "", null, superTooltip5, true),
-				new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, AppStrings.EYQbz3sK9vt("eOCPek4us"), -1, true, true, false, DevExpress.XtraEditors.ImageLocation.MiddleCenter, null, new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), appearanceObject15, "", null, superTooltip6, false) });
+				new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, AppStrings.Get("eOCPek4us"), -1, true, true, false, DevExpress.XtraEditors.ImageLocation.MiddleCenter, null, new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None), appearanceObject15, "", null, superTooltip6, false) });
 			this.linkEdit.Size = new System.Drawing.Size(341, 21);
 			this.linkEdit.TabIndex = 7;
 			this.linkEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.linkEdit_ButtonClick);
 
 			this.okButton.Location = new System.Drawing.Point(208, 181);
-			this.okButton.Name = AppStrings.EYQbz3sK9vt("ik7uCLy20B9");
+			this.okButton.Name = AppStrings.Get("ik7uCLy20B9");
 			this.okButton.Size = new System.Drawing.Size(87, 25);
 			this.okButton.TabIndex = 8;
-			this.okButton.Text = AppStrings.EYQbz3sK9vt("ksqNcdS62kN");
+			this.okButton.Text = AppStrings.Get("ksqNcdS62kN");
 			this.okButton.Click += new System.EventHandler(this.okButton_Click);
 
 			this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cancelButton.Location = new System.Drawing.Point(302, 181);
-			this.cancelButton.Name = AppStrings.EYQbz3sK9vt("tsFtqpUa4Rd");
+			this.cancelButton.Name = AppStrings.Get("tsFtqpUa4Rd");
 			this.cancelButton.Size = new System.Drawing.Size(87, 25);
 			this.cancelButton.TabIndex = 9;
-			this.cancelButton.Text = AppStrings.EYQbz3sK9vt("jshABB5UkB");
+			this.cancelButton.Text = AppStrings.Get("jshABB5UkB");
 
-			this.headerLabel.Appearance.Font = new System.Drawing.Font(AppStrings.EYQbz3sK9vt("bbXJTBgUhVU"), 8.25f, System.Drawing.FontStyle.Bold);
+			this.headerLabel.Appearance.Font = new System.Drawing.Font(AppStrings.Get("bbXJTBgUhVU"), 8.25f, System.Drawing.FontStyle.Bold);
 			this.headerLabel.Location = new System.Drawing.Point(149, 13);
-			this.headerLabel.Name = AppStrings.EYQbz3sK9vt("lsvy8eRdufF");
+			this.headerLabel.Name = AppStrings.Get("lsvy8eRdufF");
 			this.headerLabel.Size = new System.Drawing.Size(52, 13);
 			this.headerLabel.TabIndex = 0;
-			this.headerLabel.Text = AppStrings.EYQbz3sK9vt("ks9OZsazF");
+			this.headerLabel.Text = AppStrings.Get("ks9OZsazF");
 
 			this.descriptionLabel.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
 			this.descriptionLabel.Location = new System.Drawing.Point(149, 33);
-			this.descriptionLabel.Name = AppStrings.EYQbz3sK9vt("wOe4XiVjCEr");
+			this.descriptionLabel.Name = AppStrings.Get("wOe4XiVjCEr");
 			this.descriptionLabel.Size = new System.Drawing.Size(194, 28);
 			this.descriptionLabel.TabIndex = 1;
-			this.descriptionLabel.Text = AppStrings.EYQbz3sK9vt("c7CAcSvmaTzIsI");
+			this.descriptionLabel.Text = AppStrings.Get("c7CAcSvmaTzIsI");
 
 			this.pictureBox.Image = com.norsalia.Properties.Resources.doc;
 			this.pictureBox.Location = new System.Drawing.Point(14, 2);
-			this.pictureBox.Name = AppStrings.EYQbz3sK9vt("pbDoc4Nm");
+			this.pictureBox.Name = AppStrings.Get("pbDoc4Nm");
 			this.pictureBox.Size = new System.Drawing.Size(128, 67);
 			this.pictureBox.TabIndex = 7;
 			this.pictureBox.TabStop = false;
 
 			this.linkLabel.Location = new System.Drawing.Point(14, 145);
-			this.linkLabel.Name = AppStrings.EYQbz3sK9vt("dsiZT7tfRa");
+			this.linkLabel.Name = AppStrings.Get("dsiZT7tfRa");
 			this.linkLabel.Size = new System.Drawing.Size(24, 14);
 			this.linkLabel.TabIndex = 6;
-			this.linkLabel.Text = AppStrings.EYQbz3sK9vt("nIYxnQJu");
+			this.linkLabel.Text = AppStrings.Get("nIYxnQJu");
 
 			this.typeEdit.Location = new System.Drawing.Point(49, 109);
-			this.typeEdit.Name = AppStrings.EYQbz3sK9vt("kck1YbgNHso");
+			this.typeEdit.Name = AppStrings.Get("kck1YbgNHso");
 			this.typeEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
 			this.typeEdit.Size = new System.Drawing.Size(128, 20);
 			this.typeEdit.TabIndex = 5;
@@ -277,11 +278,11 @@ namespace Norsalia.ManageOne.Office
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = AppStrings.EYQbz3sK9vt("frmDl9Nm");
+			this.Name = AppStrings.Get("frmDl9Nm");
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = AppStrings.EYQbz3sK9vt("iqsK3a651cz");
+			this.Text = AppStrings.Get("iqsK3a651cz");
 			this.Load += new System.EventHandler(this.DocumentLinkForm_Load);
 			((System.ComponentModel.ISupportInitialize)(this.titleEdit.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.linkEdit.Properties)).EndInit();
@@ -300,19 +301,19 @@ namespace Norsalia.ManageOne.Office
 
 			if (this.titleEdit.Text == "")
 			{
-				Tools.ShowError(AppStrings.EYQbz3sK9vt("ethhhkt3g"));
+				Tools.ShowError(AppStrings.Get("ethhhkt3g"));
 
 				this.titleEdit.Focus();
 			}
 			else
 			{
-				record = new SqlRecord(AppStrings.EYQbz3sK9vt("aONBDEt1GGc"), this.Id);
-				record[AppStrings.EYQbz3sK9vt("cONdWIWIRr")] = this.titleEdit.Text;
-				record[AppStrings.EYQbz3sK9vt("gOOK6W55M")] = this.linkEdit.Text;
+				record = new SqlRecord(AppStrings.Get("aONBDEt1GGc"), this.Id);
+				record[AppStrings.Get("cONdWIWIRr")] = this.titleEdit.Text;
+				record[AppStrings.Get("gOOK6W55M")] = this.linkEdit.Text;
 				// EditValue is stored as is; for a new entry it comes from the default selection
 				// set on load.
-				record[AppStrings.EYQbz3sK9vt("hOOSTXxGBgF1o")] = this.typeEdit.EditValue;
-				record[AppStrings.EYQbz3sK9vt("1VVsq54")] = true;
+				record[AppStrings.Get("hOOSTXxGBgF1o")] = this.typeEdit.EditValue;
+				record[AppStrings.Get("1VVsq54")] = true;
 				record.Save();
 
 				record.Dispose();

@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using Aspose.Cells;
 using Norsalia.Utils;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.Office
 {
@@ -99,7 +100,7 @@ namespace Norsalia.ManageOne.Office
 			// has no items.
 			if(navBarControl1.Groups[0].ItemLinks.Count == 0)
 			{
-				Tools.ShowInfo(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(119994));
+				Tools.ShowInfo(StringTable.Get(119994));
 				return;
 			}
 			// One DocumentEditForm is created lazily and reused; Id and TitleImages are reset on
@@ -121,7 +122,7 @@ namespace Norsalia.ManageOne.Office
 		{
 			if(navBarControl1.Groups[0].ItemLinks.Count == 0)
 			{
-				Tools.ShowInfo(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120012));
+				Tools.ShowInfo(StringTable.Get(120012));
 				return;
 	
 			}
@@ -151,20 +152,20 @@ namespace Norsalia.ManageOne.Office
 			// With no rows, FocusedRowHandle does not point at a document, so nothing is deleted.
 			if(gridView1.RowCount == 0)
 			{
-				Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120030));
+				Tools.ShowError(StringTable.Get(120030));
 				return;
 			}
-			Id = UiUtils.ObjectToInt(gridView1.GetRowCellValue(gridView1.FocusedRowHandle,NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120046)));
-			sql = new SqlRecord(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120054),Id);
+			Id = UiUtils.ObjectToInt(gridView1.GetRowCellValue(gridView1.FocusedRowHandle,StringTable.Get(120046)));
+			sql = new SqlRecord(StringTable.Get(120054),Id);
 			// The confirmation text is built from a field of the loaded record, so the record is
 			// read before the user confirms.
-			if(!Tools.ShowConfirm(string.Format(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120084), sql[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120118)].ToString())))
+			if(!Tools.ShowConfirm(string.Format(StringTable.Get(120084), sql[StringTable.Get(120118)].ToString())))
 				return;
 			sql.Delete();
 			dt = (DataTable)gridControl1.DataSource;
 			// The deleted row is removed from the bound DataTable in place instead of reloading
 			// the whole list; indexing [0] assumes the id is present in the table.
-			dr = dt.Select(string.Concat(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120130),Id))[0];
+			dr = dt.Select(string.Concat(StringTable.Get(120130),Id))[0];
 			dt.Rows.Remove(dr);
 			gridView1.RefreshData();
 			SetButtonState();
@@ -179,18 +180,18 @@ namespace Norsalia.ManageOne.Office
 			DataTable dt;
 			DataRow dr;
 			if(gridView1.RowCount == 0)return;
-			Id = UiUtils.ObjectToInt(gridView1.GetRowCellValue(gridView1.FocusedRowHandle,NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120140)));
+			Id = UiUtils.ObjectToInt(gridView1.GetRowCellValue(gridView1.FocusedRowHandle,StringTable.Get(120140)));
 			// The row's flag decides the path: when it matches, the attached file is written out
 			// and opened by the shell instead of showing the editor.
-			mod = (gridView1.GetRowCellValue(gridView1.FocusedRowHandle,NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120148)).ToString() == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120156));
+			mod = (gridView1.GetRowCellValue(gridView1.FocusedRowHandle,StringTable.Get(120148)).ToString() == StringTable.Get(120156));
 			if(mod)
 			{
-				sql = new SqlRecord(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120164),Id);
-				fn = sql[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120194)].ToString();
+				sql = new SqlRecord(StringTable.Get(120164),Id);
+				fn = sql[StringTable.Get(120194)].ToString();
 				// The file must be saved to disk before ShellExecute, which opens it by the name
 				// read from the record.
 				sql.SaveFile();
-				Norsalia.Utils.Api.ShellExecute(Handle, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120206), fn, null, null, 1);
+				Norsalia.Utils.Api.ShellExecute(Handle, StringTable.Get(120206), fn, null, null, 1);
 				return;
 			}
 			if(DocEsp == null)
@@ -200,11 +201,11 @@ namespace Norsalia.ManageOne.Office
 			DocEsp.ShowDialog();
 			if(!DocEsp.Saved)return;
 			dt = (DataTable)gridControl1.DataSource;
-			dr = dt.Select(string.Concat(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120218), Id))[0];
-			sql = new SqlRecord(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120228),Id);
+			dr = dt.Select(string.Concat(StringTable.Get(120218), Id))[0];
+			sql = new SqlRecord(StringTable.Get(120228),Id);
 			// After an edit, only the matching grid row is refreshed from the database, keeping
 			// the focus and the other rows as they are.
-			sql.FetchRow(dr,GetListSql(string.Concat(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120258), Id)));
+			sql.FetchRow(dr,GetListSql(string.Concat(StringTable.Get(120258), Id)));
 			gridView1.RefreshData();
 		}
 
@@ -225,16 +226,16 @@ namespace Norsalia.ManageOne.Office
 			id = UiUtils.ObjectToInt(item.Tag);
 
 			//判断该类型下有无文档
-			cnt = UiUtils.ObjectToInt(AppObjects.AccessDB.GetValue(string.Concat(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120296), id)));
+			cnt = UiUtils.ObjectToInt(AppObjects.AccessDB.GetValue(string.Concat(StringTable.Get(120296), id)));
 			// A category can be deleted only when the count query finds no documents under it.
 			if(cnt>0)
 			{
-				Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120428));
+				Tools.ShowError(StringTable.Get(120428));
 				return;
 			}
-			if(Tools.ShowConfirm(string.Concat(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120464),item.Caption,NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120478))))
+			if(Tools.ShowConfirm(string.Concat(StringTable.Get(120464),item.Caption,StringTable.Get(120478))))
 			{
-				SqlRecord sql = new SqlRecord(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(120492),id);
+				SqlRecord sql = new SqlRecord(StringTable.Get(120492),id);
 				sql.Delete();
 				LeftMngGroup.ItemLinks.Remove(LeftMngGroup.SelectedLink);
 				// The category tree is rebuilt after removing the link so the panel matches the

@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.Office
 {
@@ -14,7 +15,7 @@ namespace Norsalia.ManageOne.Office
     {
         private void xExCUAWUB5(object e, DevExpress.XtraBars.ItemClickEventArgs m)
         {
-            if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1004))
+            if (!Integrity.Check(1004))
             {
                 return;
             }
@@ -24,7 +25,7 @@ namespace Norsalia.ManageOne.Office
             {
                 if (findForm.RowNumber == -1)
                 {
-                    FilterData((string)d3TOipMS9cEiyt8n6CPd(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102710), findForm.FullText, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102746)));
+                    FilterData((string)d3TOipMS9cEiyt8n6CPd(StringTable.Get(102710), findForm.FullText, StringTable.Get(102746)));
                 }
                 else
                 {
@@ -78,18 +79,18 @@ namespace Norsalia.ManageOne.Office
 
         private void oypCiCJ2CL(object e, System.EventArgs m)
         {
-            if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1008))
+            if (!Integrity.Check(1008))
             {
                 return;
             }
 
-            System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102754));
+            System.Data.Common.DbDataReader reader = AppObjects.AccessDB.GetDataReader(StringTable.Get(102754));
             BarButtonItem item;
             while (reader.Read())
             {
                 var groupItem = new BarButtonItem();
-                groupItem.Caption = reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102810)].ToString();
-                groupItem.Tag = IZJrsfMSeSH0ZXxMeyjD(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102822), reader[NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102836)]);
+                groupItem.Caption = reader[StringTable.Get(102810)].ToString();
+                groupItem.Tag = IZJrsfMSeSH0ZXxMeyjD(StringTable.Get(102822), reader[StringTable.Get(102836)]);
                 item = groupItem;
                 item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
                 barSubItem1.AddItem(item);
@@ -97,7 +98,7 @@ namespace Norsalia.ManageOne.Office
 
             reader.Close();
             var allItem = new BarButtonItem();
-            allItem.Caption = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(102844);
+            allItem.Caption = StringTable.Get(102844);
             allItem.Tag = "";
             item = allItem;
             item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);

@@ -1,3 +1,5 @@
+using ManageOne.Runtime;
+
 namespace Norsalia.ManageOne.Office
 {
     public partial class LinkmanImportFilterForm : DevExpress.XtraEditors.XtraForm
@@ -10,7 +12,7 @@ namespace Norsalia.ManageOne.Office
         public System.Data.DataTable TableSchema;
         public LinkmanImportFilterForm()
         {
-            lsj5N54AgXtBFjJG5Z.fhH30APpZnkgFRPdiV.vGFN9ojzAsZH1();
+            Startup.InitRuntime();
             filter = "";
             f7hvUgM51gOaBM8fZUuc(this);
             InitializeComponent();
@@ -53,21 +55,21 @@ namespace Norsalia.ManageOne.Office
             SuspendLayout();
             filterControl.Cursor = System.Windows.Forms.Cursors.Arrow;
             filterControl.Location = new System.Drawing.Point(12, 12);
-            filterControl.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138066);
+            filterControl.Name = StringTable.Get(138066);
             filterControl.Size = new System.Drawing.Size(317, 160);
             filterControl.TabIndex = 0;
-            filterControl.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138098);
+            filterControl.Text = StringTable.Get(138098);
             buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             buttonCancel.Location = new System.Drawing.Point(254, 178);
-            buttonCancel.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138130);
+            buttonCancel.Name = StringTable.Get(138130);
             buttonCancel.Size = new System.Drawing.Size(75, 23);
             buttonCancel.TabIndex = 1;
-            buttonCancel.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138152);
+            buttonCancel.Text = StringTable.Get(138152);
             buttonOK.Location = new System.Drawing.Point(173, 178);
-            buttonOK.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138168);
+            buttonOK.Name = StringTable.Get(138168);
             buttonOK.Size = new System.Drawing.Size(75, 23);
             buttonOK.TabIndex = 2;
-            buttonOK.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138182);
+            buttonOK.Text = StringTable.Get(138182);
             buttonOK.Click += new System.EventHandler(ButtonOK_Click);
             AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -79,11 +81,11 @@ namespace Norsalia.ManageOne.Office
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138198);
+            Name = StringTable.Get(138198);
             ShowIcon = false;
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(138248);
+            Text = StringTable.Get(138248);
             Load += new System.EventHandler(LinkmanImportFilterForm_Load);
             ResumeLayout(false);
         }

@@ -1,3 +1,5 @@
+using ManageOne.Runtime;
+
 namespace Norsalia.ManageOne.Office
 {
 	public partial class LinkmanImportForm : DevExpress.XtraEditors.XtraForm
@@ -6,7 +8,7 @@ namespace Norsalia.ManageOne.Office
 		private void MapFieldsButton_Click(object sender, System.EventArgs e)
 		{
 			// Stops here when this check, keyed by 1256, fails, as the import handler below does.
-			if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1256))
+			if (!Integrity.Check(1256))
 			{
 				return;
 			}
@@ -68,20 +70,20 @@ namespace Norsalia.ManageOne.Office
 		/// </summary>
 		private void ImportButton_Click(object sender, System.EventArgs e)
 		{
-			if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1260))
+			if (!Integrity.Check(1260))
 			{
 				return;
 			}
 			// Start branch. The caption test must come before building a new import object,
 			// otherwise pressing the button during a run would launch a second worker over the
 			// same mapping.
-			if (!YrYlmgMfhPkmDYFtTHC5(KfSYoFeoHi.Text, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137818)))
+			if (!YrYlmgMfhPkmDYFtTHC5(KfSYoFeoHi.Text, StringTable.Get(137818)))
 			{
 				// Both a chosen table and a mapping are needed to build the import object; a null
 				// in either would fail at the constructor or the ToString call.
 				if (zAtYDTxe6b.SelectedItem == null || WHVYZNIIPt == null)
 				{
-					Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137846));
+					Tools.ShowError(StringTable.Get(137846));
 					return;
 				}
 				// The worker receives copies of the current inputs at this moment, so edits to the
@@ -98,8 +100,8 @@ namespace Norsalia.ManageOne.Office
 				QQmkDeMfQRbdbrCZhpGP(T4fYY6yeUM);
 				// The caption is switched after the thread is started; this new caption is what
 				// routes the next click to the stop branch.
-				KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137880);
-				Yr7YjP8c8J.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137896);
+				KfSYoFeoHi.Text = StringTable.Get(137880);
+				Yr7YjP8c8J.Text = StringTable.Get(137896);
 				// This control is disabled for the length of the run so its input cannot be
 				// changed while the worker uses it.
 				B5iYsB5Yox.Enabled = false;
@@ -108,7 +110,7 @@ namespace Norsalia.ManageOne.Office
 			// Stop branch. The caption changes at once, but stopping is cooperative: setting
 			// Stopped only asks the worker to end, and rows already in progress may still finish
 			// before the thread exits.
-			KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137826);
+			KfSYoFeoHi.Text = StringTable.Get(137826);
 			// No import object exists if the caption matched before any run was started, so there
 			// is nothing to signal.
 			if (wq0YgpcWS7 == null)
@@ -126,7 +128,7 @@ namespace Norsalia.ManageOne.Office
 		{
 			get
 			{
-				if (QZsY9buFkF == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137902))
+				if (QZsY9buFkF == StringTable.Get(137902))
 				{
 					return SystemSettings.DestColumnCaption;
 				}
@@ -142,7 +144,7 @@ namespace Norsalia.ManageOne.Office
 		{
 			get
 			{
-				if (QZsY9buFkF == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137930))
+				if (QZsY9buFkF == StringTable.Get(137930))
 				{
 					return SystemSettings.DestColumnName;
 				}

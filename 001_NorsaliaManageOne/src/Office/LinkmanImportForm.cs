@@ -1,3 +1,5 @@
+using ManageOne.Runtime;
+
 namespace Norsalia.ManageOne.Office
 {
     using System;
@@ -44,7 +46,7 @@ namespace Norsalia.ManageOne.Office
         private bool LoadSheetNames(string fileName)
         {
             this.zAtYDTxe6b.Properties.Items.Clear();
-            if (Path.GetExtension(fileName) == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137468))
+            if (Path.GetExtension(fileName) == StringTable.Get(137468))
             {
                 Workbook book = new Workbook();
                 book.Open(fileName, FileFormatType.Excel2000);
@@ -53,17 +55,17 @@ namespace Norsalia.ManageOne.Office
                     this.zAtYDTxe6b.Properties.Items.Add(book.Worksheets[index].Name);
                 }
             }
-            else if (Path.GetExtension(fileName) == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137480))
+            else if (Path.GetExtension(fileName) == StringTable.Get(137480))
             {
                 OleDbConnection connection = new OleDbConnection();
-                connection.ConnectionString = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137492) + fileName;
+                connection.ConnectionString = StringTable.Get(137492) + fileName;
                 using (connection)
                 {
                     connection.Open();
                     object[] restrictions = new object[4];
                     // Index 3 of the restriction array filters the schema by table type; the sheet
                     // name comes from column 2 of each row.
-                    restrictions[3] = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137586);
+                    restrictions[3] = StringTable.Get(137586);
                     DataTable schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrictions);
                     for (int index = 0; index < schema.Rows.Count; index++)
                     {
@@ -93,7 +95,7 @@ namespace Norsalia.ManageOne.Office
             {
                 return this.Y3QY6Bi5pZ;
             }
-            if (Path.GetExtension(fileName) == NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137600))
+            if (Path.GetExtension(fileName) == StringTable.Get(137600))
             {
                 Workbook book = new Workbook();
                 book.Open(fileName, FileFormatType.Excel2000);
@@ -113,12 +115,12 @@ namespace Norsalia.ManageOne.Office
                 this.Y3QY6Bi5pZ = (string[]) list.ToArray(typeof(string));
                 return this.Y3QY6Bi5pZ;
             }
-            if (Path.GetExtension(fileName) != NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137612))
+            if (Path.GetExtension(fileName) != StringTable.Get(137612))
             {
                 return null;
             }
             OleDbConnection connection = new OleDbConnection();
-            connection.ConnectionString = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137624) + fileName;
+            connection.ConnectionString = StringTable.Get(137624) + fileName;
             using (connection)
             {
                 connection.Open();
@@ -144,18 +146,18 @@ namespace Norsalia.ManageOne.Office
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowImportResult(string message)
         {
-            if (string.Equals(message, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137718)))
+            if (string.Equals(message, StringTable.Get(137718)))
             {
                 this.B5iYsB5Yox.Enabled = true;
                 this.KfSYoFeoHi.Enabled = false;
-                this.KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137726);
-                Tools.ShowInfo(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137746));
+                this.KfSYoFeoHi.Text = StringTable.Get(137726);
+                Tools.ShowInfo(StringTable.Get(137746));
             }
-            else if (message.StartsWith(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137762)))
+            else if (message.StartsWith(StringTable.Get(137762)))
             {
                 this.B5iYsB5Yox.Enabled = true;
                 this.KfSYoFeoHi.Enabled = false;
-                this.KfSYoFeoHi.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137778);
+                this.KfSYoFeoHi.Text = StringTable.Get(137778);
                 // The first eleven characters are ImportTableClass's status prefix; only the
                 // remainder is shown to the user.
                 Tools.ShowError(message.Substring(11));
@@ -202,7 +204,7 @@ namespace Norsalia.ManageOne.Office
                 }
                 else
                 {
-                    Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(137798));
+                    Tools.ShowError(StringTable.Get(137798));
                 }
             }
             catch (Exception exception)

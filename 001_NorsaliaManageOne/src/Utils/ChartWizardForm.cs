@@ -9,6 +9,7 @@ using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTab;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.Utils
 {
@@ -19,58 +20,58 @@ namespace Norsalia.ManageOne.Utils
 		{
 			this.chartTypeNames = new string[]
 			{
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28718),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28730),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28742),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28754),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28768),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28780),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28792),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28804),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28818),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28834),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28846),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28858),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28870),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28882)
+				StringTable.Get(28718),
+				StringTable.Get(28730),
+				StringTable.Get(28742),
+				StringTable.Get(28754),
+				StringTable.Get(28768),
+				StringTable.Get(28780),
+				StringTable.Get(28792),
+				StringTable.Get(28804),
+				StringTable.Get(28818),
+				StringTable.Get(28834),
+				StringTable.Get(28846),
+				StringTable.Get(28858),
+				StringTable.Get(28870),
+				StringTable.Get(28882)
 			};
 			this.paletteNames = new string[]
 			{
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28896),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28908),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28924),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28958),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28980),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(28994),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29016),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29032),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29044),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29062),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29084),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29104),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29120),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29134),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29148),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29164),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29194),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29228),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29244),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29262),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29276),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29292),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29306),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29330),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29350),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29368),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29400),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29422),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29434),
-				NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29448)
+				StringTable.Get(28896),
+				StringTable.Get(28908),
+				StringTable.Get(28924),
+				StringTable.Get(28958),
+				StringTable.Get(28980),
+				StringTable.Get(28994),
+				StringTable.Get(29016),
+				StringTable.Get(29032),
+				StringTable.Get(29044),
+				StringTable.Get(29062),
+				StringTable.Get(29084),
+				StringTable.Get(29104),
+				StringTable.Get(29120),
+				StringTable.Get(29134),
+				StringTable.Get(29148),
+				StringTable.Get(29164),
+				StringTable.Get(29194),
+				StringTable.Get(29228),
+				StringTable.Get(29244),
+				StringTable.Get(29262),
+				StringTable.Get(29276),
+				StringTable.Get(29292),
+				StringTable.Get(29306),
+				StringTable.Get(29330),
+				StringTable.Get(29350),
+				StringTable.Get(29368),
+				StringTable.Get(29400),
+				StringTable.Get(29422),
+				StringTable.Get(29434),
+				StringTable.Get(29448)
 			};
 			// An empty title, palette default and empty data file are the starting values unless
 			// the caller sets them before the form loads.
 			this.ChartTitleText = "";
-			this.ChartPaletteName = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29462);
+			this.ChartPaletteName = StringTable.Get(29462);
 			this.ChartDataFile = "";
 			// Slots are filled out of order, but each index of chartViewTypes matches the same
 			// index of chartTypeNames and the list box image, so the three lists must stay the
@@ -123,8 +124,8 @@ namespace Norsalia.ManageOne.Utils
 		{
 			using (OpenFileDialog openFileDialog = new OpenFileDialog())
 			{
-				openFileDialog.Filter = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29474);
-				openFileDialog.InitialDirectory = Path.Combine(Norsalia.Utils.FileHelper.CurrentProcessDirectory, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(29580));
+				openFileDialog.Filter = StringTable.Get(29474);
+				openFileDialog.InitialDirectory = Path.Combine(Norsalia.Utils.FileHelper.CurrentProcessDirectory, StringTable.Get(29580));
 				if (openFileDialog.ShowDialog() != DialogResult.OK)
 				{
 					return;

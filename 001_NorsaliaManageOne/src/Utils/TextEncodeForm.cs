@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using Norsalia.Utils;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.Utils
 {
@@ -23,7 +24,7 @@ namespace Norsalia.ManageOne.Utils
 
         public TextEncodeForm()
         {
-            lsj5N54AgXtBFjJG5Z.fhH30APpZnkgFRPdiV.vGFN9ojzAsZH1();
+            Startup.InitRuntime();
             xSmEguMt91gNUhhm0QPQ(this);
             InitializeComponent();
             if (SystemSettings.ClipboardMonitor)
@@ -46,7 +47,7 @@ namespace Norsalia.ManageOne.Utils
                 if (keyEdit.Text.Length < 8)
                 {
                     //密码小于8
-                    Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78484));//在加密前请设置密钥，长度至少8位
+                    Tools.ShowError(StringTable.Get(78484));//在加密前请设置密钥，长度至少8位
                     return;
                 }
                 resultMemo.Text = CryptoHelper.DesEncrypt(sourceMemo.Text, keyEdit.Text);
@@ -56,7 +57,7 @@ namespace Norsalia.ManageOne.Utils
                 // 解密
                 if (keyEdit.Text.Length < 8)
                 {
-                    Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78508));//在解密前请设置密钥，长度至少8位
+                    Tools.ShowError(StringTable.Get(78508));//在解密前请设置密钥，长度至少8位
                     return;
                 }
                 resultMemo.Text = CryptoHelper.DesDecrypt(sourceMemo.Text, keyEdit.Text);
@@ -89,17 +90,17 @@ namespace Norsalia.ManageOne.Utils
             // sourceMemo
             // 
             sourceMemo.Location = new Point(12, 31);
-            sourceMemo.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78532);
+            sourceMemo.Name = StringTable.Get(78532);
             sourceMemo.Size = new Size(525, 133);
             sourceMemo.TabIndex = 1;
             //
             // keyEdit
             //
             keyEdit.Location = new Point(12, 192);
-            keyEdit.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78554);
+            keyEdit.Name = StringTable.Get(78554);
             keyEdit.Properties.Buttons.AddRange(new EditorButton[] {
-                new EditorButton(ButtonPredefines.Glyph, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78576), -1, true, true, false, DevExpress.Utils.HorzAlignment.Center, (Image)null),
-                new EditorButton(ButtonPredefines.Glyph, NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78584), -1, true, true, false, DevExpress.Utils.HorzAlignment.Center, (Image)null)});
+                new EditorButton(ButtonPredefines.Glyph, StringTable.Get(78576), -1, true, true, false, DevExpress.Utils.HorzAlignment.Center, (Image)null),
+                new EditorButton(ButtonPredefines.Glyph, StringTable.Get(78584), -1, true, true, false, DevExpress.Utils.HorzAlignment.Center, (Image)null)});
             keyEdit.Properties.MaxLength = 8;
             keyEdit.Properties.PasswordChar = '●';
             keyEdit.Size = new Size(245, 20);
@@ -110,33 +111,33 @@ namespace Norsalia.ManageOne.Utils
             // resultMemo
             //
             resultMemo.Location = new Point(12, 237);
-            resultMemo.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78592);
+            resultMemo.Name = StringTable.Get(78592);
             resultMemo.Size = new Size(525, 134);
             resultMemo.TabIndex = 5;
             //
             // keyLabel
             //
             keyLabel.Location = new Point(12, 173);
-            keyLabel.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78610);
+            keyLabel.Name = StringTable.Get(78610);
             keyLabel.Size = new Size(123, 13);
             keyLabel.TabIndex = 2;
-            keyLabel.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78640);
+            keyLabel.Text = StringTable.Get(78640);
             //
             // sourceLabel
             //
             sourceLabel.Location = new Point(12, 12);
-            sourceLabel.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78672);
+            sourceLabel.Name = StringTable.Get(78672);
             sourceLabel.Size = new Size(157, 13);
             sourceLabel.TabIndex = 0;
-            sourceLabel.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78702);
+            sourceLabel.Text = StringTable.Get(78702);
             // 
             // resultLabel
             //
             resultLabel.Location = new Point(12, 218);
-            resultLabel.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78736);
+            resultLabel.Name = StringTable.Get(78736);
             resultLabel.Size = new Size(181, 13);
             resultLabel.TabIndex = 4;
-            resultLabel.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78766);
+            resultLabel.Text = StringTable.Get(78766);
             //
             // TextEncodeForm
             //
@@ -152,11 +153,11 @@ namespace Norsalia.ManageOne.Utils
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78804);
+            Name = StringTable.Get(78804);
             ShowIcon = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(78836);
+            Text = StringTable.Get(78836);
             Load += new EventHandler(TextEncodeForm_Load);
             sourceMemo.Properties.EndInit();
             keyEdit.Properties.EndInit();

@@ -1,3 +1,5 @@
+using ManageOne.Runtime;
+
 namespace Norsalia.ManageOne.Utils
 {
     partial class TextGB2Big5Form
@@ -27,58 +29,58 @@ namespace Norsalia.ManageOne.Utils
             // txtSource
             // 
             this.txtSource.Location = new System.Drawing.Point(12, 34);
-            this.txtSource.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117458);
+            this.txtSource.Name = StringTable.Get(117458);
             this.txtSource.Size = new System.Drawing.Size(220, 238);
             this.txtSource.TabIndex = 1;
             // 
             // btnToBig5
             // 
             this.btnToBig5.Location = new System.Drawing.Point(238, 105);
-            this.btnToBig5.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117480);
+            this.btnToBig5.Name = StringTable.Get(117480);
             this.btnToBig5.Size = new System.Drawing.Size(75, 23);
             this.btnToBig5.TabIndex = 3;
-            this.btnToBig5.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117504);
+            this.btnToBig5.Text = StringTable.Get(117504);
             this.btnToBig5.Click += new System.EventHandler(this.btnToBig5_Click);
             // 
             // btnToGB
             // 
             this.btnToGB.Location = new System.Drawing.Point(238, 134);
-            this.btnToGB.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117518);
+            this.btnToGB.Name = StringTable.Get(117518);
             this.btnToGB.Size = new System.Drawing.Size(75, 23);
             this.btnToGB.TabIndex = 4;
-            this.btnToGB.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117542);
+            this.btnToGB.Text = StringTable.Get(117542);
             this.btnToGB.Click += new System.EventHandler(this.btnToGB_Click);
             // 
             // txtTarget
             // 
             this.txtTarget.Location = new System.Drawing.Point(319, 36);
-            this.txtTarget.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117556);
+            this.txtTarget.Name = StringTable.Get(117556);
             this.txtTarget.Size = new System.Drawing.Size(220, 236);
             this.txtTarget.TabIndex = 6;
             // 
             // chkLocalConvert
             // 
             this.chkLocalConvert.Location = new System.Drawing.Point(243, 34);
-            this.chkLocalConvert.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117574);
-            this.chkLocalConvert.Properties.Caption = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117592);
+            this.chkLocalConvert.Name = StringTable.Get(117574);
+            this.chkLocalConvert.Properties.Caption = StringTable.Get(117592);
             this.chkLocalConvert.Size = new System.Drawing.Size(64, 19);
             this.chkLocalConvert.TabIndex = 2;
             // 
             // lblSource
             // 
             this.lblSource.Location = new System.Drawing.Point(13, 14);
-            this.lblSource.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117602);
+            this.lblSource.Name = StringTable.Get(117602);
             this.lblSource.Size = new System.Drawing.Size(164, 13);
             this.lblSource.TabIndex = 0;
-            this.lblSource.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117632);
+            this.lblSource.Text = StringTable.Get(117632);
             // 
             // lblTarget
             // 
             this.lblTarget.Location = new System.Drawing.Point(319, 14);
-            this.lblTarget.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117666);
+            this.lblTarget.Name = StringTable.Get(117666);
             this.lblTarget.Size = new System.Drawing.Size(188, 13);
             this.lblTarget.TabIndex = 5;
-            this.lblTarget.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117696);
+            this.lblTarget.Text = StringTable.Get(117696);
             // 
             // TextGB2Big5Form
             // 
@@ -95,11 +97,11 @@ namespace Norsalia.ManageOne.Utils
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117734);
+            this.Name = StringTable.Get(117734);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117768);
+            this.Text = StringTable.Get(117768);
             this.Load += new System.EventHandler(this.TextGB2Big5Form_Load);
             ((System.ComponentModel.ISupportInitialize)(this.txtSource.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.txtTarget.Properties)).EndInit();

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Norsalia.Utils;
 using Norsalia.ManageOne;
+using ManageOne.Runtime;
 
 namespace Norsalia.ManageOne.Utils
 {
@@ -79,7 +80,7 @@ namespace Norsalia.ManageOne.Utils
             }
             catch
             {
-                ManageOne.Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117780));
+                ManageOne.Tools.ShowError(StringTable.Get(117780));
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -92,7 +93,7 @@ namespace Norsalia.ManageOne.Utils
             }
             catch
             {
-                ManageOne.Tools.ShowError(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(117820));
+                ManageOne.Tools.ShowError(StringTable.Get(117820));
             }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

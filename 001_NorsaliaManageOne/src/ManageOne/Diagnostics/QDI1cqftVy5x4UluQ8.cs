@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using ManageOne.Runtime;
 
 namespace ManageOne.Diagnostics
 {
@@ -12,13 +13,13 @@ namespace ManageOne.Diagnostics
 		public void OnThreadException(object sender, ThreadExceptionEventArgs args)
 		{
 			// Returns early, with no dialog, whenever this check fails.
-			if (!NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.WmEmJt0t0H(1340))
+			if (!Integrity.Check(1340))
 			{
 				return;
 			}
 			// Exceptions whose Source equals this string are dropped without any dialog; a null
 			// Source never matches a non-null string.
-			bool ignored = !StringsDiffer(GetSource(GetException(args)), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(146248));
+			bool ignored = !StringsDiffer(GetSource(GetException(args)), StringTable.Get(146248));
 			if (ignored)
 			{
 				return;
@@ -38,7 +39,7 @@ namespace ManageOne.Diagnostics
 				// exits the application even if that message also fails.
 				try
 				{
-					ShowMessage(NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(146304), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(146328), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					ShowMessage(StringTable.Get(146304), StringTable.Get(146328), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 				finally
 				{
@@ -53,13 +54,13 @@ namespace ManageOne.Diagnostics
 			// The order of the parts sets the text: label, message, label, then exception type
 			// name.
 			object[] parts = new object[4];
-			parts[0] = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(146340);
+			parts[0] = StringTable.Get(146340);
 			parts[1] = GetMessage(exception);
-			parts[2] = NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(146362);
+			parts[2] = StringTable.Get(146362);
 			parts[3] = GetExceptionType(exception);
 			// The third button, Ignore, is the default, so pressing Enter keeps the application
 			// running.
-			return ShowMessageWithDefault(ConcatParts(parts), NoHQ4Jq4T2heeToLHa.NYWSHThXu1COGPnQNF.jiDmRUbnRW(146370), MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button3);
+			return ShowMessageWithDefault(ConcatParts(parts), StringTable.Get(146370), MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button3);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -129,7 +130,7 @@ namespace ManageOne.Diagnostics
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeRuntime()
 		{
-			lsj5N54AgXtBFjJG5Z.fhH30APpZnkgFRPdiV.vGFN9ojzAsZH1();
+			Startup.InitRuntime();
 		}
 	}
 }
@@ -211,13 +212,13 @@ namespace ManageOne.Runtime
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeRuntime()
 		{
-			lsj5N54AgXtBFjJG5Z.fhH30APpZnkgFRPdiV.vGFN9ojzAsZH1();
+			Startup.InitRuntime();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RuntimeTypeHandle GetTypeHandle(int token)
 		{
-			return BuYjxT1BNHhZJS18d2.rqYsIMJGjaT5ZANnq9.Js1N9olrMd7QL(token);
+			return TypeTokens.Resolve(token);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
