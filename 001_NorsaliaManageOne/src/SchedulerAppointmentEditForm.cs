@@ -10,7 +10,6 @@ namespace Norsalia.ManageOne
 
         public SchedulerAppointmentEditForm(SchedulerControl control, Appointment apt)
         {
-            v3hT5ghTQXkeoE2vLGu(this);
             this.controller = new MyAppointmentFormController(control, apt);
             this.apt = apt;
             this.control = control;
@@ -106,11 +105,6 @@ namespace Norsalia.ManageOne
             controller.Description = descriptionEdit.Text;
             controller.ApplyChanges();
             DialogResult = DialogResult.OK;
-        }
-
-        // The constructor's proxy: nothing to do.
-        void v3hT5ghTQXkeoE2vLGu(object form)
-        {
         }
 
         void openButton_Click(object sender, EventArgs e)

@@ -14,7 +14,6 @@ namespace Norsalia.ManageOne.Office
         {
             Startup.InitRuntime();
             filter = "";
-            f7hvUgM51gOaBM8fZUuc(this);
             InitializeComponent();
         }
         public string Filter

@@ -25,18 +25,12 @@ namespace Norsalia.ManageOne.Utils
         public TextEncodeForm()
         {
             Startup.InitRuntime();
-            xSmEguMt91gNUhhm0QPQ(this);
             InitializeComponent();
             if (SystemSettings.ClipboardMonitor)
             {
                 //进行剪切板监视
                 nextClipboardViewer = (IntPtr)Api.SetClipboardViewer((int)Handle);
             }
-        }
-
-        // The constructor's proxy: nothing to do.
-        private void xSmEguMt91gNUhhm0QPQ(object form)
-        {
         }
 
         private void keyEdit_ButtonClick(object sender, ButtonPressedEventArgs e)

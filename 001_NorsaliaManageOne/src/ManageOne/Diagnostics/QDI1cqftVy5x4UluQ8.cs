@@ -68,7 +68,6 @@ namespace ManageOne.Diagnostics
 		{
 			// The runtime setup must run before any other member is used.
 			InitializeRuntime();
-			RYBalhMdz5Uj9FIowiR1(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -169,7 +168,6 @@ namespace ManageOne.Runtime
 		public DelegateFieldBinder()
 		{
 			InitializeRuntime();
-			CqDwE2Ms8CHvjXybItuH(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,6 +1,5 @@
 // The obfuscator's runtime, which the program calls but the sources do not hold. Hidden strings are not decoded: a
-// lookup gives a placeholder that names its key. The start-up calls and constructor proxies have nothing to do, and
-// the integrity gate passes.
+// lookup gives a placeholder that names its key. The start-up calls have nothing to do, and the integrity gate passes.
 using System;
 
 namespace ManageOne.Runtime
@@ -46,21 +45,5 @@ namespace ManageOne.Runtime
         {
             return typeof(TypeTokens).Module.ResolveType(token).TypeHandle;
         }
-    }
-}
-
-namespace ManageOne.Diagnostics
-{
-    internal partial class UnhandledExceptionHandler
-    {
-        private void RYBalhMdz5Uj9FIowiR1(UnhandledExceptionHandler handler) { }
-    }
-}
-
-namespace ManageOne.Runtime
-{
-    internal partial class DelegateFieldBinder
-    {
-        private void CqDwE2Ms8CHvjXybItuH(DelegateFieldBinder binder) { }
     }
 }
