@@ -25,14 +25,14 @@ namespace Norsalia.ManageOne.Office
             {
                 if (findForm.RowNumber == -1)
                 {
-                    FilterData((string)d3TOipMS9cEiyt8n6CPd(StringTable.Get(102710), findForm.FullText, StringTable.Get(102746)));
+                    FilterData(StringTable.Get(102710) + findForm.FullText + StringTable.Get(102746));
                 }
                 else
                 {
-                    uWhdTiMSRIFspyRlyx4p(layoutView1);
-                    dHkTOYMS2bjaRBXp9xNy(layoutView1);
+                    layoutView1.BeginUpdate();
+                    layoutView1.ClearSelection();
                     layoutView1.FocusedRowHandle = findForm.RowNumber;
-                    yeImaqMS3tBGSKCROJkI(layoutView1);
+                    layoutView1.EndUpdate();
                 }
             }
 
@@ -43,7 +43,7 @@ namespace Norsalia.ManageOne.Office
         {
             nextButton.Enabled = true;
             layoutView1.MoveBy(-1);
-            var isNotSet = !PKTXR8MS1flXXYTOgn4a(layoutView1);
+            var isNotSet = layoutView1.FocusedRowHandle != 0;
             if (isNotSet) return;
             previousButton.Enabled = false;
         }
@@ -74,7 +74,7 @@ namespace Norsalia.ManageOne.Office
         private void WFYCKgjUaq(object e, System.Windows.Forms.FormClosedEventArgs m)
         {
             SystemSettings.ContactViewMode = layoutView1.OptionsView.ViewMode.ToString();
-            JgBlWlMSfO2wDhoO7eLV(this);
+            Dispose();
         }
 
         private void oypCiCJ2CL(object e, System.EventArgs m)
@@ -90,7 +90,7 @@ namespace Norsalia.ManageOne.Office
             {
                 var groupItem = new BarButtonItem();
                 groupItem.Caption = reader[StringTable.Get(102810)].ToString();
-                groupItem.Tag = IZJrsfMSeSH0ZXxMeyjD(StringTable.Get(102822), reader[StringTable.Get(102836)]);
+                groupItem.Tag = StringTable.Get(102822) + reader[StringTable.Get(102836)];
                 item = groupItem;
                 item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
                 barSubItem1.AddItem(item);

@@ -58,26 +58,5 @@ namespace Norsalia.ManageOne.Office
         {
             FilterData((string)GetItemTag(GetClickedItem(e)));
         }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object d3TOipMS9cEiyt8n6CPd(object a, object b, object c) => string.Concat(a, b, c);
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static string IZJrsfMSeSH0ZXxMeyjD(string a, object b) => string.Concat(a, b);
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static bool PKTXR8MS1flXXYTOgn4a(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.FocusedRowHandle == 0;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void uWhdTiMSRIFspyRlyx4p(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.BeginUpdate();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void dHkTOYMS2bjaRBXp9xNy(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.ClearSelection();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void yeImaqMS3tBGSKCROJkI(DevExpress.XtraGrid.Views.Layout.LayoutView view) => view.EndUpdate();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void JgBlWlMSfO2wDhoO7eLV(LinkmanForm form) => form.Dispose();
     }
 }

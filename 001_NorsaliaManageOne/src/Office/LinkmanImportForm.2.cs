@@ -20,16 +20,16 @@ namespace Norsalia.ManageOne.Office
 			mappingForm.MapFields = WHVYZNIIPt;
 			// Needs an item chosen in the table combo box; with no selection SelectedItem is null
 			// and ToString throws before the dialog opens.
-			mappingForm.srcColumns = zKi6QhCQ46(GSMYW1Z8SO.Text, zAtYDTxe6b.SelectedItem.ToString());
-			mappingForm.destColumns = BQh6Zxl8sd();
-			JKwIVZMfkUFxFanPPfN5(mappingForm);
+			mappingForm.srcColumns = GetFilelinkman(GSMYW1Z8SO.Text, zAtYDTxe6b.SelectedItem.ToString());
+			mappingForm.destColumns = GetColumnCaption();
+			mappingForm.ShowDialog();
 			// The mapping is read back before Dispose, since the dialog object must not be used
 			// after it is disposed.
 			WHVYZNIIPt = mappingForm.MapFields;
 			mappingForm.Dispose();
 			// A null or empty mapping disables the import button at once, so the key copy below
 			// never runs on an empty collection.
-			if (WHVYZNIIPt == null || !(iLYtNVMfbasb3hDYlKPy(WHVYZNIIPt) > 0))
+			if (WHVYZNIIPt == null || !(WHVYZNIIPt.Count > 0))
 			{
 				KfSYoFeoHi.Enabled = false;
 				return;
@@ -38,15 +38,15 @@ namespace Norsalia.ManageOne.Office
 			// The keys are copied into an array first so they can be indexed by position; the
 			// array is sized from the key collection, so it holds exactly one slot per mapped
 			// entry.
-			string[] keys = new string[iyj2fuMfXod2hk1RZCpb(Ikr3GbMfZvuT1L47BwvH(WHVYZNIIPt))];
-			VP4k37MffeXSpZSOTET0(Ikr3GbMfZvuT1L47BwvH(WHVYZNIIPt), keys, 0);
+			string[] keys = new string[WHVYZNIIPt.Keys.Count];
+			WHVYZNIIPt.Keys.CopyTo(keys, 0);
 			// Counts only entries whose mapped value, after the conversion applied to its string
 			// form, differs from the empty string. An entry present but blank does not count. For
 			// example three keys with values "Name", "" and "Phone" give a count of 2, which
 			// enables the button; all blanks give 0 and disable it.
-			for (int i = 0; i < iLYtNVMfbasb3hDYlKPy(WHVYZNIIPt); i++)
+			for (int i = 0; i < WHVYZNIIPt.Count; i++)
 			{
-				if (MOy6VMMf4g1lLqSrXE0U(h7RjEPMfgALS3Nex4oXK(iLLTeqMf5marsUYucNnX(WHVYZNIIPt, keys[i]).ToString()), ""))
+				if (WHVYZNIIPt[keys[i]].ToString().Trim() != "")
 				{
 					mappedCount++;
 				}
@@ -77,7 +77,7 @@ namespace Norsalia.ManageOne.Office
 			// Start branch. The caption test must come before building a new import object,
 			// otherwise pressing the button during a run would launch a second worker over the
 			// same mapping.
-			if (!YrYlmgMfhPkmDYFtTHC5(KfSYoFeoHi.Text, StringTable.Get(137818)))
+			if (KfSYoFeoHi.Text != StringTable.Get(137818))
 			{
 				// Both a chosen table and a mapping are needed to build the import object; a null
 				// in either would fail at the constructor or the ToString call.
@@ -97,7 +97,7 @@ namespace Norsalia.ManageOne.Office
 				// The import runs on its own thread so the form stays responsive and the button
 				// can still be pressed to stop it.
 				T4fYY6yeUM = new System.Threading.Thread(new System.Threading.ThreadStart(wq0YgpcWS7.Start));
-				QQmkDeMfQRbdbrCZhpGP(T4fYY6yeUM);
+				T4fYY6yeUM.Start();
 				// The caption is switched after the thread is started; this new caption is what
 				// routes the next click to the stop branch.
 				KfSYoFeoHi.Text = StringTable.Get(137880);

@@ -82,7 +82,7 @@ namespace Norsalia.ManageOne.Office
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string[] GetColumnName()
         {
-            return NJR6HGvWYc().Split(new char[] { ',' });
+            return this.CurrentDestColumnName.Split(new char[] { ',' });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -248,24 +248,14 @@ namespace Norsalia.ManageOne.Office
             this.IR4YtaaOAM = null;
             this.WHVYZNIIPt = null;
             this.rMXY7Rx8ob = new DataTable();
-            string[] columns = this.zKi6QhCQ46(this.GSMYW1Z8SO.Text, this.zAtYDTxe6b.SelectedItem.ToString());
+            string[] columns = this.GetFilelinkman(this.GSMYW1Z8SO.Text, this.zAtYDTxe6b.SelectedItem.ToString());
             if (columns != null)
                 foreach (string column in columns)
                     this.rMXY7Rx8ob.Columns.Add(column);
         }
 
-        // The destination's column names and captions, as the import type's settings list them.
-        private string NJR6HGvWYc()
-        {
-            return this.CurrentDestColumnName;
-        }
-
-        private string[] zKi6QhCQ46(string fileName, string sheetName)
-        {
-            return this.GetFilelinkman(fileName, sheetName);
-        }
-
-        private string[] BQh6Zxl8sd()
+        // The destination's column captions, as the import type's settings list them.
+        private string[] GetColumnCaption()
         {
             return this.CurrentDestColumnCaption.Split(new char[] { ',' });
         }
@@ -280,16 +270,5 @@ namespace Norsalia.ManageOne.Office
         {
             InvokeOnControl(this, new Action<string>(this.ShowImportResult), new object[] { message });
         }
-
-        private static void JKwIVZMfkUFxFanPPfN5(LinkmanImportFieldMappingForm form) { form.ShowDialog(); }
-        private static int iLYtNVMfbasb3hDYlKPy(Hashtable table) { return table.Count; }
-        private static ICollection Ikr3GbMfZvuT1L47BwvH(Hashtable table) { return table.Keys; }
-        private static int iyj2fuMfXod2hk1RZCpb(ICollection collection) { return collection.Count; }
-        private static void VP4k37MffeXSpZSOTET0(ICollection collection, string[] array, int index) { collection.CopyTo(array, index); }
-        private static object iLLTeqMf5marsUYucNnX(Hashtable table, string key) { return table[key]; }
-        private static string h7RjEPMfgALS3Nex4oXK(string text) { return text.Trim(); }
-        private static bool MOy6VMMf4g1lLqSrXE0U(string a, string b) { return a != b; }
-        private static bool YrYlmgMfhPkmDYFtTHC5(object a, object b) { return (string)a == (string)b; }
-        private static void QQmkDeMfQRbdbrCZhpGP(System.Threading.Thread thread) { thread.Start(); }
     }
 }
