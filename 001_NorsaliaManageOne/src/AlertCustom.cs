@@ -8,12 +8,12 @@ namespace Norsalia.ManageOne
     public class AlertCustom : DevComponents.DotNetBar.Balloon
     {
         // The alert's text.
-        internal Label WP3mai23PT;
+        internal Label textLabel;
 
         public AlertCustom()
         {
-            WP3mai23PT = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
-            Controls.Add(WP3mai23PT);
+            textLabel = new Label { Dock = DockStyle.Fill, Padding = new Padding(8) };
+            Controls.Add(textLabel);
             Size = new System.Drawing.Size(240, 90);
         }
     }

@@ -98,7 +98,7 @@ namespace Norsalia.ManageOne
             newAlert.AutoClose = true;
             newAlert.AlertAnimation = eAlertAnimation.BottomToTop;//弹出方式，从下到上还是上到下
             newAlert.AlertAnimationDuration = 300;
-            newAlert.WP3mai23PT.Text = msg;
+            newAlert.textLabel.Text = msg;
             newAlert.Show(false);
         }
 

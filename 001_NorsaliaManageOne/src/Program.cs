@@ -20,7 +20,7 @@ using ManageOne.Runtime;
                     Startup.InitPermissions();
                 Startup.InitVersion();
                 // Runs only after both init calls in Main.
-                Norsalia.ManageOne.StartPoint.mI1me1Ninb();
+                Norsalia.ManageOne.StartPoint.Run();
 			}
             [MethodImpl(MethodImplOptions.NoInlining)] internal static bool AlwaysTrue() { return true; }
             [MethodImpl(MethodImplOptions.NoInlining)] internal static bool AlwaysFalse() { return false; }

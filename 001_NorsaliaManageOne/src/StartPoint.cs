@@ -11,7 +11,7 @@ namespace Norsalia.ManageOne
     /// </summary>
     public static class StartPoint
     {
-        public static void mI1me1Ninb()
+        public static void Run()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

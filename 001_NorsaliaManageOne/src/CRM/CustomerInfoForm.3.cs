@@ -31,7 +31,7 @@
   			{
   				for (int i = intLevel; i < 5; i++)
   				{
-  					this.zdQdcJp1Lo(comboBoxEditArray[i]);
+  					this.ClearComboItems(comboBoxEditArray[i]);
   				}
   				return;
   			}
@@ -88,21 +88,21 @@
   		{
   			string strWhere = this.GetInvoiceWhere(StringTable.Get(63800) + this.CustomerID);
   			DataTable dataTable = AppObjects.AccessDB.GetDataTable(StringTable.Get(63826), strWhere);
-  			this.HgldU4e9uS.DataSource = dataTable;
+  			this.invoiceGrid.DataSource = dataTable;
   		}
 
   		private void GetContractData()
   		{
   			string strWhere = this.GetContractWhere(StringTable.Get(63850) + this.CustomerID);
   			DataTable dataTable = AppObjects.AccessDB.GetDataTable(StringTable.Get(63876), strWhere);
-  			this.llfdwFbjMS.DataSource = dataTable;
+  			this.contractGrid.DataSource = dataTable;
   		}
 
   		private void GetSupporterData()
   		{
   			string strWhere = this.GetSupporterWhere(StringTable.Get(63904) + this.CustomerID);
   			DataTable dataTable = AppObjects.AccessDB.GetDataTable(StringTable.Get(63930), strWhere);
-  			this.ScodBntOr0.DataSource = dataTable;
+  			this.supporterGrid.DataSource = dataTable;
   		}
 
   		private int GetFocusedRowID(GridView view)

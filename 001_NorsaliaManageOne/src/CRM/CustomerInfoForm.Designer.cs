@@ -37,9 +37,9 @@ namespace Norsalia.ManageOne.CRM
         private TextEdit tbQQ;
         private TextEdit tbHobby;
         // The invoice, contract and supporter lists of GetInvoiceData, GetContractData and GetSupporterData.
-        private GridControl HgldU4e9uS;
-        private GridControl llfdwFbjMS;
-        private GridControl ScodBntOr0;
+        private GridControl invoiceGrid;
+        private GridControl contractGrid;
+        private GridControl supporterGrid;
 
         private void InitializeComponent()
         {

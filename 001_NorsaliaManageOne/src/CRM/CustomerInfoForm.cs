@@ -38,7 +38,7 @@ namespace Norsalia.ManageOne.CRM
         }
 
         // Empties a region dropdown below the one that changed.
-        private void zdQdcJp1Lo(ImageComboBoxEdit combo)
+        private void ClearComboItems(ImageComboBoxEdit combo)
         {
             combo.Properties.Items.Clear();
         }

@@ -13,7 +13,7 @@ namespace Norsalia.ManageOne.Office
 {
     public partial class LinkmanForm : XtraForm
     {
-        private void xExCUAWUB5(object e, DevExpress.XtraBars.ItemClickEventArgs m)
+        private void findItem_ItemClick(object e, DevExpress.XtraBars.ItemClickEventArgs m)
         {
             if (!Integrity.Check(1004))
             {
@@ -39,7 +39,7 @@ namespace Norsalia.ManageOne.Office
             findForm.Dispose();
         }
 
-        private void LVHC3d1iGB(object e, DevExpress.XtraBars.ItemClickEventArgs m)
+        private void previousButton_ItemClick(object e, DevExpress.XtraBars.ItemClickEventArgs m)
         {
             nextButton.Enabled = true;
             layoutView1.MoveBy(-1);
@@ -65,19 +65,19 @@ namespace Norsalia.ManageOne.Office
             base.Dispose(disposing);
         }
 
-        private void OvMCv1EYjg(object e, DevExpress.XtraGrid.Views.Base.RowAllowEventArgs m)
+        private void layoutView1_CardExpanding(object e, DevExpress.XtraGrid.Views.Base.RowAllowEventArgs m)
         {
             barButtonItem2.PerformClick();
             m.Allow = false;
         }
 
-        private void WFYCKgjUaq(object e, System.Windows.Forms.FormClosedEventArgs m)
+        private void LinkmanForm_FormClosed(object e, System.Windows.Forms.FormClosedEventArgs m)
         {
             SystemSettings.ContactViewMode = layoutView1.OptionsView.ViewMode.ToString();
             Dispose();
         }
 
-        private void oypCiCJ2CL(object e, System.EventArgs m)
+        private void LinkmanForm_Load(object e, System.EventArgs m)
         {
             if (!Integrity.Check(1008))
             {
@@ -92,7 +92,7 @@ namespace Norsalia.ManageOne.Office
                 groupItem.Caption = reader[StringTable.Get(102810)].ToString();
                 groupItem.Tag = StringTable.Get(102822) + reader[StringTable.Get(102836)];
                 item = groupItem;
-                item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
+                item.ItemClick += new ItemClickEventHandler(groupItem_ItemClick);
                 barSubItem1.AddItem(item);
             }
 
@@ -101,7 +101,7 @@ namespace Norsalia.ManageOne.Office
             allItem.Caption = StringTable.Get(102844);
             allItem.Tag = "";
             item = allItem;
-            item.ItemClick += new ItemClickEventHandler(lKpCzSTkQh);
+            item.ItemClick += new ItemClickEventHandler(groupItem_ItemClick);
             barSubItem1.AddItem(item);
             barSubItem1.ItemLinks[2].BeginGroup = true;
             FilterData("");

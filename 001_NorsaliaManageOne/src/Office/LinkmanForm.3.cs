@@ -54,7 +54,7 @@ namespace Norsalia.ManageOne.Office
         }
 
         // A group of the group menu shows its contacts; its tag is the filter.
-        private void lKpCzSTkQh(object sender, ItemClickEventArgs e)
+        private void groupItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             FilterData((string)GetItemTag(GetClickedItem(e)));
         }

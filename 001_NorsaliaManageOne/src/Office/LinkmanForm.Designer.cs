@@ -58,7 +58,7 @@ namespace Norsalia.ManageOne.Office
 			this.barButtonItem4.Caption = "删除";
 			this.barButtonItem4.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.deleteButton_ItemClick);
 			this.barButtonItem5.Caption = "查找";
-			this.barButtonItem5.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.xExCUAWUB5);
+			this.barButtonItem5.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.findItem_ItemClick);
 			this.barButtonItem6.Caption = "批量删除";
 			this.barButtonItem6.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.batchDeleteButton_ItemClick);
 			this.barButtonItem7.Caption = "提醒";
@@ -66,7 +66,7 @@ namespace Norsalia.ManageOne.Office
 			this.barButtonItem8.Caption = "打印";
 			this.barButtonItem8.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.printButton_ItemClick);
 			this.previousButton.Caption = "上一个";
-			this.previousButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.LVHC3d1iGB);
+			this.previousButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.previousButton_ItemClick);
 			this.nextButton.Caption = "下一个";
 			this.nextButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.nextButton_ItemClick);
 			this.barSubItem1.Caption = "分组";
@@ -91,7 +91,7 @@ namespace Norsalia.ManageOne.Office
 			new DevExpress.XtraGrid.Columns.LayoutViewColumn { Caption = "E-mail", FieldName = "Email", Visible = true },
 			new DevExpress.XtraGrid.Columns.LayoutViewColumn { Caption = "地址", FieldName = "Address", Visible = true },
 			new DevExpress.XtraGrid.Columns.LayoutViewColumn { Caption = "备注", FieldName = "Mark", Visible = true }});
-			this.layoutView1.CardExpanding += new DevExpress.XtraGrid.Views.Base.RowAllowEventHandler(this.OvMCv1EYjg);
+			this.layoutView1.CardExpanding += new DevExpress.XtraGrid.Views.Base.RowAllowEventHandler(this.layoutView1_CardExpanding);
 			// 
 			// LinkmanForm
 			// 
@@ -100,8 +100,8 @@ namespace Norsalia.ManageOne.Office
 			this.Controls.Add(this.barDockControl1);
 			this.Name = "LinkmanForm";
 			this.Text = "联系人";
-			this.Load += new System.EventHandler(this.oypCiCJ2CL);
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.WFYCKgjUaq);
+			this.Load += new System.EventHandler(this.LinkmanForm_Load);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.LinkmanForm_FormClosed);
 			this.barManager1.EndInit();
 			ResumeFormLayout(this, false);
 		}

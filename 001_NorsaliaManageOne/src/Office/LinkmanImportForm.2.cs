@@ -17,36 +17,36 @@ namespace Norsalia.ManageOne.Office
 			// mapping, so cancelling or clearing in the dialog can leave the mapping null or
 			// empty.
 			LinkmanImportFieldMappingForm mappingForm = new LinkmanImportFieldMappingForm();
-			mappingForm.MapFields = WHVYZNIIPt;
+			mappingForm.MapFields = mapFields;
 			// Needs an item chosen in the table combo box; with no selection SelectedItem is null
 			// and ToString throws before the dialog opens.
-			mappingForm.srcColumns = GetFilelinkman(GSMYW1Z8SO.Text, zAtYDTxe6b.SelectedItem.ToString());
+			mappingForm.srcColumns = GetFilelinkman(fileEdit.Text, sheetCombo.SelectedItem.ToString());
 			mappingForm.destColumns = GetColumnCaption();
 			mappingForm.ShowDialog();
 			// The mapping is read back before Dispose, since the dialog object must not be used
 			// after it is disposed.
-			WHVYZNIIPt = mappingForm.MapFields;
+			mapFields = mappingForm.MapFields;
 			mappingForm.Dispose();
 			// A null or empty mapping disables the import button at once, so the key copy below
 			// never runs on an empty collection.
-			if (WHVYZNIIPt == null || !(WHVYZNIIPt.Count > 0))
+			if (mapFields == null || !(mapFields.Count > 0))
 			{
-				KfSYoFeoHi.Enabled = false;
+				importButton.Enabled = false;
 				return;
 			}
 			int mappedCount = 0;
 			// The keys are copied into an array first so they can be indexed by position; the
 			// array is sized from the key collection, so it holds exactly one slot per mapped
 			// entry.
-			string[] keys = new string[WHVYZNIIPt.Keys.Count];
-			WHVYZNIIPt.Keys.CopyTo(keys, 0);
+			string[] keys = new string[mapFields.Keys.Count];
+			mapFields.Keys.CopyTo(keys, 0);
 			// Counts only entries whose mapped value, after the conversion applied to its string
 			// form, differs from the empty string. An entry present but blank does not count. For
 			// example three keys with values "Name", "" and "Phone" give a count of 2, which
 			// enables the button; all blanks give 0 and disable it.
-			for (int i = 0; i < WHVYZNIIPt.Count; i++)
+			for (int i = 0; i < mapFields.Count; i++)
 			{
-				if (WHVYZNIIPt[keys[i]].ToString().Trim() != "")
+				if (mapFields[keys[i]].ToString().Trim() != "")
 				{
 					mappedCount++;
 				}
@@ -55,11 +55,11 @@ namespace Norsalia.ManageOne.Office
 			// column behind it, so an import cannot start with nothing mapped.
 			if (mappedCount <= 0)
 			{
-				KfSYoFeoHi.Enabled = false;
+				importButton.Enabled = false;
 			}
 			else
 			{
-				KfSYoFeoHi.Enabled = true;
+				importButton.Enabled = true;
 			}
 		}
 
@@ -77,58 +77,58 @@ namespace Norsalia.ManageOne.Office
 			// Start branch. The caption test must come before building a new import object,
 			// otherwise pressing the button during a run would launch a second worker over the
 			// same mapping.
-			if (KfSYoFeoHi.Text != StringTable.Get(137818))
+			if (importButton.Text != StringTable.Get(137818))
 			{
 				// Both a chosen table and a mapping are needed to build the import object; a null
 				// in either would fail at the constructor or the ToString call.
-				if (zAtYDTxe6b.SelectedItem == null || WHVYZNIIPt == null)
+				if (sheetCombo.SelectedItem == null || mapFields == null)
 				{
 					Tools.ShowError(StringTable.Get(137846));
 					return;
 				}
 				// The worker receives copies of the current inputs at this moment, so edits to the
 				// text box or combo box after starting do not affect the running import.
-				wq0YgpcWS7 = new ImportTableClass(GSMYW1Z8SO.Text, zAtYDTxe6b.SelectedItem.ToString(), NR1Ye3yBu9, WHVYZNIIPt, QZsY9buFkF);
+				importer = new ImportTableClass(fileEdit.Text, sheetCombo.SelectedItem.ToString(), rowFilter, mapFields, importType);
 				// Both handlers are attached before the thread starts so no row or finish event
 				// raised early in the run is missed. They are raised on the worker thread, so any
 				// control updates inside them have to be marshalled back to the UI thread.
-				wq0YgpcWS7.ImportRowEvent += new ImportTableClass.ImportRowEventHandler(vaQ6WDRKCP);
-				wq0YgpcWS7.ImportEvent += new ImportTableClass.ImportEventHandler(lVm6PcHLtC);
+				importer.ImportRowEvent += new ImportTableClass.ImportRowEventHandler(OnImportRow);
+				importer.ImportEvent += new ImportTableClass.ImportEventHandler(OnImport);
 				// The import runs on its own thread so the form stays responsive and the button
 				// can still be pressed to stop it.
-				T4fYY6yeUM = new System.Threading.Thread(new System.Threading.ThreadStart(wq0YgpcWS7.Start));
-				T4fYY6yeUM.Start();
+				importThread = new System.Threading.Thread(new System.Threading.ThreadStart(importer.Start));
+				importThread.Start();
 				// The caption is switched after the thread is started; this new caption is what
 				// routes the next click to the stop branch.
-				KfSYoFeoHi.Text = StringTable.Get(137880);
-				Yr7YjP8c8J.Text = StringTable.Get(137896);
+				importButton.Text = StringTable.Get(137880);
+				progressBar.Text = StringTable.Get(137896);
 				// This control is disabled for the length of the run so its input cannot be
 				// changed while the worker uses it.
-				B5iYsB5Yox.Enabled = false;
+				closeButton.Enabled = false;
 				return;
 			}
 			// Stop branch. The caption changes at once, but stopping is cooperative: setting
 			// Stopped only asks the worker to end, and rows already in progress may still finish
 			// before the thread exits.
-			KfSYoFeoHi.Text = StringTable.Get(137826);
+			importButton.Text = StringTable.Get(137826);
 			// No import object exists if the caption matched before any run was started, so there
 			// is nothing to signal.
-			if (wq0YgpcWS7 == null)
+			if (importer == null)
 			{
 				return;
 			}
-			wq0YgpcWS7.Stopped = true;
+			importer.Stopped = true;
 		}
 
 		/// <summary>
-		/// Picks between two caption settings by comparing QZsY9buFkF with a fixed text; any other
+		/// Picks between two caption settings by comparing importType with a fixed text; any other
 		/// value, null included, falls through to the Customer variant.
 		/// </summary>
 		private string CurrentDestColumnCaption
 		{
 			get
 			{
-				if (QZsY9buFkF == StringTable.Get(137902))
+				if (importType == StringTable.Get(137902))
 				{
 					return SystemSettings.DestColumnCaption;
 				}
@@ -144,7 +144,7 @@ namespace Norsalia.ManageOne.Office
 		{
 			get
 			{
-				if (QZsY9buFkF == StringTable.Get(137930))
+				if (importType == StringTable.Get(137930))
 				{
 					return SystemSettings.DestColumnName;
 				}

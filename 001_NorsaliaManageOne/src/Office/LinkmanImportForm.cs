@@ -20,22 +20,22 @@ namespace Norsalia.ManageOne.Office
         {
             Cursor current = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
-            if (this.LoadSheetNames(this.GSMYW1Z8SO.Text))
+            if (this.LoadSheetNames(this.fileEdit.Text))
             {
                 // Selecting index 0 is valid here because a true result guarantees at least one
                 // sheet.
-                this.zAtYDTxe6b.SelectedIndex = 0;
-                this.fSuY4lxgok.Enabled = true;
-                this.GxVYb7UFLX.Enabled = true;
-                this.KfSYoFeoHi.Enabled = false;
-                this.HaiYGWa4G2.Enabled = true;
+                this.sheetCombo.SelectedIndex = 0;
+                this.viewButton.Enabled = true;
+                this.filterButton.Enabled = true;
+                this.importButton.Enabled = false;
+                this.mapFieldsButton.Enabled = true;
             }
             else
             {
-                this.fSuY4lxgok.Enabled = false;
-                this.GxVYb7UFLX.Enabled = false;
-                this.KfSYoFeoHi.Enabled = false;
-                this.HaiYGWa4G2.Enabled = false;
+                this.viewButton.Enabled = false;
+                this.filterButton.Enabled = false;
+                this.importButton.Enabled = false;
+                this.mapFieldsButton.Enabled = false;
             }
             // The previous cursor is restored on both paths, but an exception from loading would
             // leave the wait cursor showing.
@@ -45,14 +45,14 @@ namespace Norsalia.ManageOne.Office
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool LoadSheetNames(string fileName)
         {
-            this.zAtYDTxe6b.Properties.Items.Clear();
+            this.sheetCombo.Properties.Items.Clear();
             if (Path.GetExtension(fileName) == StringTable.Get(137468))
             {
                 Workbook book = new Workbook();
                 book.Open(fileName, FileFormatType.Excel2000);
                 for (int index = 0; index < book.Worksheets.Count; index++)
                 {
-                    this.zAtYDTxe6b.Properties.Items.Add(book.Worksheets[index].Name);
+                    this.sheetCombo.Properties.Items.Add(book.Worksheets[index].Name);
                 }
             }
             else if (Path.GetExtension(fileName) == StringTable.Get(137480))
@@ -69,14 +69,14 @@ namespace Norsalia.ManageOne.Office
                     DataTable schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrictions);
                     for (int index = 0; index < schema.Rows.Count; index++)
                     {
-                        this.zAtYDTxe6b.Properties.Items.Add(schema.Rows[index].ItemArray[2].ToString());
+                        this.sheetCombo.Properties.Items.Add(schema.Rows[index].ItemArray[2].ToString());
                     }
                     schema.Dispose();
                 }
             }
             // Success means at least one sheet was found; an extension matching neither branch
             // leaves the list empty and returns false.
-            return this.zAtYDTxe6b.Properties.Items.Count > 0;
+            return this.sheetCombo.Properties.Items.Count > 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -91,9 +91,9 @@ namespace Norsalia.ManageOne.Office
             // Header names are read once and cached; later calls return the cached array even if a
             // different file or sheet is passed, so the field must be reset to null when the
             // source changes.
-            if (this.Y3QY6Bi5pZ != null)
+            if (this.fileColumns != null)
             {
-                return this.Y3QY6Bi5pZ;
+                return this.fileColumns;
             }
             if (Path.GetExtension(fileName) == StringTable.Get(137600))
             {
@@ -112,8 +112,8 @@ namespace Norsalia.ManageOne.Office
                         list.Add(name);
                     }
                 }
-                this.Y3QY6Bi5pZ = (string[]) list.ToArray(typeof(string));
-                return this.Y3QY6Bi5pZ;
+                this.fileColumns = (string[]) list.ToArray(typeof(string));
+                return this.fileColumns;
             }
             if (Path.GetExtension(fileName) != StringTable.Get(137612))
             {
@@ -131,15 +131,15 @@ namespace Norsalia.ManageOne.Office
                 DataTable schema = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, restrictions);
                 // The OLE DB path keeps every column the schema reports, unlike the workbook path,
                 // which drops blank headers.
-                this.Y3QY6Bi5pZ = new string[schema.Rows.Count];
+                this.fileColumns = new string[schema.Rows.Count];
                 for (int index = 0; index < schema.Rows.Count; index++)
                 {
                     // Column 3 of the Columns schema row holds the column name; column 2 holds the
                     // table (sheet) name.
-                    this.Y3QY6Bi5pZ[index] = schema.Rows[index].ItemArray[3].ToString();
+                    this.fileColumns[index] = schema.Rows[index].ItemArray[3].ToString();
                 }
                 schema.Dispose();
-                return this.Y3QY6Bi5pZ;
+                return this.fileColumns;
             }
         }
 
@@ -148,16 +148,16 @@ namespace Norsalia.ManageOne.Office
         {
             if (string.Equals(message, StringTable.Get(137718)))
             {
-                this.B5iYsB5Yox.Enabled = true;
-                this.KfSYoFeoHi.Enabled = false;
-                this.KfSYoFeoHi.Text = StringTable.Get(137726);
+                this.closeButton.Enabled = true;
+                this.importButton.Enabled = false;
+                this.importButton.Text = StringTable.Get(137726);
                 Tools.ShowInfo(StringTable.Get(137746));
             }
             else if (message.StartsWith(StringTable.Get(137762)))
             {
-                this.B5iYsB5Yox.Enabled = true;
-                this.KfSYoFeoHi.Enabled = false;
-                this.KfSYoFeoHi.Text = StringTable.Get(137778);
+                this.closeButton.Enabled = true;
+                this.importButton.Enabled = false;
+                this.importButton.Text = StringTable.Get(137778);
                 // The first eleven characters are ImportTableClass's status prefix; only the
                 // remainder is shown to the user.
                 Tools.ShowError(message.Substring(11));
@@ -169,12 +169,12 @@ namespace Norsalia.ManageOne.Office
         {
             // The maximum is only reassigned when it changes, so repeated progress updates do not
             // reset the bar's view settings.
-            if (this.Yr7YjP8c8J.Properties.Maximum != maximum)
+            if (this.progressBar.Properties.Maximum != maximum)
             {
-                this.Yr7YjP8c8J.Properties.Maximum = maximum;
-                this.Yr7YjP8c8J.Properties.PercentView = false;
+                this.progressBar.Properties.Maximum = maximum;
+                this.progressBar.Properties.PercentView = false;
             }
-            this.Yr7YjP8c8J.Text = position.ToString();
+            this.progressBar.Text = position.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -185,18 +185,18 @@ namespace Norsalia.ManageOne.Office
             {
                 // The sheet's data is loaded once and reused, so later previews only reapply the
                 // filter.
-                if (this.IR4YtaaOAM == null)
+                if (this.sheetTable == null)
                 {
                     // EditValue is null when no sheet is selected; the resulting exception is
                     // caught below and its message shown.
-                    this.IR4YtaaOAM = Tools.GetDataTable(this.GSMYW1Z8SO.Text, this.zAtYDTxe6b.EditValue.ToString(), "");
+                    this.sheetTable = Tools.GetDataTable(this.fileEdit.Text, this.sheetCombo.EditValue.ToString(), "");
                 }
-                if (this.IR4YtaaOAM != null)
+                if (this.sheetTable != null)
                 {
                     // Setting the row filter on the shared default view also affects anything else
                     // bound to that view; ToTable copies just the matching rows for the preview.
-                    this.IR4YtaaOAM.DefaultView.RowFilter = this.NR1Ye3yBu9;
-                    DataTable table = this.IR4YtaaOAM.DefaultView.ToTable();
+                    this.sheetTable.DefaultView.RowFilter = this.rowFilter;
+                    DataTable table = this.sheetTable.DefaultView.ToTable();
                     form.TableSource = table;
                     form.ShowDialog();
                     form.Dispose();
@@ -217,13 +217,13 @@ namespace Norsalia.ManageOne.Office
         private void sbtnFilter_Click(object sender, EventArgs e)
         {
             LinkmanImportFilterForm form = new LinkmanImportFilterForm();
-            form.Filter = this.NR1Ye3yBu9;
-            form.TableSchema = this.rMXY7Rx8ob;
+            form.Filter = this.rowFilter;
+            form.TableSchema = this.filterSchema;
             if (form.ShowDialog() == DialogResult.OK)
             {
                 // The filter is kept only when the dialog is confirmed, so cancelling leaves the
                 // previous filter in place.
-                this.NR1Ye3yBu9 = form.Filter;
+                this.rowFilter = form.Filter;
             }
             form.Dispose();
         }
@@ -234,7 +234,7 @@ namespace Norsalia.ManageOne.Office
             SetDialogFilter(dialog, "Excel 文件(*.xls;*.xlsx)|*.xls;*.xlsx|Access 文件(*.mdb)|*.mdb");
             if (ShowCommonDialog(dialog) == DialogResult.OK)
             {
-                SetControlText(this.GSMYW1Z8SO, GetDialogFileName(dialog));
+                SetControlText(this.fileEdit, GetDialogFileName(dialog));
                 this.SetStatus();
             }
             DisposeComponent(dialog);
@@ -244,14 +244,14 @@ namespace Norsalia.ManageOne.Office
         // filter offers the new sheet's columns.
         private void SheetCombo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.Y3QY6Bi5pZ = null;
-            this.IR4YtaaOAM = null;
-            this.WHVYZNIIPt = null;
-            this.rMXY7Rx8ob = new DataTable();
-            string[] columns = this.GetFilelinkman(this.GSMYW1Z8SO.Text, this.zAtYDTxe6b.SelectedItem.ToString());
+            this.fileColumns = null;
+            this.sheetTable = null;
+            this.mapFields = null;
+            this.filterSchema = new DataTable();
+            string[] columns = this.GetFilelinkman(this.fileEdit.Text, this.sheetCombo.SelectedItem.ToString());
             if (columns != null)
                 foreach (string column in columns)
-                    this.rMXY7Rx8ob.Columns.Add(column);
+                    this.filterSchema.Columns.Add(column);
         }
 
         // The destination's column captions, as the import type's settings list them.
@@ -261,12 +261,12 @@ namespace Norsalia.ManageOne.Office
         }
 
         // The import's events come on its thread; the window is updated on its own.
-        private void vaQ6WDRKCP(int totalRow, int currentRow, bool succeed)
+        private void OnImportRow(int totalRow, int currentRow, bool succeed)
         {
             InvokeOnControl(this, new Action<int, int>(this.SetProgress), new object[] { totalRow, currentRow });
         }
 
-        private void lVm6PcHLtC(string message)
+        private void OnImport(string message)
         {
             InvokeOnControl(this, new Action<string>(this.ShowImportResult), new object[] { message });
         }

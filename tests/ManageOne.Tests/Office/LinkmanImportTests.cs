@@ -37,14 +37,14 @@ namespace ManageOne.Tests.Office
             using (LinkmanImportForm form = new LinkmanImportForm())
             {
                 form.Show();
-                form.Controls["GSMYW1Z8SO"].Text = file;
-                ComboBoxEdit sheets = Dialogs.Field<ComboBoxEdit>(form, "zAtYDTxe6b");
+                form.Controls["fileEdit"].Text = file;
+                ComboBoxEdit sheets = Dialogs.Field<ComboBoxEdit>(form, "sheetCombo");
                 sheets.Properties.Items.Add("通讯录");
                 sheets.SelectedIndex = 0;
                 // as SetStatus enables them once a sheet is listed
-                Dialogs.Field<SimpleButton>(form, "GxVYb7UFLX").Enabled = Dialogs.Field<SimpleButton>(form, "fSuY4lxgok").Enabled = true;
+                Dialogs.Field<SimpleButton>(form, "filterButton").Enabled = Dialogs.Field<SimpleButton>(form, "viewButton").Enabled = true;
 
-                Dialogs.Answer(() => Dialogs.Field<SimpleButton>(form, "GxVYb7UFLX").PerformClick(), DialogResult.OK, delegate(Form window)
+                Dialogs.Answer(() => Dialogs.Field<SimpleButton>(form, "filterButton").PerformClick(), DialogResult.OK, delegate(Form window)
                 {
                     if (!(window is LinkmanImportFilterForm))
                         return;
@@ -52,7 +52,7 @@ namespace ManageOne.Tests.Office
                     Dialogs.Field<SimpleButton>(window, "buttonOK").PerformClick();
                 });
                 DataTable shown = null;
-                var msgs = Dialogs.Answer(() => Dialogs.Field<SimpleButton>(form, "fSuY4lxgok").PerformClick(), DialogResult.OK, delegate(Form window)
+                var msgs = Dialogs.Answer(() => Dialogs.Field<SimpleButton>(form, "viewButton").PerformClick(), DialogResult.OK, delegate(Form window)
                 {
                     if (!(window is LinkmanImportViewForm))
                         return;

@@ -91,7 +91,7 @@ namespace ManageOne.Tests.Start
             // as a new process starts: its look is the default one until StartPoint applies the saved skin
             UserLookAndFeel.Default.SetSkinStyle("SKIN_1");
             SystemSettings.EvaluationTimes = Norsalia.Utils.CryptoHelper.DesEncrypt("rewind0", Tools.GetPublicKey());
-            Dialogs.Answer(StartPoint.mI1me1Ninb, DialogResult.OK, delegate(Form window)
+            Dialogs.Answer(StartPoint.Run, DialogResult.OK, delegate(Form window)
             {
                 if (window is UnregisteredForm)
                     Dialogs.Click(window, "buttonOK");
@@ -249,7 +249,7 @@ namespace ManageOne.Tests.Start
             AppObjects.AccessDB.ExecuteNoQuery("INSERT INTO Appointment (Subject, StartTime, HasReminder) VALUES ('周会', datetime('now', 'localtime', '+10 seconds'), 1)");
             main.GetType().GetMethod("timer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
             AlertCustom alert = Application.OpenForms.OfType<AlertCustom>().Single();
-            Assert.Equal("周会", Dialogs.Field<Label>(alert, "WP3mai23PT").Text);
+            Assert.Equal("周会", Dialogs.Field<Label>(alert, "textLabel").Text);
             alert.Close();
             SystemSettings.EventNotify = false;
             AppObjects.AccessDB.ExecuteNoQuery("UPDATE Appointment SET HasReminder = 0");

@@ -24,7 +24,7 @@ namespace ManageOne.Tests.Start
             Counter = "rewind0";
             string shown = null;
             MainForm main = null;
-            Dialogs.Answer(StartPoint.mI1me1Ninb, DialogResult.OK, delegate(Form window)
+            Dialogs.Answer(StartPoint.Run, DialogResult.OK, delegate(Form window)
             {
                 if (window is MainForm)
                 {
