@@ -1,18 +1,6 @@
-using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ManageOne.Runtime;
 
-
-		class SnCache
-		{ 
-            /// <summary>
-            /// Both dictionaries start null and must be assigned before any lookup.
-            /// </summary>
-            internal static Dictionary<string, int> ExistingSns;
-            internal static Dictionary<string, int> BillEntries;
-		};
-
-//Norsalia.ManageOne/MyAppointmentFormController.cs
 namespace Norsalia.ManageOne
 {
     public class MyAppointmentFormController : DevExpress.XtraScheduler.UI.AppointmentFormController
