@@ -319,7 +319,7 @@ namespace Norsalia.ManageOne.CRM
                 // the bound DataTable; if Select returns no rows, indexing throws
                 // IndexOutOfRangeException.
                 var ds = t.Select(String.Format(StringTable.Get(54166), Id));
-                var r0 = (DataRow)ds[0];
+                var r0 = ds[0];
                 var r2 = new SqlRecord(StringTable.Get(54176), Id);
                 // FetchRow writes the freshly queried values into the existing DataRow in place
                 // rather than rebinding the table, so focus and other rows stay untouched;
@@ -354,7 +354,7 @@ namespace Norsalia.ManageOne.CRM
                 // ds[0] assumes the edited contact is still in the grid's DataTable; an empty
                 // result throws IndexOutOfRangeException.
                 var ds = t.Select(String.Format(StringTable.Get(54240), Id));
-                var r0 = (DataRow)ds[0];
+                var r0 = ds[0];
                 var r2 = new SqlRecord(StringTable.Get(54250), Id);
                 // The contact row is reloaded in place from its own query so the grid keeps its
                 // order and focus before RefreshData repaints it.

@@ -149,7 +149,7 @@ namespace Norsalia.ManageOne.CRM
                     continue;
                 }
                 foreach (string column in columns)
-                    record[column] = row[column] is DBNull ? (object)"NULL" : row[column];
+                    record[column] = row[column] is DBNull ? "NULL" : row[column];
                 record.Save();
             }
             LoadRecords();

@@ -118,7 +118,7 @@ namespace Norsalia.ManageOne.Office
 					return;
 				}
 				DataTable t = (DataTable)this.gridControl1.DataSource;
-				DataRow row = (DataRow)t.NewRow();
+				DataRow row = t.NewRow();
 				// The new contact is taken to be the record with the largest Id in LinkmanInfo, so
 				// the card appended here is the one the dialog just saved.
 				int id = (int)AppObjects.AccessDB.GetMaxValue("LinkmanInfo", "Id");
@@ -155,7 +155,7 @@ namespace Norsalia.ManageOne.Office
 					return;
 				}
 				DataTable t = (DataTable)this.gridControl1.DataSource;
-				DataRow row = (DataRow)t.Select("Id=" + id.ToString())[0];
+				DataRow row = t.Select("Id=" + id.ToString())[0];
 				SqlRecord r = new SqlRecord("LinkmanInfo", id);
 				// The existing row is overwritten in place from the database, which keeps the
 				// current card position and any active filter.

@@ -70,7 +70,7 @@ namespace Norsalia.ManageOne.Office
       this.InitializeComponent();
       // Every customer row is loaded once. Id is the value stored in Linkmans.Customer, and Name
       // is what the user sees.
-      this.customerLookUpEdit.Properties.DataSource = (object) AppObjects.AccessDB.GetDataTable("SELECT * FROM Customers", "Id");
+      this.customerLookUpEdit.Properties.DataSource = AppObjects.AccessDB.GetDataTable("SELECT * FROM Customers", "Id");
       this.customerLookUpEdit.Properties.ValueMember = "Id";
       this.customerLookUpEdit.Properties.DisplayMember = "Name";
       this.customerLookUpEdit.Properties.NullText = "";
@@ -88,7 +88,7 @@ namespace Norsalia.ManageOne.Office
       // associated program.
       if (str == "")
         return;
-      Api.ShellExecute(this.Handle, "open", str, (string) null, (string) null, 1);
+      Api.ShellExecute(this.Handle, "open", str, null, null, 1);
     }
 
     protected override void Dispose(bool disposing)
@@ -111,13 +111,13 @@ namespace Norsalia.ManageOne.Office
         Tools.FillImageComboBoxList(this.genderComboBox, "LinkmanGender", "男");
         this.ShowPhoto(FileHelper.GetFileBytes(MyStrings.DefaultPhoto));
         if (this.CustomerID != 0)
-          this.customerLookUpEdit.EditValue = (object) this.CustomerID;
+          this.customerLookUpEdit.EditValue = CustomerID;
         return;
       }
       SqlRecord sqlRecord = new SqlRecord("Linkmans", id);
       sqlRecord.FetchValue();
       this.nameEdit.Text = sqlRecord["Name"].ToString();
-      this.customerLookUpEdit.EditValue = (object) (int) sqlRecord["Customer"];
+      this.customerLookUpEdit.EditValue = (int)sqlRecord["Customer"];
       this.jobEdit.Text = sqlRecord["Job"].ToString();
       this.nickNameEdit.Text = sqlRecord["NickName"].ToString();
       Tools.FillImageComboBoxList(this.genderComboBox, "LinkmanGender", sqlRecord["Gender"].ToString());
@@ -170,7 +170,7 @@ namespace Norsalia.ManageOne.Office
       MemoryStream memoryStream = new MemoryStream(bytesPhotograph, true);
       memoryStream.Write(bytesPhotograph, 0, bytesPhotograph.Length);
       memoryStream.Position = 0L;
-      this.photoPictureEdit.Image = (Image) new Bitmap((Stream) memoryStream);
+      this.photoPictureEdit.Image = new Bitmap(memoryStream);
     }
 
     private void InitializeComponent()
@@ -254,7 +254,7 @@ namespace Norsalia.ManageOne.Office
       ((ISupportInitialize) this.dateEdit.Properties.VistaTimeProperties).BeginInit();
       ((ISupportInitialize) this.dateEdit.Properties).BeginInit();
       this.SuspendLayout();
-      this.levelTrackBar.EditValue = (object) null;
+      this.levelTrackBar.EditValue = null;
       this.levelTrackBar.Location = new Point(390, 30);
       this.levelTrackBar.Name = "levelTrackBar";
       this.levelTrackBar.Properties.AllowFocused = false;
@@ -266,7 +266,7 @@ namespace Norsalia.ManageOne.Office
       this.memoEdit.Name = "memoEdit";
       this.memoEdit.Size = new Size(546, 52);
       this.memoEdit.TabIndex = 7;
-      this.birthdayDateEdit.EditValue = (object) null;
+      this.birthdayDateEdit.EditValue = null;
       this.birthdayDateEdit.Location = new Point(59, 31);
       this.birthdayDateEdit.Name = "birthdayDateEdit";
       this.birthdayDateEdit.Properties.Buttons.AddRange(new EditorButton[1]
@@ -355,18 +355,18 @@ namespace Norsalia.ManageOne.Office
       this.cancelButton.Size = new Size(87, 25);
       this.cancelButton.TabIndex = 5;
       this.cancelButton.Text = "取消(&C)";
-      this.baseInfoGroup.Controls.Add((Control) this.customerButton);
-      this.baseInfoGroup.Controls.Add((Control) this.customerLookUpEdit);
-      this.baseInfoGroup.Controls.Add((Control) this.genderLabel);
-      this.baseInfoGroup.Controls.Add((Control) this.jobLabel);
-      this.baseInfoGroup.Controls.Add((Control) this.customerLabel);
-      this.baseInfoGroup.Controls.Add((Control) this.nickNameLabel);
-      this.baseInfoGroup.Controls.Add((Control) this.nameLabel);
-      this.baseInfoGroup.Controls.Add((Control) this.photoPictureEdit);
-      this.baseInfoGroup.Controls.Add((Control) this.nameEdit);
-      this.baseInfoGroup.Controls.Add((Control) this.jobEdit);
-      this.baseInfoGroup.Controls.Add((Control) this.nickNameEdit);
-      this.baseInfoGroup.Controls.Add((Control) this.genderComboBox);
+      this.baseInfoGroup.Controls.Add(customerButton);
+      this.baseInfoGroup.Controls.Add(customerLookUpEdit);
+      this.baseInfoGroup.Controls.Add(genderLabel);
+      this.baseInfoGroup.Controls.Add(jobLabel);
+      this.baseInfoGroup.Controls.Add(customerLabel);
+      this.baseInfoGroup.Controls.Add(nickNameLabel);
+      this.baseInfoGroup.Controls.Add(nameLabel);
+      this.baseInfoGroup.Controls.Add(photoPictureEdit);
+      this.baseInfoGroup.Controls.Add(nameEdit);
+      this.baseInfoGroup.Controls.Add(jobEdit);
+      this.baseInfoGroup.Controls.Add(nickNameEdit);
+      this.baseInfoGroup.Controls.Add(genderComboBox);
       this.baseInfoGroup.Location = new Point(14, 13);
       this.baseInfoGroup.Name = "baseInfoGroup";
       this.baseInfoGroup.Size = new Size(611, 121);
@@ -422,18 +422,18 @@ namespace Norsalia.ManageOne.Office
       this.nameLabel.Size = new Size(24, 14);
       this.nameLabel.TabIndex = 1;
       this.nameLabel.Text = "姓名";
-      this.contactGroup.Controls.Add((Control) this.mobileLabel);
-      this.contactGroup.Controls.Add((Control) this.postCodeLabel);
-      this.contactGroup.Controls.Add((Control) this.addressLabel);
-      this.contactGroup.Controls.Add((Control) this.faxLabel);
-      this.contactGroup.Controls.Add((Control) this.phoneLabel);
-      this.contactGroup.Controls.Add((Control) this.homePhoneLabel);
-      this.contactGroup.Controls.Add((Control) this.phoneEdit);
-      this.contactGroup.Controls.Add((Control) this.homePhoneEdit);
-      this.contactGroup.Controls.Add((Control) this.mobileEdit);
-      this.contactGroup.Controls.Add((Control) this.faxEdit);
-      this.contactGroup.Controls.Add((Control) this.postCodeEdit);
-      this.contactGroup.Controls.Add((Control) this.addressEdit);
+      this.contactGroup.Controls.Add(mobileLabel);
+      this.contactGroup.Controls.Add(postCodeLabel);
+      this.contactGroup.Controls.Add(addressLabel);
+      this.contactGroup.Controls.Add(faxLabel);
+      this.contactGroup.Controls.Add(phoneLabel);
+      this.contactGroup.Controls.Add(homePhoneLabel);
+      this.contactGroup.Controls.Add(phoneEdit);
+      this.contactGroup.Controls.Add(homePhoneEdit);
+      this.contactGroup.Controls.Add(mobileEdit);
+      this.contactGroup.Controls.Add(faxEdit);
+      this.contactGroup.Controls.Add(postCodeEdit);
+      this.contactGroup.Controls.Add(addressEdit);
       this.contactGroup.Location = new Point(14, 140);
       this.contactGroup.Name = "contactGroup";
       this.contactGroup.Size = new Size(611, 121);
@@ -473,12 +473,12 @@ namespace Norsalia.ManageOne.Office
       this.phoneEdit.Name = "phoneEdit";
       this.phoneEdit.Size = new Size(216, 20);
       this.phoneEdit.TabIndex = 3;
-      this.networkGroup.Controls.Add((Control) this.homePageEdit);
-      this.networkGroup.Controls.Add((Control) this.emailEdit);
-      this.networkGroup.Controls.Add((Control) this.qqEdit);
-      this.networkGroup.Controls.Add((Control) this.homePageLabel);
-      this.networkGroup.Controls.Add((Control) this.qqLabel);
-      this.networkGroup.Controls.Add((Control) this.emailLabel);
+      this.networkGroup.Controls.Add(homePageEdit);
+      this.networkGroup.Controls.Add(emailEdit);
+      this.networkGroup.Controls.Add(qqEdit);
+      this.networkGroup.Controls.Add(homePageLabel);
+      this.networkGroup.Controls.Add(qqLabel);
+      this.networkGroup.Controls.Add(emailLabel);
       this.networkGroup.Location = new Point(14, 267);
       this.networkGroup.Name = "networkGroup";
       this.networkGroup.Size = new Size(611, 100);
@@ -508,20 +508,20 @@ namespace Norsalia.ManageOne.Office
       this.emailLabel.Size = new Size(24, 14);
       this.emailLabel.TabIndex = 0;
       this.emailLabel.Text = "E-mail";
-      this.otherGroup.Controls.Add((Control) this.memoEdit);
-      this.otherGroup.Controls.Add((Control) this.levelTrackBar);
-      this.otherGroup.Controls.Add((Control) this.dateEdit);
-      this.otherGroup.Controls.Add((Control) this.birthdayDateEdit);
-      this.otherGroup.Controls.Add((Control) this.memoLabel);
-      this.otherGroup.Controls.Add((Control) this.levelLabel);
-      this.otherGroup.Controls.Add((Control) this.dateLabel);
-      this.otherGroup.Controls.Add((Control) this.birthdayLabel);
+      this.otherGroup.Controls.Add(memoEdit);
+      this.otherGroup.Controls.Add(levelTrackBar);
+      this.otherGroup.Controls.Add(dateEdit);
+      this.otherGroup.Controls.Add(birthdayDateEdit);
+      this.otherGroup.Controls.Add(memoLabel);
+      this.otherGroup.Controls.Add(levelLabel);
+      this.otherGroup.Controls.Add(dateLabel);
+      this.otherGroup.Controls.Add(birthdayLabel);
       this.otherGroup.Location = new Point(14, 374);
       this.otherGroup.Name = "otherGroup";
       this.otherGroup.Size = new Size(611, 122);
       this.otherGroup.TabIndex = 3;
       this.otherGroup.Text = "其他信息";
-      this.dateEdit.EditValue = (object) null;
+      this.dateEdit.EditValue = null;
       this.dateEdit.Location = new Point(230, 31);
       this.dateEdit.Name = "dateEdit";
       this.dateEdit.Properties.Buttons.AddRange(new EditorButton[1]
@@ -562,15 +562,15 @@ namespace Norsalia.ManageOne.Office
       this.exportButton.Click += new EventHandler(this.ExportButton_Click);
       this.AutoScaleDimensions = new SizeF(7f, 14f);
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.CancelButton = (IButtonControl) this.cancelButton;
+      this.CancelButton = cancelButton;
       this.ClientSize = new Size(639, 538);
-      this.Controls.Add((Control) this.otherGroup);
-      this.Controls.Add((Control) this.networkGroup);
-      this.Controls.Add((Control) this.contactGroup);
-      this.Controls.Add((Control) this.baseInfoGroup);
-      this.Controls.Add((Control) this.cancelButton);
-      this.Controls.Add((Control) this.exportButton);
-      this.Controls.Add((Control) this.saveButton);
+      this.Controls.Add(otherGroup);
+      this.Controls.Add(networkGroup);
+      this.Controls.Add(contactGroup);
+      this.Controls.Add(baseInfoGroup);
+      this.Controls.Add(cancelButton);
+      this.Controls.Add(exportButton);
+      this.Controls.Add(saveButton);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
       this.MinimizeBox = false;
@@ -624,41 +624,41 @@ namespace Norsalia.ManageOne.Office
     private void SaveButton_Click(object sender, EventArgs e)
     {
       SqlRecord sqlRecord = new SqlRecord("Linkmans", this.Id);
-      sqlRecord["Name"] = (object) this.nameEdit.Text;
+      sqlRecord["Name"] = nameEdit.Text;
       // An empty lookup is saved as customer 0. CustomerButton_Click and the loader treat 0 as no
       // linked client.
       if (this.customerLookUpEdit.EditValue == null || this.customerLookUpEdit.EditValue.ToString() == "")
-        sqlRecord["Customer"] = (object) 0;
+        sqlRecord["Customer"] = 0;
       else
         sqlRecord["Customer"] = this.customerLookUpEdit.EditValue;
-      sqlRecord["Job"] = (object) this.jobEdit.Text;
-      sqlRecord["NickName"] = (object) this.nickNameEdit.Text;
+      sqlRecord["Job"] = jobEdit.Text;
+      sqlRecord["NickName"] = nickNameEdit.Text;
       sqlRecord["Gender"] = this.genderComboBox.EditValue;
-      sqlRecord["Mobile"] = (object) this.mobileEdit.Text;
-      sqlRecord["HomePhone"] = (object) this.homePhoneEdit.Text;
-      sqlRecord["Phone"] = (object) this.phoneEdit.Text;
-      sqlRecord["Fax"] = (object) this.faxEdit.Text;
-      sqlRecord["Address"] = (object) this.addressEdit.Text;
+      sqlRecord["Mobile"] = mobileEdit.Text;
+      sqlRecord["HomePhone"] = homePhoneEdit.Text;
+      sqlRecord["Phone"] = phoneEdit.Text;
+      sqlRecord["Fax"] = faxEdit.Text;
+      sqlRecord["Address"] = addressEdit.Text;
       // Post code is kept in the Department column. The loader reads it back from there, so the
       // two sides must stay paired.
-      sqlRecord["Department"] = (object) this.postCodeEdit.Text;
-      sqlRecord["Email"] = (object) this.emailEdit.Text;
-      sqlRecord["QQ/MSN"] = (object) this.qqEdit.Text;
+      sqlRecord["Department"] = postCodeEdit.Text;
+      sqlRecord["Email"] = emailEdit.Text;
+      sqlRecord["QQ/MSN"] = qqEdit.Text;
       // The home page URL is kept in the Photo column. The picture itself goes to Photograph.
       // LoadLinkman uses the same mapping.
-      sqlRecord["Photo"] = (object) this.homePageEdit.Text;
-      sqlRecord["Level"] = (object) this.levelTrackBar.Value;
+      sqlRecord["Photo"] = homePageEdit.Text;
+      sqlRecord["Level"] = levelTrackBar.Value;
       // DateTime.MinValue means no date was picked. The string "NULL" is written in its place so
       // the column ends up empty. Load reads that empty value back the same way.
       if (this.birthdayDateEdit.DateTime != DateTime.MinValue)
-        sqlRecord["Birthday"] = (object) this.birthdayDateEdit.DateTime;
+        sqlRecord["Birthday"] = birthdayDateEdit.DateTime;
       else
-        sqlRecord["Birthday"] = (object) "NULL";
+        sqlRecord["Birthday"] = "NULL";
       if (this.dateEdit.DateTime != DateTime.MinValue)
-        sqlRecord["Date"] = (object) this.dateEdit.DateTime;
+        sqlRecord["Date"] = dateEdit.DateTime;
       else
-        sqlRecord["Date"] = (object) "NULL";
-      sqlRecord["Mark"] = (object) this.memoEdit.Text;
+        sqlRecord["Date"] = "NULL";
+      sqlRecord["Mark"] = memoEdit.Text;
       sqlRecord.SetFullText = true;
       sqlRecord.Save();
       // The picture is re-encoded as PNG whatever its source format was. With no image, the
@@ -667,13 +667,13 @@ namespace Norsalia.ManageOne.Office
       {
         MemoryStream memoryStream = new MemoryStream();
         Bitmap bitmap = new Bitmap(this.photoPictureEdit.Image);
-        bitmap.Save((Stream) memoryStream, ImageFormat.Png);
+        bitmap.Save(memoryStream, ImageFormat.Png);
         byte[] bytes = memoryStream.ToArray();
         memoryStream.Close();
         bitmap.Dispose();
         if (this.Id == 0)
           this.Id = (int) AppObjects.AccessDB.GetMaxValue("Linkmans", "Id");
-        AppObjects.AccessDB.UpdateBinaryFieldValue("Linkmans", "Photograph", bytes, "Id=" + (object) this.Id);
+        AppObjects.AccessDB.UpdateBinaryFieldValue("Linkmans", "Photograph", bytes, "Id=" + Id);
       }
       this.DialogResult = DialogResult.OK;
       this.Close();

@@ -203,7 +203,7 @@ namespace Norsalia.ManageOne.Office
 					{
 						// Only the first address is kept, and only its postal code and street. The
 						// cast expects every entry to be a DeliveryAddress.
-						DeliveryAddress addr = (DeliveryAddress)(vCard.Addresses[0]);
+						DeliveryAddress addr = vCard.Addresses[0];
 						rec["famail"] = addr.PostalCode;
 						rec["faddress"] = addr.Street;
 					}

@@ -18,7 +18,7 @@ namespace Norsalia.ManageOne.Utils
             // Reading Handle forces the window handle to exist before registration. The returned
             // handle is the next viewer, which must be kept for forwarding.
             if (SystemSettings.ClipboardMonitor)
-                nextClipboardViewer = (IntPtr)Norsalia.Utils.Api.SetClipboardViewer((int)(IntPtr)(this.Handle));
+                nextClipboardViewer = (IntPtr)Norsalia.Utils.Api.SetClipboardViewer((int)this.Handle);
 		}
 
         private IntPtr nextClipboardViewer;
