@@ -18,7 +18,7 @@ namespace Norsalia.ManageOne
     public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void linkmanButton_ItemClick(object e, ItemClickEventArgs m)
+		private void linkmanButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             // A true result means a matching child form was brought forward, and returning here
             // avoids opening a second copy of the same page.
@@ -39,7 +39,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void searchEditItem_ItemClick(object e, ItemClickEventArgs m)
+        private void searchEditItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Clicking the edit item is forwarded as a click on the button, so both run the same
             // handler.
@@ -47,7 +47,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void searchButton_ItemClick(object e, ItemClickEventArgs m)
+        private void searchButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             // A null or empty value skips the search. Any other text, whatever it is, is passed on
             // as typed.
@@ -59,7 +59,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void customerListButton_ItemClick(object e, ItemClickEventArgs m)
+		private void customerListButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (IsOpenForm(StringTable.Get(87538)))
             {
@@ -74,7 +74,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void customerContactButton_ItemClick(object e, ItemClickEventArgs m)
+		private void customerContactButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (IsOpenForm(StringTable.Get(87554)))
             {
@@ -89,7 +89,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void productListButton_ItemClick(object e, ItemClickEventArgs m)
+		private void productListButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             ProductListForm productListForm = new ProductListForm();
             // ShowDialog does not dispose a modal form when it closes, so Dispose is called once
@@ -100,7 +100,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void orderListButton_ItemClick(object e, ItemClickEventArgs m)
+		private void orderListButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (IsOpenForm(StringTable.Get(87566)))
             {
@@ -115,7 +115,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void customerReportButton_ItemClick(object e, ItemClickEventArgs m)
+		private void customerReportButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (IsOpenForm(StringTable.Get(87578)))
             {
@@ -130,7 +130,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void salesReportButton_ItemClick(object e, ItemClickEventArgs m)
+		private void salesReportButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (IsOpenForm(StringTable.Get(87590)))
             {
@@ -145,7 +145,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void customerInfoButton_ItemClick(object e, ItemClickEventArgs m)
+		private void customerInfoButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Unlike most dialogs here, this one is not followed by RefreshMainWindow.
             CustomerInfoForm customerInfoForm = new CustomerInfoForm();
@@ -154,7 +154,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void webLinkButton_ItemClick(object e, ItemClickEventArgs m)
+		private void webLinkButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             // The last argument 1 is the Win32 show command for a normal window. The two null
             // arguments pass no parameters and no working directory.
@@ -164,7 +164,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void scheduleButton_ItemClick(object e, ItemClickEventArgs m)
+		private void scheduleButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (IsOpenForm(StringTable.Get(87680)))
             {
@@ -179,7 +179,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void linkmanImportButton_ItemClick(object e, ItemClickEventArgs m)
+		private void linkmanImportButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             LinkmanImportForm linkmanImportForm = new LinkmanImportForm();
             // ImportType is set before ShowDialog so the value is already in place when the dialog
@@ -191,7 +191,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void schedulerRemindButton_ItemClick(object e, ItemClickEventArgs m)
+		private void schedulerRemindButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             SchedulerRemindForm schedulerRemindForm = new SchedulerRemindForm();
             schedulerRemindForm.ShowDialog();
@@ -199,7 +199,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void moneyTypeButton_ItemClick(object e, ItemClickEventArgs m)
+		private void moneyTypeButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             MoneyTypeForm moneyTypeForm = new MoneyTypeForm();
             moneyTypeForm.ShowDialog();
@@ -208,7 +208,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void moneyInButton_ItemClick(object e, ItemClickEventArgs m)
+		private void moneyInButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             MoneyItemForm moneyItemForm = new MoneyItemForm();
             // Mode 0 here and Mode 1 in the next handler are the only difference between the two
@@ -228,7 +228,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void moneyOutButton_ItemClick(object e, ItemClickEventArgs m)
+		private void moneyOutButton_ItemClick(object sender, ItemClickEventArgs e)
         {
             MoneyItemForm moneyItemForm = new MoneyItemForm();
             moneyItemForm.Mode = 1;
@@ -243,7 +243,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void restoreSearchHint_ItemClick(object e, ItemClickEventArgs m)
+		private void restoreSearchHint_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Both null and an empty string count as an empty box. Any other text, the user's own
             // included, is kept rather than replaced by the hint.
@@ -258,7 +258,7 @@ namespace Norsalia.ManageOne
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void clearSearchHint_ItemClick(object e, ItemClickEventArgs m)
+        private void clearSearchHint_ItemClick(object sender, ItemClickEventArgs e)
         {
             // A null value means there is nothing to clear, and returning also keeps ToString from
             // being called on null.

@@ -258,7 +258,7 @@ namespace Norsalia.ManageOne.CRM
         #endregion
 
         #region 控件动作
-        private void buttonEdit1_ButtonPressed(Object e, ButtonPressedEventArgs m)
+        private void buttonEdit1_ButtonPressed(Object sender, ButtonPressedEventArgs e)
         {
             var url = (String)_webTextEdit.EditValue;
             // An empty address does nothing. The cast assumes EditValue is a string or null; a
@@ -270,7 +270,7 @@ namespace Norsalia.ManageOne.CRM
             Api.ShellExecute(Handle, StringTable.Get(54124), url, null, null, 1);
         }
 
-        private void buttonEdit2_ButtonPressed(Object e, ButtonPressedEventArgs m)
+        private void buttonEdit2_ButtonPressed(Object sender, ButtonPressedEventArgs e)
         {
             var ks = (String)_emailTextEdit.EditValue;
             // An empty value stops here so that a prefix with no address after it is never
@@ -282,7 +282,7 @@ namespace Norsalia.ManageOne.CRM
             Api.ShellExecute(Handle, StringTable.Get(54136), String.Concat(StringTable.Get(54148), ks), null, null, 1);
         }
 
-        private void OnEditChanged(Object e, EventArgs m)
+        private void OnEditChanged(Object sender, EventArgs e)
         {
             // Every editor change goes through RefreshState so the dependent controls are updated
             // again.
@@ -291,13 +291,13 @@ namespace Norsalia.ManageOne.CRM
         #endregion
 
         #region 链接表动作
-        private void OpenLinkman(Object e, MouseEventArgs m)
+        private void OpenLinkman(Object sender, MouseEventArgs e)
         {
             bool r;
 
             // Only the left mouse button opens the editor, leaving right clicks free for other
             // handling.
-            if (m.Button != MouseButtons.Left) return;
+            if (e.Button != MouseButtons.Left) return;
 
             // An Id of 0 means no usable row is focused, so the click is ignored and no editor
             // opens.
@@ -331,11 +331,11 @@ namespace Norsalia.ManageOne.CRM
             f.Dispose();
         }
 
-        private void OpenContact(Object e, MouseEventArgs m)
+        private void OpenContact(Object sender, MouseEventArgs e)
         {
             bool r;
 
-            if (m.Button != MouseButtons.Left) return;
+            if (e.Button != MouseButtons.Left) return;
 
             // An Id of 0 is treated as no contact selected, and nothing opens.
             Int32 Id = GetFocusedRowID(gridView2);

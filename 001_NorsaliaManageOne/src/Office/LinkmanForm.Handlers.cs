@@ -13,7 +13,7 @@ namespace Norsalia.ManageOne.Office
 {
     public partial class LinkmanForm : XtraForm
     {
-        private void findItem_ItemClick(object e, DevExpress.XtraBars.ItemClickEventArgs m)
+        private void findItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             if (!Integrity.Check(1004))
             {
@@ -39,7 +39,7 @@ namespace Norsalia.ManageOne.Office
             findForm.Dispose();
         }
 
-        private void previousButton_ItemClick(object e, DevExpress.XtraBars.ItemClickEventArgs m)
+        private void previousButton_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             nextButton.Enabled = true;
             layoutView1.MoveBy(-1);
@@ -65,19 +65,19 @@ namespace Norsalia.ManageOne.Office
             base.Dispose(disposing);
         }
 
-        private void layoutView1_CardExpanding(object e, DevExpress.XtraGrid.Views.Base.RowAllowEventArgs m)
+        private void layoutView1_CardExpanding(object sender, DevExpress.XtraGrid.Views.Base.RowAllowEventArgs e)
         {
             barButtonItem2.PerformClick();
-            m.Allow = false;
+            e.Allow = false;
         }
 
-        private void LinkmanForm_FormClosed(object e, System.Windows.Forms.FormClosedEventArgs m)
+        private void LinkmanForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
             SystemSettings.ContactViewMode = layoutView1.OptionsView.ViewMode.ToString();
             Dispose();
         }
 
-        private void LinkmanForm_Load(object e, System.EventArgs m)
+        private void LinkmanForm_Load(object sender, System.EventArgs e)
         {
             if (!Integrity.Check(1008))
             {
