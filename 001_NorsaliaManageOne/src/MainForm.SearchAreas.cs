@@ -57,9 +57,9 @@ namespace Norsalia.ManageOne
             // given path, and the second is put in front of the joined result, so a Tag without a
             // newline makes parts[1] throw.
             string[] parts = GetCheckedItem().Tag.ToString().Split(new char[] { '\n' });
-            var documentDockController = Path.Combine(path, parts[0].Trim());
-            documentDockController = string.Concat(parts[1], documentDockController);
-            Api.ShellExecute(Handle, "open", documentDockController, null, null, 1);
+            var target = Path.Combine(path, parts[0].Trim());
+            target = string.Concat(parts[1], target);
+            Api.ShellExecute(Handle, "open", target, null, null, 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -14,7 +14,7 @@ public partial class ChartWizardForm : XtraForm
 	/// <summary>
 	/// Workbook.Open needs this format value for ".xls" files; no other format is ever passed.
 	/// </summary>
-	private const FileFormatType ExcelFileFormat = (FileFormatType)2;
+	private const FileFormatType ExcelFileFormat = FileFormatType.Excel2000;
 
 	private void ChartTypeTest(object sender, EventArgs e)
 	{
