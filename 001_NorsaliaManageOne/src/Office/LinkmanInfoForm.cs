@@ -83,12 +83,12 @@ namespace Norsalia.ManageOne.Office
 
     private void HomePageEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
     {
-      string str = this.homePageEdit.Text.Trim();
+      string url = this.homePageEdit.Text.Trim();
       // A blank field does nothing. Any other text goes to the shell, which opens it with the
       // associated program.
-      if (str == "")
+      if (url == "")
         return;
-      Api.ShellExecute(this.Handle, "open", str, null, null, 1);
+      Api.ShellExecute(this.Handle, "open", url, null, null, 1);
     }
 
     protected override void Dispose(bool disposing)
@@ -713,11 +713,11 @@ namespace Norsalia.ManageOne.Office
       if (this.customerLookUpEdit.EditValue == null)
         return;
       // A value of 0 means no linked client, so no dialog is shown.
-      int num = (int) this.customerLookUpEdit.EditValue;
-      if (num == 0)
+      int customerId = (int) this.customerLookUpEdit.EditValue;
+      if (customerId == 0)
         return;
       CustomerInfoForm customerInfoForm = new CustomerInfoForm();
-      customerInfoForm.CustomerID = num;
+      customerInfoForm.CustomerID = customerId;
       customerInfoForm.ShowDialog();
       customerInfoForm.Dispose();
     }

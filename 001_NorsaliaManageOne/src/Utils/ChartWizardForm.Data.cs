@@ -136,11 +136,11 @@ public partial class ChartWizardForm : XtraForm
 				restrictions[3] = "TABLE";
 				DataTable dataTable1 = oleDbConnection1.GetOleDbSchemaTable(OleDbSchemaGuid.Tables,
 					restrictions);
-				int num1 = 0;
-				while (num1 < dataTable1.Rows.Count)
+				int index = 0;
+				while (index < dataTable1.Rows.Count)
 				{
-					columnComboBox.Properties.Items.Add(dataTable1.Rows[num1].ItemArray[2].ToString());
-					num1++;
+					columnComboBox.Properties.Items.Add(dataTable1.Rows[index].ItemArray[2].ToString());
+					index++;
 				}
 				dataTable1.Dispose();
 			}
@@ -193,21 +193,21 @@ public partial class ChartWizardForm : XtraForm
 		{
 			return false;
 		}
-		int num1 = 0;
-		while (num1 < dt.Rows.Count)
+		int row = 0;
+		while (row < dt.Rows.Count)
 		{
 			// Column 0 holds labels and is not checked. Every other cell must parse as a double,
 			// so one blank or text cell rejects the whole table.
-			int num2 = 1;
-			while (num2 < dt.Columns.Count)
+			int column = 1;
+			while (column < dt.Columns.Count)
 			{
-				if (!TypeHelper.IsDouble(dt.Rows[num1][num2].ToString()))
+				if (!TypeHelper.IsDouble(dt.Rows[row][column].ToString()))
 				{
 					return false;
 				}
-				num2++;
+				column++;
 			}
-			num1++;
+			row++;
 		}
 		return true;
 	}
@@ -234,15 +234,15 @@ public partial class ChartWizardForm : XtraForm
 
 	private void SelectItemByName(string name)
 	{
-		int num1 = 0;
-		while (num1 < paletteNames.Length)
+		int index = 0;
+		while (index < paletteNames.Length)
 		{
-			if (paletteNames[num1] == name)
+			if (paletteNames[index] == name)
 			{
-				paletteListBox.SelectedIndex = num1;
+				paletteListBox.SelectedIndex = index;
 				return;
 			}
-			num1++;
+			index++;
 		}
 	}
 

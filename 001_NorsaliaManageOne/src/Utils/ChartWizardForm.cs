@@ -101,21 +101,21 @@ namespace Norsalia.ManageOne.Utils
 			// arrays built above.
 			this.chartTypeListBox.Items.Clear();
 			this.paletteListBox.Items.Clear();
-			int num = 0;
+			int typeIndex = 0;
 			// The loop runs to the image count, not the name count, so chartTypeImages may hold no
 			// more than 14 images or indexing chartTypeNames throws.
-			while (num < this.chartTypeImages.Images.Count)
+			while (typeIndex < this.chartTypeImages.Images.Count)
 			{
-				this.chartTypeListBox.Items.Add(this.chartTypeNames[num], num);
-				num++;
+				this.chartTypeListBox.Items.Add(this.chartTypeNames[typeIndex], typeIndex);
+				typeIndex++;
 			}
-			int num2 = 0;
-			while (num2 < this.paletteImages.Images.Count)
+			int paletteIndex = 0;
+			while (paletteIndex < this.paletteImages.Images.Count)
 			{
 				// Palette entries carry no text and are shown only by their image; the image index
 				// is the list position.
-				this.paletteListBox.Items.Add("", num2);
-				num2++;
+				this.paletteListBox.Items.Add("", paletteIndex);
+				paletteIndex++;
 			}
 		}
 
@@ -152,8 +152,7 @@ namespace Norsalia.ManageOne.Utils
 		{
 			// With no preset data file the chart starts empty; a preset path that does not exist
 			// is shown but not loaded.
-			bool flag = string.IsNullOrEmpty(this.ChartDataFile);
-			if (!flag)
+			if (!string.IsNullOrEmpty(this.ChartDataFile))
 			{
 				this.dataFileEdit.Text = this.ChartDataFile;
 				if (File.Exists(this.dataFileEdit.Text))
